@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CharacterParticleChildSpriteSorter : MonoBehaviour {
+
+	public GameObject man;
+	Renderer spriteRenderer;
+	SpriteRenderer manSpriteRenderer;
+	public void init(GameObject man) {
+		this.man = man;
+		// Particles draw one order above the character; the other sorter puts the shadow one
+		// below.
+		spriteRenderer = GetComponent<ParticleSystem> ().GetComponent<Renderer>();
+		manSpriteRenderer = man.GetComponent<SpriteRenderer> ();
+	}
+
+	void Update() {
+		spriteRenderer.sortingOrder = manSpriteRenderer.sortingOrder+1;
+	}
+}

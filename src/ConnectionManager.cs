@@ -1,0 +1,332 @@
+using System;
+using System.Collections;
+using BestHTTP;
+using MonopolyCafe;
+
+/// <summary>
+/// Sends login, quiz answers, game status and per-turn logs to the course server as form POSTs.
+/// </summary>
+public class ConnectionManager
+{
+	private static ConnectionManager _instance;
+	public static ConnectionManager instance
+	{
+		get
+		{
+			return _instance;
+		}
+	}
+	protected ConnectionManager()
+	{
+	}
+	public static void Initialize()
+	{
+		_instance = new ConnectionManager();
+	}
+	/// <summary>
+	/// The username is lowercased and trimmed, and the password only trimmed, before sending. The
+	/// returned 0 does not reflect the outcome, which arrives in OnLogIn.
+	/// </summary>
+	public int logIn(string username, string password, string courseId)
+	{
+		username = username.ToLower();
+		username = username.Trim();
+		password = password.Trim();
+		LogInManager.selfRef.setUserToAuth(username);
+		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogin), HTTPMethods.Post, OnLogIn);
+		hTTPRequest.AddField(Constants.keyUserId, username);
+		hTTPRequest.AddField(Constants.keyPassword, password);
+		hTTPRequest.AddField(Constants.keyCourseId, courseId);
+		hTTPRequest.Send();
+		return 0;
+	}
+	public void testConnections(string url)
+	{
+		new HttpRequestCall(HttpRequestCall.Method.GET, url, OnTestSuccess, OnTestFail);
+	}
+	public void testConnections(string url, Hashtable data)
+	{
+		new HttpRequestCall(HttpRequestCall.Method.POST, url, OnTestSuccess, OnTestFail, data);
+	}
+	/// <summary>
+	/// Guests, logged-out sessions and null or empty tokens send nothing.
+	/// </summary>
+	public void sendRedFlag(string username, string qnNum, string isCorrect)
+	{
+		if (OptionManager._signInGuest)
+		{
+			return;
+		}
+		if (!GameSettingsManager.isLoggedIn)
+		{
+			return;
+		}
+		if (OptionManager.token == null)
+		{
+			return;
+		}
+		if (OptionManager.token == string.Empty)
+		{
+			return;
+		}
+		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlData), HTTPMethods.Post, OnSendRedFlag);
+		hTTPRequest.AddField(Constants.keyUserId, username);
+		hTTPRequest.AddField(Constants.keyQnIndex, qnNum);
+		hTTPRequest.AddField(Constants.keyQnIsCorrect, isCorrect);
+		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
+		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
+		hTTPRequest.Send();
+	}
+	/// <summary>
+	/// Unlike sendRedFlag, this does not check the login flag, only guest mode and the token.
+	/// </summary>
+	public void sendGameStatus(string status, string username)
+	{
+		if (OptionManager._signInGuest)
+		{
+			return;
+		}
+		if (OptionManager.token == null)
+		{
+			return;
+		}
+		if (OptionManager.token == string.Empty)
+		{
+			return;
+		}
+		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlGameStat), HTTPMethods.Post, OnGameStat);
+		hTTPRequest.AddField(Constants.keyUserId, username);
+		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
+		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
+		hTTPRequest.AddField(Constants.keyStatus, status);
+		hTTPRequest.Send();
+	}
+	public void sendLogUserData(string username, string actionStr, string achieveStr)
+	{
+		if (OptionManager._signInGuest)
+		{
+			return;
+		}
+		if (OptionManager.token == null)
+		{
+			return;
+		}
+		if (OptionManager.token == string.Empty)
+		{
+			return;
+		}
+		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogUserData), HTTPMethods.Post, OnSendLogUserData);
+		hTTPRequest.AddField(Constants.keyUserId, username);
+		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
+		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
+		hTTPRequest.AddField(Constants.keyActionPerTurn, actionStr);
+		hTTPRequest.AddField(Constants.keyAchieveStr, achieveStr);
+		hTTPRequest.Send();
+	}
+	public void testConnectionsNoPing(string url, Hashtable data)
+	{
+		new HttpRequestCall(HttpRequestCall.Method.POST, url, OnTestSuccess, OnTestFail, data);
+	}
+	private void OnLogIn(HTTPRequest req, HTTPResponse res)
+	{
+		switch (req.State)
+		{
+		case HTTPRequestStates.Finished:
+			if (res != null && res.Data != null && res.DataAsText != null)
+			{
+				Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
+				// A response with no error key counts as success. Any other value under that key
+				// must be a bool or the cast throws.
+				if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+				{
+					OnLogInSuccess(hashtable);
+				}
+				else
+				{
+					OnLogInFail(hashtable);
+				}
+			}
+			else
+			{
+				// A finished request with no body is treated as no server response.
+				OnLogInFail(null);
+			}
+			break;
+		// Every failed transport state shows the same no-connection note.
+		case HTTPRequestStates.Error:
+			OptionManager.openNoConnectionNoteBox();
+			break;
+		case HTTPRequestStates.Aborted:
+			OptionManager.openNoConnectionNoteBox();
+			break;
+		case HTTPRequestStates.ConnectionTimedOut:
+			OptionManager.openNoConnectionNoteBox();
+			break;
+		case HTTPRequestStates.TimedOut:
+			OptionManager.openNoConnectionNoteBox();
+			break;
+		}
+	}
+	private void OnLogInSuccess(Hashtable data)
+	{
+		// Logged-in is set and the token stored before the status is read, so status 2, 3 or
+		// others still leave the session marked logged in.
+		GameSettingsManager.setIsLoggedIn(true);
+		string text = string.Empty;
+		if (data[Constants.keyToken] != null)
+		{
+			text = data[Constants.keyToken].ToString();
+		}
+		OptionManager.setToken(text);
+		// This cast throws if the error key is absent, even though OnLogIn lets that case through
+		// as success.
+		bool flag = (bool)data[Constants.keyError];
+		if (!flag)
+		{
+			if (data[Constants.keyStatus] != null)
+			{
+				// Status 1 means success, 2 means wrong credentials and 3 means no course. Any
+				// other value goes to the locked-course handler.
+				int num = (int)data[Constants.keyStatus];
+				if (num == 1)
+				{
+					LogInManager.selfRef.logInSuccess(string.Empty);
+				}
+				else if (num == 2)
+				{
+					LogInManager.selfRef.wrongUserPass((string)data[Constants.keyMessage]);
+				}
+				else if (num == 3)
+				{
+					LogInManager.selfRef.dontHaveCourse((string)data[Constants.keyMessage]);
+				}
+				else
+				{
+					LogInManager.selfRef.havenUnlockCourse((string)data[Constants.keyMessage]);
+				}
+			}
+			else
+			{
+				LogInManager.selfRef.errorMessage((string)data[Constants.keyMessage]);
+			}
+		}
+		else if (data[Constants.keyMessage] != null)
+		{
+			LogInManager.selfRef.systemError((string)data[Constants.keyMessage]);
+		}
+		else
+		{
+			LogInManager.selfRef.systemError(string.Empty);
+		}
+	}
+	private void OnLogInFail(Hashtable data)
+	{
+		LogInManager.selfRef.serverNoResponse(string.Empty);
+	}
+	private void OnSendRedFlag(HTTPRequest req, HTTPResponse res)
+	{
+		switch (req.State)
+		{
+			case HTTPRequestStates.Finished:
+				if (res != null && res.Data != null && res.DataAsText != null)
+				{
+					Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
+					if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+					{
+						OnSendRedFlagSuccess(hashtable);
+					}
+					else
+					{
+						OnSendRedFlagFail(hashtable);
+					}
+				}
+				else
+				{
+					OnSendRedFlagFail(null);
+				}
+				break;
+			// Every state other than Finished shows the no-connection note, including aborts.
+			default:
+				OptionManager.openNoConnectionNoteBox();
+				break;
+		}
+	}
+	private void OnSendRedFlagSuccess(Hashtable data)
+	{
+	}
+	private void OnSendRedFlagFail(Hashtable data)
+	{
+	}
+	private void OnGameStat(HTTPRequest req, HTTPResponse res)
+	{
+		switch (req.State)
+		{
+		case HTTPRequestStates.Finished:
+			if (res != null && res.Data != null && res.DataAsText != null)
+			{
+				Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
+				if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+				{
+					OnGameStatSuccess(hashtable);
+				}
+				else
+				{
+					OnGameStatFail(hashtable);
+				}
+			}
+			else
+			{
+				OnGameStatFail(null);
+			}
+			break;
+		default:
+			OptionManager.openNoConnectionNoteBox();
+			break;
+		}
+	}
+	private void OnGameStatSuccess(Hashtable data)
+	{
+	}
+	private void OnGameStatFail(Hashtable data)
+	{
+	}
+	private void OnSendLogUserData(HTTPRequest req, HTTPResponse res)
+	{
+		switch (req.State)
+		{
+			case HTTPRequestStates.Finished:
+				if (res != null && res.Data != null && res.DataAsText != null)
+				{
+					Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
+					if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+					{
+						OnSendLogUserDataSuccess(hashtable);
+					}
+					else
+					{
+						OnSendLogUserDataFail(hashtable);
+					}
+				}
+				else
+				{
+					OnSendLogUserDataFail(null);
+				}
+				break;
+			default:
+				OptionManager.openNoConnectionNoteBox();
+				break;
+		}
+	}
+	private void OnSendLogUserDataSuccess(Hashtable data)
+	{
+	}
+	private void OnSendLogUserDataFail(Hashtable data)
+	{
+	}
+	private void OnTestSuccess(Hashtable data = null)
+	{
+	}
+	private void OnTestFail(Hashtable data = null)
+	{
+	}
+}

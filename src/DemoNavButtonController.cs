@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class DemoNavButtonController : ButtonController
+{
+    public bool goFwd; // is the button forward or backward
+
+    /// <summary>
+    /// Static and never read here.
+    /// </summary>
+    static bool hasInit = false; // check if this controller has init
+
+    private DemographicManager.DistrictName currName; // the current name of the district
+
+    #region Main Functions
+    protected override void Start()
+    {
+        base.Start();
+
+        // Each button keeps its own position, so the forward and back buttons do not share the
+        // current district.
+        currName = DemographicManager.DistrictName.none;
+
+        btnHandler.OnDown += delegate
+        {
+        };
+
+        btnHandler.OnUp += delegate
+        {
+            if (goFwd)
+            {
+                nxtName();
+            }
+            else
+            {
+                prevName();
+            }
+            MainPanelManager.goToNextPageInPanel(currName);
+        };
+    }
+    #endregion
+
+    #region Functions
+    // move to next name
+    void nxtName()
+    {
+        // Going forward past value 3 sticks at Finance instead of wrapping round.
+        currName = currName + 1;
+
+        if((int)currName > 3)
+        {
+            currName = DemographicManager.DistrictName.Finance;
+        }
+    }
+
+    // move to previous name
+    void prevName()
+    {
+        // Going back below 0 sticks at none, so none is the lowest stop.
+        currName = currName - 1;
+
+        if((int)currName < 0)
+        {
+            currName = DemographicManager.DistrictName.none;
+        }
+    }
+    #endregion
+}

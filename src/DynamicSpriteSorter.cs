@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DynamicSpriteSorter : MonoBehaviour {
+
+	/// <summary>
+	/// Empty; Unity still calls it every frame.
+	/// </summary>
+	void Update () {
+	}
+}

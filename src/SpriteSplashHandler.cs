@@ -1,0 +1,62 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+// Hackey way of adding a splash screen for Android
+
+public class SpriteSplashHandler : MonoBehaviour
+{
+
+	public SpriteRenderer SPRITE_RENDERER;
+
+	float currTime;
+	float timeToNxtScene = 3.0f;
+
+	// Use this for initialization
+	void Start ()
+	{
+		Color c = SPRITE_RENDERER.color;
+		c.a = 0;
+		SPRITE_RENDERER.color = c;	
+
+		// The fade-in waits 0.1 s, runs 0.4 s, holds 1.6 s, then fades out over 0.6 s, so the
+		// sprite is clear again at 2.7 s, just before the 3 s scene switch.
+		StartCoroutine (tweenSplash (0.1f));
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Runs every frame once the timer passes 3 s, so LoadScene may be requested more than once
+		// before the scene actually changes.
+		if (currTime >= timeToNxtScene) {
+			UnityEngine.SceneManagement.SceneManager.LoadScene (3);
+		}
+		currTime += Time.deltaTime;
+	}
+
+	IEnumerator tweenSplash(float time) {
+		yield return new WaitForSeconds (time);
+		Color c = SPRITE_RENDERER.color;
+		Color ct = c;
+		ct.a = 1;
+		LTDescr desc = LeanTween.value (gameObject, c, ct, 0.4f);
+		desc.setOnUpdate ((Color val) => {
+			SPRITE_RENDERER.color = val;
+		});
+		desc.setOnComplete (() => {
+			StartCoroutine( tweenBackSplash (1.6f));
+		});
+	}
+
+	IEnumerator tweenBackSplash(float time) {
+		yield return new WaitForSeconds (time);
+		Color c = SPRITE_RENDERER.color;
+		Color ct = c;
+		ct.a = 0;
+		LTDescr desc = LeanTween.value (gameObject, c, ct, 0.6f);
+		desc.setOnUpdate ((Color val) => {
+			SPRITE_RENDERER.color = val;
+		});
+	}
+}
