@@ -46,7 +46,7 @@ public class DemoCatButtonController : ButtonController
             DemoPanelManager.currMode = 0;
         }
 
-        MainPanelManager.openDemographicPanel(DemoPanelManager.modeList[DemoPanelManager.currMode]);
+        MainPanelManager.openDemographicPanel(DemoPanelManager.modeList[DemoPanelManager.currMode], MainPanelManager.currDemoPanelDistrict);
     }
     #endregion
 

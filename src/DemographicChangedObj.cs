@@ -91,14 +91,14 @@ public class DemographicChangedObj {
 
 	//Remove the effect of the demographic change based on the change in value (i.e. how much difference was there)
 	public void removeEffect(ref DemographicObj obj){
-		obj.loyalty = obj.loyalty - _deltaLoyalty;
-		obj.customers = obj.customers - _deltaCustomers;
-		obj.population = obj.population - _deltaPopulation;
-		obj.price = obj.price - _deltaPrice;
+		obj.loyalty = obj.loyalty + _deltaLoyalty;
+		obj.customers = obj.customers + _deltaCustomers;
+		obj.population = obj.population + _deltaPopulation;
+		obj.price = obj.price + _deltaPrice;
 	}
 
 	//same as above but for happiness
 	public void removeEffect(ref int happy){
-		happy = happy - _deltaHappiness;
+		happy = happy + _deltaHappiness;
 	}
 }

@@ -239,7 +239,7 @@ public class EventDirectorManager : MonoBehaviour
         //short initial tutorial
         if (!var._hasDoneActionBtnTut)
         {
-            TutorialManager.selfRef.startTutorial(TutorialType.ActionBtn);
+            TutorialManager.selfRef.startTutorial(TutorialType.Action);
             var._hasDoneActionBtnTut = true;
             MainPanelManager.showAllButtons();
             MainPanelManager.showInfoPanel();

@@ -488,6 +488,38 @@ public class MainPanelManager : MonoBehaviour
 
     public static void openDemographicPanel(DemoPanelMode mode,DemographicManager.DistrictName district)
     {
+        clearDemographicPanel();
+        currMode = mode;
+        currDemoPanelDistrict = district;
+
+        // One row per age group (per age group and time for timeage), summed over the groups of
+        // the district, or of every district for none.
+        Dictionary<string, int> table = new Dictionary<string, int>();
+        foreach (DemographicObj d in DemographicManager.selfRef.demoList)
+        {
+            if (district != DemographicManager.DistrictName.none && d.district != district.ToString())
+                continue;
+            string key = mode == DemoPanelMode.timeage ? d.ageGroup + " " + d.time : d.ageGroup;
+            int val = mode == DemoPanelMode.agegrp ? d.population
+                : mode == DemoPanelMode.custage ? d.customers
+                : mode == DemoPanelMode.custageloyal ? d.loyalty : d.coffeeSold;
+            int sum;
+            table.TryGetValue(key, out sum);
+            table[key] = sum + val;
+        }
+
+        // Each row takes two texts from Textpool into Grid: the label, then the figure.
+        Transform textpool = _demographicPanel.transform.Find("Textpool");
+        Transform grid = _demographicPanel.transform.Find("Grid");
+        foreach (KeyValuePair<string, int> row in table)
+        {
+            foreach (string cell in new string[] { row.Key, row.Value.ToString() })
+            {
+                Transform text = textpool.GetChild(0);
+                text.GetComponent<Text>().text = cell;
+                text.SetParent(grid, false);
+            }
+        }
     }
 
     /// <summary>

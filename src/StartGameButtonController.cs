@@ -22,6 +22,7 @@ public class StartGameButtonController : ButtonController
 		btnHandler.OnUp += delegate 
 		{
 			_loadingSplash.SetActive(true);
+			OptionManager.stage = 1;
 			SceneManager.LoadScene((int) Constants.scenesEnum.LOGIN);
         };
 		

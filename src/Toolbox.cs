@@ -153,8 +153,8 @@ public class Toolbox : MonoBehaviour {
 			GameSettingsManager.setUsername ("demo.player@example.com");
 		}
 			
-		// Set the current stage to the first stage
-		OptionManager.stage = 1;
+		// Stage 1 unless a stage button chose one (OptionManager.stage is 0 until set)
+		if (OptionManager.stage == 0) OptionManager.stage = 1;
 
 		// Initialize the datasheet manager
 		_datasheetManager = GetComponent<DatasheetManager>();

@@ -139,5 +139,32 @@ namespace MonopolyCafe
                 _winningCoins = int.Parse(item["value"].ToString());
             }
         }
+
+        /// <summary>
+        /// Build indexes of the scenes loaded through this enum: LOGIN is the loading scene, which
+        /// goes on to the game.
+        /// </summary>
+        public enum scenesEnum
+        {
+            LOGIN = 2
+        }
+
+        /// <summary>
+        /// The settings a checkbox toggles, by the index SettingsManager.updateCheckbox uses.
+        /// </summary>
+        public enum SettingsList
+        {
+            BatterySaving = 0,
+            Sepia = 1,
+            Raycasting = 2,
+            Canvas = 3,
+            Cheats = 4,
+            BuildingShadows = 5,
+            CivilianShadows = 6,
+            GlobalWarming = 7,
+            UltraBatterySaving = 8,
+            DrawCivilians = 9,
+            TutorialMode = 10
+        }
     }
 }

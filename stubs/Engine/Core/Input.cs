@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine (part): Input (one pointer, set by the host each frame), touches, and the
+// EventSystems pointer events sent to the object under the pointer.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position, deltaPosition;
+        public TouchPhase phase;
+    }
+
+    public static partial class Input
+    {
+        static bool down, was;
+        static Vector2 pos, last;
+        static GameObject over, press;
+        static Touch touch;
+
+        public static void SetPointer(bool pressed, Vector2 screenPosition, GameObject over)
+        {
+            down = pressed; pos = screenPosition; Input.over = over;
+        }
+
+        public static int touchCount { get; private set; }
+        public static Touch GetTouch(int index) => touch;
+        public static Vector3 mousePosition => new Vector3(pos.x, pos.y, 0);
+        public static bool GetMouseButton(int button) => button == 0 && down;
+        public static bool GetMouseButtonDown(int button) => button == 0 && touchCount > 0 && touch.phase == TouchPhase.Began;
+        public static bool GetMouseButtonUp(int button) => button == 0 && touchCount > 0 && touch.phase == TouchPhase.Ended;
+        // No keyboard here: no key is ever held.
+        public static bool GetKey(KeyCode key) => false;
+
+        internal static bool Over => over != null && over.activeInHierarchy;
+
+        internal static void Reset() { down = was = false; pos = last = Vector2.zero; over = press = null; touch = default; touchCount = 0; }
+
+        // Once a frame, before any Update: the touch's phase, then OnPointerDown/OnPointerUp.
+        internal static void Tick()
+        {
+            touchCount = down || was ? 1 : 0;
+            touch.position = pos;
+            touch.deltaPosition = was && down ? new Vector2(pos.x - last.x, pos.y - last.y) : Vector2.zero;
+            touch.phase = !was ? TouchPhase.Began : !down ? TouchPhase.Ended
+                : pos.x != last.x || pos.y != last.y ? TouchPhase.Moved : TouchPhase.Stationary;
+            bool began = down && !was, ended = was && !down;
+            was = down; last = pos;
+            var data = new PointerEventData(null) { position = pos };
+            if (began)
+            {
+                press = null;
+                for (Transform t = Over ? over.transform : null; t != null && press == null; t = t.parent)
+                    foreach (Component c in t.gameObject.comps) if (c is IPointerDownHandler && Ok(c)) press = t.gameObject;
+                if (press != null) foreach (Component c in press.comps.ToArray()) if (c is IPointerDownHandler h && Ok(c)) Safe(() => h.OnPointerDown(data));
+            }
+            else if (ended && press != null)
+            {
+                foreach (Component c in press.comps.ToArray()) if (c is IPointerUpHandler h && Ok(c)) Safe(() => h.OnPointerUp(data));
+                press = null;
+            }
+        }
+        static bool Ok(Component c) => !c.destroyed && (c is Behaviour b ? b.isActiveAndEnabled : c.gameObject.activeInHierarchy);
+        static void Safe(System.Action a) { try { a(); } catch (System.Exception x) { Debug.LogException(x); } }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+
+    public class PointerEventData
+    {
+        public PointerEventData(EventSystem eventSystem) { }
+        public Vector2 position;
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        public bool IsPointerOverGameObject() => Input.Over;
+    }
+}

@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine (part): PlayerPrefs (a JSON file in a folder), Debug (standard error),
+// Application and Screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    // Kept in GAME_PREFS_DIR/prefs.json (default: local app data/cafe-game). Read on first use; written
+    // by Save and at the end of any frame that changed it (Unity writes them when the player quits).
+    public static class PlayerPrefs
+    {
+        static SortedDictionary<string, object> d;
+        static string file;
+        static bool dirty;
+
+        internal static string Folder
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_PREFS_DIR");
+                return string.IsNullOrEmpty(dir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "cafe-game") : dir;
+            }
+        }
+        static SortedDictionary<string, object> D
+        {
+            get
+            {
+                if (d != null) return d;
+                file = Path.Combine(Folder, "prefs.json");
+                d = new SortedDictionary<string, object>(StringComparer.Ordinal);
+                if (File.Exists(file))
+                    foreach (JProperty p in JObject.Parse(File.ReadAllText(file)).Properties())
+                        d[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+                return d;
+            }
+        }
+        static void Set(string key, object value) { D[key] = value; dirty = true; }
+
+        public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0) => D.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static void SetInt(string key, int value) => Set(key, value);
+        public static void SetFloat(string key, float value) => Set(key, value);
+        public static void SetString(string key, string value) => Set(key, value);
+        public static bool HasKey(string key) => D.ContainsKey(key);
+        public static void DeleteKey(string key) { if (D.Remove(key)) dirty = true; }
+        public static void DeleteAll() { D.Clear(); dirty = true; }
+        public static void Save()
+        {
+            if (d == null) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, JsonConvert.SerializeObject(d, Formatting.Indented));
+            dirty = false;
+        }
+        internal static void Flush() { if (dirty) Save(); }
+        internal static void Drop() { d = null; dirty = false; }
+    }
+
+    public static partial class Debug
+    {
+        public static void Log(object message, Object context = null) => Console.Error.WriteLine(message ?? "Null");
+        public static void LogWarning(object message, Object context = null) => Console.Error.WriteLine("Warning: " + message);
+        public static void LogError(object message, Object context = null) => Console.Error.WriteLine("Error: " + message);
+        public static void LogException(Exception exception, Object context = null) => Console.Error.WriteLine("Exception: " + exception);
+        public static void Break() { }
+        public static void DebugBreak() { }
+    }
+
+    public static partial class Application
+    {
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool isEditor => false;
+        // Beside the PlayerPrefs file.
+        public static string persistentDataPath { get { string p = PlayerPrefs.Folder; Directory.CreateDirectory(p); return p; } }
+        public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
+    }
+
+    public static partial class Screen
+    {
+        public static int width => 1920;
+        public static int height => 1080;
+        public static float dpi => 96;
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for the Unity engine (part): Transform and RectTransform — a real hierarchy with plain
+// positions (world = parent's world + local; rotation and scale are kept, not composed).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform p;
+        [NonSerialized] internal List<Transform> kids = new List<Transform>();
+        internal Transform() { }
+
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
+        public Quaternion rotation { get; set; } = Quaternion.identity;
+        public Vector3 position
+        {
+            get => p == null ? localPosition : p.position + localPosition;
+            set => localPosition = p == null ? value : value - p.position;
+        }
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
+        // The rotated x axis; setting it turns the object about z (the scripts are 2D).
+        public Vector3 right
+        {
+            get { Quaternion q = rotation; return new Vector3(1 - 2 * (q.y * q.y + q.z * q.z), 2 * (q.x * q.y + q.z * q.w), 2 * (q.x * q.z - q.y * q.w)); }
+            set => rotation = Quaternion.Euler(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg);
+        }
+
+        public Transform parent { get => p; set => SetParent(value); }
+        public void SetParent(Transform parent) => SetParent(parent, true);
+        public void SetParent(Transform parent, bool worldPositionStays)
+        {
+            if (ReferenceEquals(parent, p)) return;
+            Vector3 w = position;
+            p?.kids.Remove(this);
+            p = parent;
+            parent?.kids.Add(this);
+            if (worldPositionStays) position = w;
+            Engine.RefreshTree(gameObject);
+        }
+
+        public int childCount => kids.Count;
+        public Transform GetChild(int index) => kids[index];
+        public Transform Find(string n)
+        {
+            Transform t = this;
+            foreach (string s in n.Split('/')) if ((t = t.kids.Find(k => k.name == s)) == null) break;
+            return t;
+        }
+        public Transform FindChild(string n) => Find(n);
+        public int GetSiblingIndex() => p == null ? 0 : p.kids.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (p == null) return;
+            p.kids.Remove(this);
+            p.kids.Insert(Math.Clamp(index, 0, p.kids.Count), this);
+        }
+        public IEnumerator GetEnumerator() { for (int i = 0; i < kids.Count; i++) yield return kids[i]; }
+
+        internal void Take(Transform o)
+        {
+            p = o.p; kids = o.kids; localPosition = o.localPosition; localScale = o.localScale; rotation = o.rotation;
+            if (p != null) p.kids[p.kids.IndexOf(o)] = this;
+            foreach (Transform k in kids) k.p = this;
+            o.destroyed = true;
+        }
+    }
+
+    public partial class RectTransform : Transform
+    {
+        public Vector2 sizeDelta { get; set; }
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchoredPosition
+        {
+            get => new Vector2(localPosition.x, localPosition.y);
+            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
+        }
+        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+        public Vector2 offsetMin
+        {
+            get => anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
+            set
+            {
+                Vector2 o = value - offsetMin;
+                sizeDelta -= o;
+                anchoredPosition += new Vector2(o.x * (1 - pivot.x), o.y * (1 - pivot.y));
+            }
+        }
+    }
+}
