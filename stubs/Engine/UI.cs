@@ -11,6 +11,7 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour { public float scaleFactor = 1; }
     public class CanvasGroup : Behaviour { public float alpha = 1; }
 
@@ -24,6 +25,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour { public Color color = Color.white; }
     public class MaskableGraphic : Graphic { }
 
@@ -41,6 +43,7 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;

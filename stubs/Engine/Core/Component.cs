@@ -29,6 +29,7 @@ namespace UnityEngine
     {
         // awoken: Awake ran; live: OnEnable ran and OnDisable not since; started: Start ran.
         [NonSerialized] internal bool awoken, live, started;
+        [NonSerialized] internal System.Reflection.MethodInfo[] msgs;
 
         public static void print(object message) => Debug.Log(message);
 

@@ -57,14 +57,15 @@ namespace UnityEngine
             for (int n = posted.Count; n > 0 && posted.TryDequeue(out Action a); n--) Safe(a);
             Input.Tick();
             if (FrameTick != null) foreach (Action a in FrameTick.GetInvocationList()) Safe(a);
-            List<MonoBehaviour> ms = Live().SelectMany(g => g.comps).OfType<MonoBehaviour>().ToList();
+            var ms = new List<MonoBehaviour>();
+            foreach (GameObject g in all) if (!g.prefab) foreach (Component c in g.comps) if (c is MonoBehaviour m && m.live) ms.Add(m);
             foreach (MonoBehaviour m in ms)
                 if (m.live && !m.started)
                 {
                     m.started = true;
-                    if (Call(m, Method(m.GetType(), "Start", 0)) is IEnumerator e) m.StartCoroutine(e);
+                    if (Message(m, Msg.Start) is IEnumerator e) m.StartCoroutine(e);
                 }
-            Send(ms, "Update");
+            Send(ms, Msg.Update);
             Resume(false);
             foreach (Timer t in timers.Where(t => t.due <= now + Eps).OrderBy(t => t.due).ToList())
             {
@@ -75,7 +76,7 @@ namespace UnityEngine
                 if (mi == null) Debug.LogError("Trying to Invoke method: " + t.m.GetType().Name + "." + t.n + " couldn't be called.");
                 else Call(t.m, mi);
             }
-            Send(ms, "LateUpdate");
+            Send(ms, Msg.LateUpdate);
             Resume(true);
             while (doomed.Count > 0) { Object[] d = doomed.ToArray(); doomed.Clear(); foreach (Object o in d) Kill(o); }
             Tidy();
@@ -85,7 +86,7 @@ namespace UnityEngine
 
         static void Safe(Action a) { try { a(); } catch (Exception x) { Debug.LogException(x); } }
         // Started components only: those added later this frame wait for their Start next frame.
-        static void Send(List<MonoBehaviour> ms, string message) { foreach (MonoBehaviour m in ms) if (m.started && m.live) Call(m, Method(m.GetType(), message, 0)); }
+        static void Send(List<MonoBehaviour> ms, Msg message) { foreach (MonoBehaviour m in ms) if (m.started && m.live) Message(m, message); }
         static void Resume(bool endOfFrame)
         {
             foreach (Coroutine c in running.ToArray()) if (!c.done && c.owner != null && c.Ready(endOfFrame)) c.Advance();
@@ -114,6 +115,15 @@ namespace UnityEngine
                     .FirstOrDefault(x => x.Name == n && x.GetParameters().Length == argc);
             return methods[(t, n, argc)] = m;
         }
+        internal enum Msg { Awake, OnEnable, OnDisable, Start, Update, LateUpdate, OnDestroy }
+        static readonly Dictionary<Type, MethodInfo[]> messages = new Dictionary<Type, MethodInfo[]>();
+        static object Message(MonoBehaviour m, Msg i)
+        {
+            Type t = m.GetType();
+            if (m.msgs == null && !messages.TryGetValue(t, out m.msgs))
+                messages[t] = m.msgs = Array.ConvertAll(Enum.GetNames(typeof(Msg)), n => Method(t, n, 0));
+            return Call(m, m.msgs[(int)i]);
+        }
         internal static object Call(object o, MethodInfo m, object[] args = null)
         {
             if (m == null) return null;
@@ -126,9 +136,9 @@ namespace UnityEngine
         internal static void Refresh(Component c)
         {
             if (building || !(c is MonoBehaviour m) || m.destroyed) return;
-            if (!m.awoken && m.gameObject.activeInHierarchy) { m.awoken = true; Call(m, Method(m.GetType(), "Awake", 0)); }
+            if (!m.awoken && m.gameObject.activeInHierarchy) { m.awoken = true; Message(m, Msg.Awake); }
             bool want = m.awoken && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy;
-            if (want != m.live) { m.live = want; Call(m, Method(m.GetType(), want ? "OnEnable" : "OnDisable", 0)); }
+            if (want != m.live) { m.live = want; Message(m, want ? Msg.OnEnable : Msg.OnDisable); }
             if (!m.gameObject.activeInHierarchy) m.StopAllCoroutines();
         }
         internal static void RefreshTree(GameObject g) { foreach (GameObject x in Tree(g)) foreach (Component c in x.comps.ToArray()) Refresh(c); }
@@ -155,9 +165,9 @@ namespace UnityEngine
             List<GameObject> tree = o is GameObject g ? Tree(g) : new List<GameObject>();
             List<Component> cs = o is Component one ? new List<Component> { one } : tree.SelectMany(x => x.comps).ToList();
             foreach (Component c in cs)
-                if (c is MonoBehaviour m && m.live) { m.live = false; Call(m, Method(m.GetType(), "OnDisable", 0)); }
+                if (c is MonoBehaviour m && m.live) { m.live = false; Message(m, Msg.OnDisable); }
             foreach (Component c in cs)
-                if (c is MonoBehaviour m && m.awoken) Call(m, Method(m.GetType(), "OnDestroy", 0));
+                if (c is MonoBehaviour m && m.awoken) Message(m, Msg.OnDestroy);
             if (o is Component k) k.go.comps.Remove(k);
             if (o is GameObject r) r.transform.p?.kids.Remove(r.transform);
             foreach (GameObject x in tree) x.destroyed = true;
