@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -30,6 +31,8 @@ namespace BestHTTP
         readonly OnRequestFinishedDelegate callback;
         public Uri Uri { get; }
         public HTTPRequestStates State { get; private set; }
+        // Requests sent whose answer is not yet handed to the frame loop: the host lets real time pass for them.
+        public static int Pending;
 
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
@@ -43,6 +46,7 @@ namespace BestHTTP
         public HTTPRequest Send()
         {
             State = HTTPRequestStates.Processing;
+            Interlocked.Increment(ref Pending);
             Uri target = Uri;
             string portal = Environment.GetEnvironmentVariable("PORTAL_URL");
             if (!string.IsNullOrEmpty(portal))
@@ -70,6 +74,7 @@ namespace BestHTTP
                     State = state;
                     callback?.Invoke(this, res);
                 });
+                Interlocked.Decrement(ref Pending);
             });
             return this;
         }

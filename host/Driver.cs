@@ -1,0 +1,202 @@
+// Stands in for the screen and the touch: typed lines press buttons, fill input fields, let time pass
+// and print what is visible. Frames advance only inside a command.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static class Driver
+	{
+		public const int FramesPerSecond = 30;
+		static readonly StringBuilder log = new StringBuilder();
+
+		// A fresh game: every object gone, the random seed fixed, the splash built and its first frames run.
+		public static string Start(int seed = 1)
+		{
+			Engine.Reset();
+			UnityEngine.Random.InitState(seed);
+			Engine.SceneLoaded -= OnSceneLoaded;
+			Engine.SceneLoaded += OnSceneLoaded;
+			Engine.Scenes = Scenes.All;
+			log.Clear();
+			Engine.LoadFirstScene(0);
+			Frames(2, false, null);
+			return Flush();
+		}
+
+		static void OnSceneLoaded(int index)
+		{
+			log.Append("== scene ").Append(SceneName(index)).Append('\n');
+		}
+
+		static string SceneName(int index)
+		{
+			return index + " (" + (index >= 0 && index < Scenes.Names.Length ? Scenes.Names[index] : "?") + ")";
+		}
+
+		static string Flush()
+		{
+			string s = log.ToString().TrimEnd('\n');
+			log.Clear();
+			return s;
+		}
+
+		static void Frames(int n, bool pressed, GameObject over)
+		{
+			Vector2 pos = over != null ? (Vector2)over.transform.position : new Vector2(Screen.width / 2, Screen.height / 2);
+			for (int i = 0; i < n; i++)
+			{
+				// Answers from the network (BestHTTP runs on its own threads) come before the next frame.
+				while (BestHTTP.HTTPRequest.Pending > 0) Thread.Sleep(1);
+				Input.SetPointer(pressed, pos, over);
+				Engine.Step();
+			}
+		}
+
+		// Every live object, active in hierarchy, in hierarchy order.
+		static IEnumerable<GameObject> Visible()
+		{
+			Stack<Transform> todo = new Stack<Transform>();
+			List<GameObject> roots = new List<GameObject>(Engine.RootObjects());
+			for (int i = roots.Count - 1; i >= 0; i--) todo.Push(roots[i].transform);
+			while (todo.Count > 0)
+			{
+				Transform t = todo.Pop();
+				if (t == null || !t.gameObject.activeInHierarchy) continue;
+				yield return t.gameObject;
+				for (int i = t.childCount - 1; i >= 0; i--) todo.Push(t.GetChild(i));
+			}
+		}
+
+		static T Find<T>(string name) where T : Component
+		{
+			T loose = null;
+			foreach (GameObject go in Visible())
+			{
+				T c = go.GetComponent<T>();
+				if (c == null) continue;
+				if (go.name == name) return c;
+				if (loose == null && string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase)) loose = c;
+			}
+			return loose;
+		}
+
+		public static string Click(string name)
+		{
+			return Hold(name, 0);
+		}
+
+		// Presses the button, keeps it down for the given seconds, releases it and lets the release take effect.
+		public static string Hold(string name, float seconds)
+		{
+			UIButtonHandler button = Find<UIButtonHandler>(name);
+			if (button == null) return Say("nothing pressable named \"" + name + "\" here");
+			GameObject go = button.gameObject;
+			if (!button.enabled || !button.IsInteractable()) log.Append(go.name + " is not pressable now\n");
+			Frames(1 + (seconds > 0 ? Mathf.CeilToInt(seconds * FramesPerSecond) : 0), true, go);
+			Frames(1, false, go);
+			Frames(2, false, null);
+			return Flush();
+		}
+
+		public static string Type(string name, string text)
+		{
+			InputField field = Find<InputField>(name);
+			if (field == null) return Say("no input field named \"" + name + "\" here");
+			field.text = text;
+			return Flush();
+		}
+
+		public static string Wait(float seconds)
+		{
+			Frames(Mathf.CeilToInt(seconds * FramesPerSecond), false, null);
+			return Flush();
+		}
+
+		static string Say(string message)
+		{
+			log.Append(message).Append('\n');
+			return Flush();
+		}
+
+		static readonly Regex RichTags = new Regex("</?(color|b|i|size|material|quad)(=[^>]*)?>");
+
+		// What a player would read: texts, input fields and [buttons] now visible, indented under one another.
+		public static string Show()
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("-- scene ").Append(SceneName(Engine.ActiveSceneIndex)).Append(", ")
+				.Append(Time.time.ToString("0.0", CultureInfo.InvariantCulture)).Append(" s\n");
+			Dictionary<Transform, int> depth = new Dictionary<Transform, int>();
+			bool any = false;
+			foreach (GameObject go in Visible())
+			{
+				Transform parent = go.transform.parent;
+				int d = parent != null && depth.ContainsKey(parent) ? depth[parent] : 0;
+				List<string> items = new List<string>();
+				UIButtonHandler button = go.GetComponent<UIButtonHandler>();
+				if (button != null) items.Add("[" + go.name + "]" + (button.enabled && button.IsInteractable() ? "" : " (not pressable)"));
+				InputField field = go.GetComponent<InputField>();
+				if (field != null) items.Add(go.name + ": \"" + field.text + "\"");
+				Text text = go.GetComponent<Text>();
+				if (text != null && text.enabled) items.Add(text.text);
+				TextMesh mesh = go.GetComponent<TextMesh>();
+				if (mesh != null) items.Add(mesh.text);
+				foreach (string item in items)
+				{
+					string s = RichTags.Replace(item ?? "", "").Trim();
+					if (s.Length == 0) continue;
+					string pad = new string(' ', 2 * d);
+					any = true;
+					sb.Append(pad).Append(s.Replace("\n", "\n" + pad)).Append('\n');
+				}
+				if (items.Count > 0) d++;
+				depth[go.transform] = d;
+			}
+			if (!any) sb.Append("(no texts or buttons)");
+			return sb.ToString().TrimEnd('\n');
+		}
+
+		public const string Help = "commands: click NAME | hold NAME SECONDS | type NAME TEXT | wait SECONDS | show | quit";
+
+		// One typed line. Returns what to print; null for quit.
+		public static string Run(string line)
+		{
+			line = (line ?? "").Trim();
+			if (line.Length == 0) return "";
+			int sp = line.IndexOf(' ');
+			string cmd = (sp < 0 ? line : line.Substring(0, sp)).ToLowerInvariant();
+			string rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+			float seconds;
+			switch (cmd)
+			{
+				case "quit":
+				case "exit":
+					return null;
+				case "show":
+					return Show();
+				case "click":
+					return rest.Length == 0 ? Help : Click(rest);
+				case "hold":
+					int last = rest.LastIndexOf(' ');
+					if (last < 0 || !float.TryParse(rest.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return Help;
+					return Hold(rest.Substring(0, last).Trim(), seconds);
+				case "type":
+					if (rest.Length == 0) return Help;
+					int split = rest.IndexOf(' ');
+					return split < 0 ? Type(rest, "") : Type(rest.Substring(0, split), rest.Substring(split + 1));
+				case "wait":
+					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return Help;
+					return Wait(seconds);
+				default:
+					return Help;
+			}
+		}
+	}
+}

@@ -1,0 +1,156 @@
+// Scene 1, the game: Toolbox carrying every manager it fetches, the panels given to its fields, the
+// dialogue boxes, the prefabs the scripts instantiate and the buttons a player presses; the town is in
+// GameSceneTown.cs, the panels in GameScenePanels.cs. Art is missing: a field holding only art or a
+// plain panel gets a blank object named after the field.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		// The scene being built: its Toolbox, main panel manager, canvas, and a hidden holder for
+		// objects the code sets but never shows.
+		static Toolbox tb;
+		static MainPanelManager mpm;
+		static Transform ui, spare;
+
+		// UI objects get a RectTransform, as Unity gives them.
+		static GameObject O(string n, Transform p, bool a = true) { GameObject g = Make.Obj(n, p, a); g.AddComponent<RectTransform>(); return g; }
+		static C A<C>(string n, Transform p, bool a = true) where C : Component => O(n, p, a).AddComponent<C>();
+		static Text T(string n, Transform p, string t = "") { Text x = A<Text>(n, p); x.text = t; return x; }
+		static GameObject TO(string n, Transform p) => T(n, p).gameObject;
+		static GameObject Anim(string n, Transform p, bool a = true) { GameObject g = O(n, p, a); g.AddComponent<Animator>(); return g; }
+		static RectTransform R(string n, Transform p, float x = 0, float y = 0)
+		{
+			RectTransform r = O(n, p).GetComponent<RectTransform>();
+			r.localPosition = new Vector3(x, y, 0);
+			return r;
+		}
+		static GameObject P(GameObject g) => Engine.AsPrefab(g);
+		static C B<C>(string n, Transform p, bool a = true) where C : ButtonController
+		{
+			C c = Make.Button<C>(n, p, a);
+			c.gameObject.AddComponent<RectTransform>();
+			c._buttonSound = n.StartsWith("Close") ? ButtonController.ButtonSoundType.close : ButtonController.ButtonSoundType.open;
+			return c;
+		}
+		static Button Btn(string n, Transform p, bool a = true) { Button b = A<Button>(n, p, a); b.gameObject.AddComponent<Image>(); return b; }
+		static void Close(string n, GameObject panel) => B<EasyCloseButtonController>(n, panel.transform).panelToClose = panel;
+
+		// Gives every unset public field holding a Text, Image, slider, scrollbar, button, anchor or
+		// panel a blank object named after it, under p (a GameObject carries a Text when texts is set).
+		static void Fill(Component c, Transform p, bool texts = false)
+		{
+			foreach (FieldInfo f in c.GetType().GetFields())
+			{
+				if (f.IsInitOnly || f.GetValue(c) != null) continue;
+				Type t = f.FieldType;
+				object v = t == typeof(GameObject) ? (texts ? TO(f.Name, p) : O(f.Name, p))
+					: t == typeof(Text) ? T(f.Name, p)
+					: t == typeof(Image) ? A<Image>(f.Name, p)
+					: t == typeof(Slider) ? A<Slider>(f.Name, p)
+					: t == typeof(Scrollbar) ? A<Scrollbar>(f.Name, p)
+					: t == typeof(Button) ? Btn(f.Name, p)
+					: t == typeof(Transform) || t == typeof(RectTransform) ? R(f.Name, p)
+					: (object)null;
+				if (v != null) f.SetValue(c, v);
+			}
+		}
+
+		static void BuildGame()
+		{
+			GameObject cam = Make.Obj("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>().orthographicSize = 5;
+			cam.AddComponent<CameraHandler>();
+			cam.transform.position = new Vector3(0, 0, -10);
+			GameObject events = Make.Obj("EventSystem");
+			events.AddComponent<EventSystem>();
+
+			// The Toolbox comes first, so its Awake sets up every manager before anything else wakes.
+			// Its only children are the card feedback objects FeedbackData lists (GameSceneTown.cs).
+			GameObject box = Make.Obj("Toolbox");
+			tb = box.AddComponent<Toolbox>();
+			box.AddComponent<DatasheetManager>().gamedata = GameData();
+			box.AddComponent<ActionSpriteCache>();
+			box.AddComponent<ActionPivotCache>();
+			SimManager sim = box.AddComponent<SimManager>();
+			mpm = box.AddComponent<MainPanelManager>();
+			InputManager input = box.AddComponent<InputManager>();
+			ActionsManager am = box.AddComponent<ActionsManager>();
+			DialougueManager dm = box.AddComponent<DialougueManager>();
+			box.AddComponent<DemographicManager>();
+			tb.REVENUE_FEEDBACK = box.AddComponent<RevenueFeedback>();
+			CivilianManager cm = box.AddComponent<CivilianManager>();
+			box.AddComponent<EventDirectorManager>();
+			box.AddComponent<AchievementManager>();
+			TutorialManager tm = box.AddComponent<TutorialManager>();
+			CoinManager coins = box.AddComponent<CoinManager>();
+			SalesFeedbackManager sf1 = box.AddComponent<SalesFeedbackManager>();
+			SalesFeedbackManager2 sf2 = box.AddComponent<SalesFeedbackManager2>();
+			SalesFeedbackElementManager sfe = box.AddComponent<SalesFeedbackElementManager>();
+			StoreManager stores = box.AddComponent<StoreManager>();
+			box.AddComponent<ObjectiveManager>();
+			TutorialManager2 tm2 = box.AddComponent<TutorialManager2>();
+			box.AddComponent<AdManager>();
+			box.AddComponent<FeedbackData>();
+			input.eventObj = events;
+			input.enableBounds = true;
+
+			GameObject canvas = O("Canvas", null);
+			tb.MAIN_CANVAS = canvas.AddComponent<Canvas>();
+			canvas.AddComponent<GraphicRaycaster>();
+			canvas.AddComponent<CanvasScaler>();
+			ui = canvas.transform;
+			spare = O("Unused", ui, false).transform;
+
+			// The turn and money readout (the info panel) and the buttons around it.
+			InfoPanelManager info = A<InfoPanelManager>("InfoPanels", ui);
+			info.panelType = MainPanelManager.PanelType.info;
+			info.clearStateAndDataOnClose = false;
+			mpm.yearPanel = Anim("YearPanel", info.transform);
+			info.TURN_MAIN = O("TURN_MAIN", mpm.yearPanel.transform);
+			info.turnTextObj = TO("turnText", info.TURN_MAIN.transform);
+			info.yearIndicatorText = TO("Year", info.TURN_MAIN.transform);
+			info.yearIndicator1 = O("Q1", info.TURN_MAIN.transform, false);
+			info.yearIndicator2 = O("Q2", info.TURN_MAIN.transform, false);
+			info.yearIndicator3 = O("Q3", info.TURN_MAIN.transform, false);
+			info.yearIndicator4 = O("Q4", info.TURN_MAIN.transform, false);
+			info.yearIndicatorShadow = O("yearIndicatorShadow", info.TURN_MAIN.transform);
+			info.CASH_PANEL_MAIN = O("CASH_PANEL_MAIN", info.transform);
+			// The money text starts at the manager's placeholder amount, so it always parses.
+			info.cashAmtText = info.moneyObj = TO("Cash", info.CASH_PANEL_MAIN.transform);
+			sim.CashAmtText = info.cashAmtText;
+			sim.CashAmtText.AddComponent<Animator>();
+			B<SummaryButtonController>("QuarterSummaryButton", info.CASH_PANEL_MAIN.transform);
+			mpm.actionBtn = B<ActionButtonController>("ActionBtn", ui).gameObject;
+			mpm.actionBtn.AddComponent<Animator>();
+			mpm.executeBtn = B<ExecuteButtonController>("ExecuteButton", ui, false).gameObject;
+			// The info button opens the detail pages; the tutorial knows it as SummaryBtn.
+			mpm.summaryBtn = B<DetailsButtonController>("SummaryBtn", ui).gameObject;
+			mpm.summaryBtn.AddComponent<Animator>();
+			mpm.achievementBtn = Anim("achievementBtn", spare);
+
+			ActionPanel(am);
+			SummaryPanel(info);
+			DetailPanel();
+			Objectives();
+			Achievements();
+			Dialogues(dm, tm, tm2);
+			Reports();
+			Notices();
+			Sales(sf1, sf2, sfe);
+			Settings(tm);
+			Stage2(tm2);
+			Fill(mpm, spare);
+			Fill(tm, spare);
+			Fill(tm2, spare);
+
+			Town(box.transform, cm, coins, stores);
+		}
+	}
+}
