@@ -1,0 +1,103 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	// The start and the menu/login scene (jobs 1-6).
+	public class MenuTests
+	{
+		[Fact]
+		public void SplashLeadsToMenuAndGuestReachesTheOpeningDialogue()
+		{
+			string splash = Play.Fresh();
+			Assert.Contains("== scene 0 (splash)", splash);
+			string menu = Play.Lines("wait 3", "show");
+			Assert.Contains("== scene 3 (menu)", menu);
+			Assert.Contains("[GuestButton]", menu);
+			string game = Play.Lines("click GuestButton", "click TOSCheckbox", "click TOSConfirmButton", "click StartButton", "wait 5", "show");
+			Assert.Contains("== scene 2 (loading)", game);
+			Assert.Contains("== scene 1 (game)", game);
+			Assert.Contains("Welcome! You have just opened a small cafe in a busy town.", game);
+			Assert.Contains("Your goal: become the biggest cafe in town.", game);
+		}
+
+		static string LogIn(string user, string password)
+		{
+			return Play.Lines("type Username " + user, "type Password " + password, "click LoginButton", "show");
+		}
+
+		[Fact]
+		public void LogInAnswersEachStatusAndRemembersTheTerms()
+		{
+			using (Portal portal = new Portal())
+			{
+				Play.Fresh();
+				Play.Lines("wait 3");
+				Assert.Contains("Wrong username or password.", LogIn("alice", "nope"));
+				Assert.DoesNotContain("Wrong username", Play.Lines("click CloseResponseButton", "show"));
+				Assert.Contains("You do not hold course", LogIn("bob", "bob123"));
+				Play.Lines("click CloseResponseButton");
+				Assert.Contains("is not unlocked yet", LogIn("carol", "carol123"));
+				Play.Lines("click CloseResponseButton");
+				string ok = LogIn(" Alice ", "alice123");
+				Assert.Contains("Success!", ok);
+				Assert.Contains("[TOSCheckbox]", ok);
+				Assert.Contains("username=alice ", portal.Log);
+				Assert.Contains("[StartButton]", Play.Lines("click TOSCheckbox", "click TOSConfirmButton", "show"));
+
+				// The next run keeps the accepted terms.
+				Host.Driver.Start();
+				string again = Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "show");
+				Assert.DoesNotContain("[TOSCheckbox]", again);
+				Assert.Contains("[StartButton]", again);
+			}
+		}
+
+		[Fact]
+		public void LogInWithNoPortalShowsTheNoConnectionNote()
+		{
+			Play.Fresh();
+			System.Environment.SetEnvironmentVariable("PORTAL_URL", "http://127.0.0.1:9");
+			try
+			{
+				Assert.Contains("[CloseNoConnectionNote]", Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "show"));
+			}
+			finally
+			{
+				System.Environment.SetEnvironmentVariable("PORTAL_URL", null);
+			}
+		}
+
+		[Fact]
+		public void TermsConfirmOnlyAfterTickingThenTheStartButton()
+		{
+			Play.Fresh();
+			string terms = Play.Lines("wait 3", "click GuestButton", "show");
+			Assert.Contains("[TOSConfirmButton] (not pressable)", terms);
+			Assert.DoesNotContain("[StartButton]", Play.Lines("click TOSConfirmButton", "show"));
+			string after = Play.Lines("click TOSCheckbox", "click TOSConfirmButton", "show");
+			Assert.Contains("[StartButton]", after);
+			Assert.Contains("[Stage2Button]", after);
+		}
+
+		[Fact]
+		public void LearningAppLogInNeedsBothIds()
+		{
+			Play.Fresh();
+			Assert.Contains("[CloseNoConnectionNote]", Play.Lines("wait 3", "click LAPLoginButton", "show"));
+			Play.Lines("click CloseNoConnectionNote");
+			string ok = Play.Lines("type ClassId c1", "type StudentId s1", "click LAPLoginButton", "wait 1", "show");
+			Assert.Contains("Success!", ok);
+			Assert.Contains("[TOSCheckbox]", ok);
+		}
+
+		[Fact]
+		public void HoldingBypassForTwoSecondsLogsIn()
+		{
+			Play.Fresh();
+			Assert.DoesNotContain("Login Bypass successful!", Play.Lines("wait 3", "hold BypassButton 1", "show"));
+			string held = Play.Lines("hold BypassButton 2.1", "show");
+			Assert.Contains("Login Bypass successful!", held);
+			Assert.Contains("[TOSCheckbox]", held);
+		}
+	}
+}

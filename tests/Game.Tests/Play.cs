@@ -1,0 +1,66 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	// Starts a fresh game as a player would, with its saved state in a new folder; typed lines go to the host.
+	static class Play
+	{
+		public static string Fresh()
+		{
+			Environment.SetEnvironmentVariable("GAME_PREFS_DIR", Directory.CreateTempSubdirectory("cafe-prefs").FullName);
+			GameSettingsManager.setIsLoggedIn(false);
+			OptionManager.setToken("");
+			OptionManager.stage = 0;
+			return Driver.Start();
+		}
+
+		// Runs the typed lines and returns all that they printed.
+		public static string Lines(params string[] lines)
+		{
+			return string.Join("\n", lines.Select(Driver.Run));
+		}
+
+		// From the splash, as a guest who accepts the terms, into the game by the given start button.
+		public static string IntoGame(string startButton = "StartButton")
+		{
+			Fresh();
+			return Lines("wait 3", "click GuestButton", "click TOSCheckbox", "click TOSConfirmButton", "click " + startButton, "wait 1");
+		}
+	}
+
+	// The portal stand-in on a free port of this machine, the game pointed at it.
+	sealed class Portal : IDisposable
+	{
+		readonly Process process;
+		public readonly StringWriter Received = new StringWriter();
+
+		public Portal()
+		{
+			string dll = System.IO.Path.Combine(AppContext.BaseDirectory, "PortalStandIn", "Portal.dll");
+			process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" 0") { RedirectStandardOutput = true });
+			string first = process.StandardOutput.ReadLine();
+			Environment.SetEnvironmentVariable("PORTAL_URL", first.Substring(first.LastIndexOf(' ') + 1));
+			new System.Threading.Thread(() =>
+			{
+				for (string line; (line = process.StandardOutput.ReadLine()) != null;)
+					lock (Received) Received.WriteLine(line);
+			}) { IsBackground = true }.Start();
+		}
+
+		public string Log { get { lock (Received) return Received.ToString(); } }
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("PORTAL_URL", null);
+			process.Kill();
+			process.WaitForExit();
+		}
+	}
+}
