@@ -96,7 +96,7 @@ public class DemographicManager : MonoBehaviour {
 	}
 
 	public void addDurationHappy(int value,int duration,string effectname){
-		DemographicChangedObj newEffect = new DemographicChangedObj(value);
+		DemographicChangedObj newEffect = new DemographicChangedObj(SimManager.selfRef.var._consumerHappiness);
 		SimManager.selfRef.var._consumerHappiness = value ;
 		newEffect.setChanged(value) ;
 		newEffect.setDelta(value)   ;
