@@ -43,20 +43,24 @@ namespace Host
 
 		// Gives every unset public field holding a Text, Image, slider, scrollbar, button, anchor or
 		// panel a blank object named after it, under p (a GameObject carries a Text when texts is set).
-		static void Fill(Component c, Transform p, bool texts = false)
+		// With labels, each text sits under a label made from its field's name, so a report reads.
+		static void Fill(Component c, Transform p, bool texts = false, bool labels = false)
 		{
 			foreach (FieldInfo f in c.GetType().GetFields())
 			{
 				if (f.IsInitOnly || f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
-				object v = t == typeof(GameObject) ? (texts ? TO(f.Name, p) : O(f.Name, p))
-					: t == typeof(Text) ? T(f.Name, p)
+				bool text = t == typeof(Text) || texts && t == typeof(GameObject);
+				string n = f.Name.Replace("_OBJ", "").Replace('_', ' ').ToLower();
+				Transform q = text && labels ? T(f.Name, p, char.ToUpper(n[0]) + n.Substring(1)).transform : p;
+				object v = text ? (object)T(f.Name, q) : t == typeof(GameObject) ? O(f.Name, p)
 					: t == typeof(Image) ? A<Image>(f.Name, p)
 					: t == typeof(Slider) ? A<Slider>(f.Name, p)
 					: t == typeof(Scrollbar) ? A<Scrollbar>(f.Name, p)
 					: t == typeof(Button) ? Btn(f.Name, p)
 					: t == typeof(Transform) || t == typeof(RectTransform) ? R(f.Name, p)
 					: (object)null;
+				if (v is Text x && t == typeof(GameObject)) v = x.gameObject;
 				if (v != null) f.SetValue(c, v);
 			}
 		}

@@ -311,7 +311,7 @@ namespace Host
 		{
 			// End of quarter: the report of this and last quarter's figures.
 			QuarterlyReportPanelManager q = A<QuarterlyReportPanelManager>("QuarterlyReportPanel", ui, false);
-			Fill(q, q.transform);
+			Fill(q, q.transform, false, true);
 			B<CloseQuarterPanelButtonController>("CloseQuarterPanelButton", q.transform);
 
 			// End of year: the money chart (its dots show their quarter), the yearly summary it
@@ -334,12 +334,13 @@ namespace Host
 			YearlySummaryPanelManager ys = A<YearlySummaryPanelManager>("YearlySummaryPanel", ui, false);
 			tb.YEARLY_SUMMARY_PANEL_MANAGER = ys;
 			next.PANEL = yearlySummary = ys.MAIN_YEARLY_SUMMARY_OBJ = ys.gameObject;
-			Fill(ys, ys.transform, true);
+			Fill(ys, ys.transform, true, true);
 
 			ProfitStatePanelManager ps = A<ProfitStatePanelManager>("ProfitStatePanel", ui, false);
 			tb.PROFIT_STATE_PANEL_MANAGER = ps;
 			ps.PARENT_MAIN_OBJ = ps.gameObject;
-			Fill(ps, ps.transform, true);
+			Off(ps, ps.transform, "ARROW_DOWN_OBJ", "ARROW_UP_OBJ");
+			Fill(ps, ps.transform, true, true);
 			B<CloseProfitStateButtonController>("CloseProfitStateButton", ps.transform);
 
 			// The next-turn banner and the revenue bars.
@@ -479,7 +480,7 @@ namespace Host
 			B<OpenUrlButtonController>("OpenUrlButton", p).URL = "https://game.learning-portal.example";
 
 			DevPanel dev = A<DevPanel>("DevPanel", ui, false);
-			Fill(dev, dev.transform);
+			Fill(dev, dev.transform, false, true);
 			B<EasyPanelButtonController>("DevPanelButton", p).PANEL = dev.gameObject;
 			FreeGoldButtonController gold = B<FreeGoldButtonController>("FreeGoldButton", dev.transform);
 			gold.MetricsPanel = dev.gameObject;
@@ -521,7 +522,8 @@ namespace Host
 			mpm.currentFace = A<Image>("Face", r);
 			mpm.flashEffect = mpm.currentFace.gameObject.AddComponent<FlashingEffect>();
 			mpm.happinessFaces = new Sprite[5];
-			mpm.happinessRange = 20;
+			// The faces span happiness 50 (regulation) to 100: face index = (happiness - 50) * 5 / 50.
+			mpm.happinessRange = 50;
 			mpm.animationSpeed = mpm.animationDuration = 1;
 			mpm.flashingDelay = 0.5f;
 			tm2.CONSHAPPY_HANDOBJ = Anim("ConsumerHappinessHand", h, false);

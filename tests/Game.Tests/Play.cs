@@ -12,8 +12,18 @@ namespace Game.Tests
 	// Starts a fresh game as a player would, with its saved state in a new folder; typed lines go to the host.
 	static class Play
 	{
+		static readonly StringWriter errors = new StringWriter();
+
+		// What the game's scripts threw since the fresh start (the engine logs each to standard error).
+		public static string Exceptions
+		{
+			get { return string.Join("\n", errors.ToString().Split('\n').Where(l => l.StartsWith("Exception:"))); }
+		}
+
 		public static string Fresh()
 		{
+			errors.GetStringBuilder().Clear();
+			Console.SetError(errors);
 			Environment.SetEnvironmentVariable("GAME_PREFS_DIR", Directory.CreateTempSubdirectory("cafe-prefs").FullName);
 			GameSettingsManager.setIsLoggedIn(false);
 			OptionManager.setToken("");
