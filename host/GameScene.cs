@@ -148,11 +148,10 @@ namespace Host
 			Reports();
 			Notices();
 			Sales(sf1, sf2, sfe);
-			Settings(tm);
+			Settings();
 			Stage2(tm2);
 			Fill(mpm, spare);
 			Fill(tm, spare);
-			Fill(tm2, spare);
 
 			Town(box.transform, cm, coins, stores);
 		}

@@ -7,7 +7,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		static GameObject achievementList, yearlySummary;
+		static GameObject achievementList;
 
 		// Blank hidden objects for the named fields of c.
 		static void Off(Component c, Transform p, params string[] fields)
@@ -121,10 +121,11 @@ namespace Host
 			st.padlocks = new[] { O("Padlock2", st.transform), O("Padlock3", st.transform), O("Padlock4", st.transform) };
 
 			dp.detailPanelPage = new[] { ms.gameObject, st.gameObject };
-			dp.fwdChangeCategoryBtn = B<ChangeDetailCatButtonController>("FwdBtn", dp.transform).gameObject;
-			dp.fwdChangeCategoryBtn.GetComponent<ChangeDetailCatButtonController>().fwd = 1;
-			dp.backChangeCategoryBtn = B<ChangeDetailCatButtonController>("BackBtn", dp.transform).gameObject;
-			dp.backChangeCategoryBtn.GetComponent<ChangeDetailCatButtonController>().fwd = -1;
+			ChangeDetailCatButtonController fwd = B<ChangeDetailCatButtonController>("FwdBtn", dp.transform), back = B<ChangeDetailCatButtonController>("BackBtn", dp.transform);
+			fwd.fwd = 1;
+			back.fwd = -1;
+			dp.fwdChangeCategoryBtn = fwd.gameObject;
+			dp.backChangeCategoryBtn = back.gameObject;
 			B<BackButtonController>("CloseDetailsButton", box.transform);
 		}
 
@@ -333,7 +334,7 @@ namespace Host
 			B<CloseYearSummaryButtonController>("CloseYearSummaryButton", h.transform);
 			YearlySummaryPanelManager ys = A<YearlySummaryPanelManager>("YearlySummaryPanel", ui, false);
 			tb.YEARLY_SUMMARY_PANEL_MANAGER = ys;
-			next.PANEL = yearlySummary = ys.MAIN_YEARLY_SUMMARY_OBJ = ys.gameObject;
+			next.PANEL = ys.MAIN_YEARLY_SUMMARY_OBJ = ys.gameObject;
 			Fill(ys, ys.transform, true, true);
 
 			ProfitStatePanelManager ps = A<ProfitStatePanelManager>("ProfitStatePanel", ui, false);
@@ -450,7 +451,7 @@ namespace Host
 			sfe.SALES_FEEDBACK_ANCHOR = Rows("Rows2", spare);
 		}
 
-		static void Settings(TutorialManager tm)
+		static void Settings()
 		{
 			// The settings panel: one checkbox row per Constants.SettingsList entry, defaults, music
 			// volume, screenshot, web page, and the dev and debug panels behind the cheats.

@@ -73,7 +73,7 @@ namespace Host
 
 			// The player's stores (the first open, the others open with a new-store card; each has
 			// its three levels and the two transitions) and the competitors' cafes.
-			float[] sx = { 0, 4, -4, 4 }, sy = { 0, 2, 2, -2 };
+			float[] sx = { 0, 4, -4, 4 }, sy = { 0, 2, 2, -2 }, cx = { 0, -6, 8, 11 }, cy = { 0, -4, 4, -4 };
 			stores.STORES = new GameObject[4];
 			stores.CAFE_EDGE_PARTICLES = new ParticleSystem[4];
 			stores.CAFE_NAME_OBJS = new CafeNameObj[4];
@@ -92,7 +92,8 @@ namespace Host
 			for (int i = 0; i < 4; i++)
 			{
 				// Cafe 0 is the player's, 1-3 the competitors' (named from the data sheet).
-				GameObject cafe = i == 0 ? stores.STORES[0] : stores.COMPETITOR_STORES[i - 1] = W("Competitor" + i, town, -4 * i + 2, -5);
+				GameObject cafe = stores.STORES[0];
+				if (i > 0) cafe = stores.COMPETITOR_STORES[i - 1] = W("Competitor" + i, town, cx[i], cy[i]);
 				CafeNameObj cn = W("CafeName" + i, town, cafe.transform.position.x, cafe.transform.position.y).AddComponent<CafeNameObj>();
 				cn.CAFE = cafe;
 				cn.CAFE_NAME_BG = Make.Obj("NameBoard", cn.transform, false);
