@@ -74,17 +74,30 @@ namespace Host
 			}
 		}
 
+		// A name may be a path, "Hire Card/CardInfoButton": the object, under ancestors so named.
 		static T Find<T>(string name) where T : Component
 		{
 			T loose = null;
+			string[] path = name.Split('/');
 			foreach (GameObject go in Visible())
 			{
 				T c = go.GetComponent<T>();
 				if (c == null) continue;
-				if (go.name == name) return c;
-				if (loose == null && string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase)) loose = c;
+				if (Named(go.transform, path, StringComparison.Ordinal)) return c;
+				if (loose == null && Named(go.transform, path, StringComparison.OrdinalIgnoreCase)) loose = c;
 			}
 			return loose;
+		}
+
+		static bool Named(Transform t, string[] path, StringComparison how)
+		{
+			if (!string.Equals(t.name, path[path.Length - 1], how)) return false;
+			for (int i = path.Length - 2; i >= 0; i--)
+			{
+				do t = t.parent; while (t != null && !string.Equals(t.name, path[i], how));
+				if (t == null) return false;
+			}
+			return true;
 		}
 
 		public static string Click(string name)
