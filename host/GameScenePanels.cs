@@ -470,11 +470,14 @@ namespace Host
 				c.settingsManager = sm;
 				c.settingData = c.gameObject.AddComponent<SettingData>();
 				c.settingData.settingIndex = i;
+				// The tick reads as a word under its checkbox.
 				c.settingData.tick = O("Tick", c.transform, false);
+				c.settingData.tick.AddComponent<Text>().text = "ticked";
 			}
 			B<DefaultSettingsButtonControllerSe>("DefaultSettingsButton", p).settingsManager = sm;
 			sm.musicScrollBar = A<Scrollbar>("MusicScrollbar", p);
 			sm.musicScrollBar.value = 1;
+			sm.musicScrollBar.onValueChanged.AddListener(v => sm.changeMusicVol());
 			sm.canvas = ui.gameObject;
 			sm.blackTransBgs = new GameObject[0];
 			B<ScreenShotButtonController>("ScreenShotButton", p);
@@ -497,8 +500,9 @@ namespace Host
 			B<EasyPanelButtonController>("DebugPanelButton", p).PANEL = debug.debugPanel;
 			settings = sm;
 
+			// Its source plays the music on awake; the sounds play over it.
 			GameObject audio = Make.Obj("AudioPlayer");
-			audio.AddComponent<AudioSource>();
+			audio.AddComponent<AudioSource>().clip = new AudioClip { name = "Music" };
 			AudioPlayer player = audio.AddComponent<AudioPlayer>();
 			player.audioClips = new AudioClip[12];
 			for (int i = 0; i < 12; i++) player.audioClips[i] = new AudioClip();

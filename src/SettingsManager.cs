@@ -140,6 +140,7 @@ public class SettingsManager : MonoBehaviour {
 		}
 
 		updateSephiaTonedObjects();
+		updateCheckbox(1, _sephiaToggle);
 	}
 
 	public void updateSephiaTonedObjects() {
@@ -182,10 +183,12 @@ public class SettingsManager : MonoBehaviour {
 	public void toggleBuildingShadows () {
 		buildingShadows.SetActive(!buildingShadows.activeSelf);
 		treeShadows.SetActive(!treeShadows.activeSelf);
+		updateCheckbox(5, buildingShadows.activeSelf);
 	}
 
 	public void toggleCivilianShadows() {
 		renderCivilianShadows = !renderCivilianShadows;
+		updateCheckbox(6, renderCivilianShadows);
 
 		// Every civilian is given false, whatever the new value of renderCivilianShadows is.
 		foreach (Transform t in randomCivilianParent) {
