@@ -186,6 +186,9 @@ namespace Host
 			hire.gameObject.AddComponent<HireNonCanvasFB>().SMILEY_OBJ = Make.Obj("Smiley", hire.transform, false);
 			hire.GetComponent<HireNonCanvasFB>().SMILEY_OBJ.AddComponent<SpriteRenderer>();
 			Feedback(box, "Flyers", true);
+			// Stage 2's assessed pricing cards: a wrong choice opens its hint (FeedbackObj.openHintIfNeed).
+			foreach (string card in new[] { "Price Haggling", "Online E-Commerce", "Increase Price in Finance Dist" })
+				Feedback(box, card, true);
 			InTown(Feedback(box, "Open New Store"), FeedbackObj.FeedbackType.opennewstore, 0, 0);
 			InTown(Feedback(box, "Expand Store"), FeedbackObj.FeedbackType.expandstore, 0, 0);
 			InTown(Feedback(box, "Research"), FeedbackObj.FeedbackType.research, 1, 2);

@@ -1,0 +1,221 @@
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Stage 2 from the stage-select button (issue 9, jobs 24-27): survey, demographics, pricing cards and their
+	// lessons, timed effects, the win and the regulator's loss; then the rules they rest on.
+	public class StageTwoTests
+	{
+		static SimVar Sim => SimManager.selfRef.var;
+		static DemographicManager Demo => DemographicManager.selfRef;
+
+		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementRevealedButton", "DisableCardAckPanelCloseButton",
+			"NewCardAckPanelCloseButton", "LessonButton", "IDlogOkButton", "DDlogOkButton", "DialougueOkButton", "CloseYearSummaryButton" };
+
+		// Closes each pop-up as it shows until the quarter is over and none is left; returns all that showed.
+		static string Drain()
+		{
+			StringBuilder seen = new StringBuilder();
+			for (int i = 0; i < 80; i++)
+			{
+				string s = Play.Lines("wait 2", "show");
+				seen.Append(s).Append('\n');
+				string b = PopUps.FirstOrDefault(p => Regex.IsMatch(s, "^ *\\[" + p + "\\]$", RegexOptions.Multiline));
+				if (b != null) Play.Lines("click " + b);
+				else if (!Sim._isSimulating) break;
+			}
+			return seen.ToString();
+		}
+
+		static string Start()
+		{
+			Play.IntoGame("Stage2Button");
+			return Drain();
+		}
+
+		static string Quarter(string card)
+		{
+			Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
+			return Drain();
+		}
+
+		// What the survey's pie shows for an age group's share of the district's population or customers.
+		static string Share(string age, string district, System.Func<DemographicObj, int> of)
+		{
+			var rows = Demo.demoList.Where(d => d.district == district);
+			return (int)(rows.Where(d => d.ageGroup == age).Sum(of) * 100f / rows.Sum(of) + .5f) + "%";
+		}
+
+		[Fact]
+		public void TheStageButtonStartsStageTwoWithItsOpeningAndHappinessBar()
+		{
+			Play.IntoGame("Stage2Button");
+			Assert.Contains("Stage 2: you are now the only cafe in town.", Play.Lines("wait 2", "show"));
+			Assert.Contains("Watch the happiness bar.", Drain());
+			Assert.Equal(2, Sim._stage);
+			Assert.Equal(100, Sim._consumerHappiness);
+			string town = Play.Lines("click ActionBtn", "show");
+			Assert.Contains("\n100%\n[DemographicButton]", town);
+			Assert.Contains("[1st Degree Card]", town);
+			Assert.DoesNotContain("[Hire Card]", town);
+			Assert.Contains("Price Setter", Play.Lines("click CloseActionPanelButton", "click AchievementPanelBtn", "show"));
+			Assert.Equal("", Play.Exceptions);
+
+			// The start button plays stage 1 again after a stage-2 game.
+			Host.Driver.Start();
+			Assert.Contains("Welcome! You have just opened a small cafe", Play.Lines("wait 3", "click GuestButton", "click TOSCheckbox", "click TOSConfirmButton", "click StartButton", "wait 5", "show"));
+			Assert.Equal(1, Sim._stage);
+		}
+
+		[Fact]
+		public void TheSurveyPagesThroughTypesAndDistrictsAndShowsWhatTheSurveyCardRevealed()
+		{
+			Start();
+			string hidden = Play.Lines("click SummaryBtn", "show");
+			Assert.Contains("AGE GROUP DISTRIBUTION\nFinance\n?\n?\n?\n?\n?\n?\nYouth\nAdult\nSenior", hidden);
+			Assert.Contains("DAILY COFFEE CONSUMPTION\nFinance\nYouth\n?", Play.Lines("click SurveyTypeNextButton", "show"));
+			Assert.Contains("TIME OF DAILY COFFEE CONSUMPTION\nFinance", Play.Lines("click SurveyTypeNextButton", "show"));
+			Assert.Contains("AGE GROUP DISTRIBUTION", Play.Lines("click SurveyTypeNextButton", "show"));
+			Assert.Contains("TIME OF DAILY COFFEE CONSUMPTION", Play.Lines("click SurveyTypePrevButton", "show"));
+			Assert.Contains("\nResidential\n", Play.Lines("click SurveyTypeNextButton", "click SurveyDistNextButton", "show"));
+			Assert.Contains("\nRetail\n", Play.Lines("click SurveyDistPrevButton", "click SurveyDistPrevButton", "show"));
+			Assert.Contains("[YearSummaryButton]", Play.Lines("click InfoPanel2NextButton", "show"));
+			Assert.DoesNotContain("DISTRIBUTION", Play.Lines("click CloseYearSummaryButton", "show"));
+
+			// The survey card reveals one age group; the survey opens during the quarter with its lesson.
+			string during = Play.Lines("click ActionBtn", "click Survey Card", "click ConfirmActionButton", "wait 5", "show");
+			Assert.Contains("This survey shows what each group buys.", during);
+			string age = new[] { "Youth", "Adult", "Senior" }.Single(a => !Demo._hidAgePopCust.Contains(a));
+			Assert.Contains("AGE GROUP DISTRIBUTION\nRetail\n", during);
+			Assert.Contains(Share(age, "Retail", d => d.population), during);
+			Assert.Contains(Share(age, "Retail", d => d.customers), during);
+			Play.Lines("click IDlogOkButton", "click IDlogOkButton", "click CloseSurveyButton");
+			Assert.Contains("Survey done! Open the details to read the results.", Drain());
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void TheDemographicPanelPagesThroughCategoriesAndDistricts()
+		{
+			Start();
+			Assert.Contains("Youth\n4400\nAdult\n5400\nSenior\n2700\n[DemoCatNextButton]", Play.Lines("click DemographicButton", "show"));
+			Assert.Contains("Youth\n1740\nAdult\n3100\nSenior\n1210\n", Play.Lines("click DemoCatNextButton", "show"));
+			Assert.Contains("Youth\n910\nAdult\n1300\nSenior\n550\n", Play.Lines("click DemoCatNextButton", "show"));
+			Assert.Contains("Youth\n160\nAdult\n700\nSenior\n90\n", Play.Lines("click DemoNavNextButton", "show"));
+			Assert.Contains("Youth\n1000\nAdult\n2400\nSenior\n500\n", Play.Lines("click DemoCatNextButton", "show"));
+			Assert.Contains("Youth\n1200\nAdult\n1500\nSenior\n1400\n", Play.Lines("click DemoNavPrevButton", "show"));
+			Assert.DoesNotContain("Youth", Play.Lines("click CloseDemographicButton", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void APricingCardWithATimedEffectChangesRevenueForItsQuarterThenEnds()
+		{
+			Start();
+			Assert.Contains("New pricing cards are unlocked.", Quarter("1st Degree"));
+			DemographicObj row = Demo.getDemoObj("Youth", "Retail", "NonPeak");
+			string online = Quarter("Online E-Commerce");
+			Assert.Equal(550, row.customers);
+			Assert.Equal(26600, Sim._revenue);
+			Assert.Equal(6650, Sim._toSell);
+			Assert.Equal(90, Sim._consumerHappiness);
+			Assert.Contains("\n90%\n", Play.Lines("show"));
+			Assert.Contains("Personal online prices bring quick sales, but customers feel cheated.", online);
+			Assert.Contains("Online, each shopper can be shown a different price.", online);
+			Assert.Contains("Pricing cards make customers less happy.", online);
+
+			string after = Quarter("Do Nothing");
+			Assert.Equal(250, row.customers);
+			Assert.Equal(24200, Sim._revenue);
+			Assert.Equal(120000, Sim._money);
+			Assert.Contains("The Online E-Commerce promotion is over.", after);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void ThirdDegreePricingReachesTheProfitTargetAndWins()
+		{
+			Start();
+			string seen = Quarter("3rd Degree") + Quarter("Peak and Off-Peak Hour Price") + Quarter("Student Pricing") + Quarter("Decrease Price in Residential Dist");
+			Assert.Contains("Third degree price discrimination: different groups pay different prices.", seen);
+			string end = Quarter("Increase Price in Finance Dist");
+			Assert.Equal(183000, Sim._money);
+			Assert.Equal(60, Sim._consumerHappiness);
+			Assert.Contains("Office workers buy coffee whatever it costs (inelastic demand).", end);
+			Assert.Contains("Stage 2 is over.", end);
+			Assert.DoesNotContain("The regulator", end);
+			Assert.Contains("[WinGameContinueButton2]", end);
+			Assert.Contains("== scene 0 (splash)", Play.Lines("click WinGameContinueButton2", "wait 2"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void UnhappyCustomersBringTheRegulatorAndTheLoss()
+		{
+			Start();
+			string seen = Quarter("1st Degree") + Quarter("Price Haggling") + Quarter("3rd Degree");
+			Assert.Contains("Haggling over every cup slows the queue and annoys customers.", seen);
+			Assert.Contains("Haggling lets each customer pay the most they are willing to pay.", seen);
+			string end = Quarter("Increase Price in Finance Dist");
+			Assert.Equal(50, Sim._consumerHappiness);
+			Assert.Equal(146600, Sim._money);
+			Assert.Contains("The regulator has stepped in: customers find your prices unfair.", end);
+			Assert.Contains("The regulator stopped your pricing before you reached the profit target.", end);
+			Assert.Contains("[GameOverTryAgainButton2]\n[GameOverQuitButton2]", end);
+			Assert.Contains("Stage 2: you are now the only cafe in town.", Play.Lines("click GameOverTryAgainButton2", "wait 3", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		// The regulator also steps in after four degree cards, happy customers or not; a two-quarter effect
+		// runs two quarters.
+		[Fact]
+		public void FourDegreeCardsBringTheRegulatorAndATwoQuarterEffectRunsTwoQuarters()
+		{
+			Start();
+			Quarter("2nd Degree");
+			Assert.Contains("Second degree price discrimination: the price depends on how much you buy.", Quarter("Buy 2 Get 1 Free"));
+			Assert.Equal(25800, Sim._revenue);
+			Quarter("Size Pricing");
+			Assert.Equal(26600, Sim._revenue);
+			Assert.Contains("The Buy 2 Get 1 Free promotion is over.", Quarter("Bulk Purchase Card"));
+			Assert.Equal(25800, Sim._revenue);
+			string end = Quarter("Loyalty Card Program");
+			Assert.Equal(80, Sim._consumerHappiness);
+			Assert.Equal(168200, Sim._money);
+			Assert.Contains("The regulator has stepped in", end);
+			Assert.Contains("[GameOverTryAgainButton2]", end);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		// A timed effect ends by taking back only its own change: changes made to the row or to happiness
+		// meanwhile stay. Revenue is loyalty × customers × price over the rows.
+		[Fact]
+		public void TimedEffectsUndoOnlyTheirOwnChangeAndRevenueFollowsTheRows()
+		{
+			Start();
+			int sold;
+			Assert.Equal(24200, Demo.calculateRevenueForAll(out sold));
+			Assert.Equal(6050, sold);
+			DemographicObj row = Demo.getDemoObj("Adult", "Retail", "Peak");
+			Demo.addDurationEffect("Adult", "Retail", "Peak", "customers", 50, 2, "Test");
+			Demo.addDurationHappy(70, 1, "Test");
+			row.price = 5;
+			Sim._consumerHappiness -= 10;
+			Assert.Equal(24200 + 250 * 2 * 5 - 200 * 2 * 4, Demo.calculateRevenueForAll(out sold));
+			Assert.Equal(6150, sold);
+
+			Demo.updateDurationEffectDuration();
+			Demo.checkDurationEnd();
+			Assert.Equal(90, Sim._consumerHappiness);
+			Assert.Equal(250, row.customers);
+			Demo.updateDurationEffectDuration();
+			Demo.checkDurationEnd();
+			Assert.Equal(200, row.customers);
+			Assert.Equal(5, row.price);
+			Assert.Equal(2, row.loyalty);
+		}
+	}
+}
