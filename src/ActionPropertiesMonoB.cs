@@ -416,15 +416,15 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	private bool G(string[] parm)
 	{	
 		int gCost = int.Parse(parm[0]);
+		if (initCost )
+			moneyCost += gCost;
+
 		long newMoney = SimManager.selfRef.var._money - gCost;
 		if (newMoney < 0)
 			return false;
 
 		if (!checkingCost)
 			SimManager.selfRef.var._money -= gCost + additionalCost;
-
-		if (initCost )
-			moneyCost += gCost;
 
 		return true;
 

@@ -235,7 +235,7 @@ public class SimManager : MonoBehaviour
         /// </summary>
         private void calculateMarketShare()
         {
-            if (var._actionPlayed == "Do Nothing")
+            if (ActionsManager.selfRef.getSelectedCardName() == "Do Nothing")
             {
                 var._demandIncreased = false;
                 var._supplyIncreased = false;

@@ -1,0 +1,310 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Playing stage 1 (issue 6, jobs 7-13, 16, 19): the opening, the cafe's name, the tutorial, a card,
+	// the quarter and the year, as a guest plays them from the start.
+	public class StageOneTests
+	{
+		static SimVar Sim { get { return SimManager.selfRef.var; } }
+
+		static string Show()
+		{
+			return Play.Lines("show");
+		}
+
+		// The opening boards, the cafe's name and the tutorial, played through, as a guest or as alice.
+		static void Opened(bool logIn = false)
+		{
+			if (!logIn) Play.IntoGame();
+			else
+			{
+				Play.Fresh();
+				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
+					"click TOSConfirmButton", "click StartButton", "wait 1");
+			}
+			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
+				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
+				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
+				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+		}
+
+		// Plays the card this quarter; what shows once the quarterly report is up.
+		static string Report(string card)
+		{
+			return Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton", "wait 20", "show");
+		}
+
+		// Closes the report, waits out the next-turn banner and closes the achievement pop-ups.
+		static void Next()
+		{
+			Play.Lines("click CloseQuarterPanelButton", "wait 6");
+			PopUps();
+		}
+
+		// Closes the completed and revealed achievement pop-ups, each in turn.
+		static void PopUps()
+		{
+			for (int i = 0; i < 9; i++)
+			{
+				string s = Show();
+				if (s.Contains("[AchievementCompletedButton]")) Play.Lines("click AchievementCompletedButton", "wait 1");
+				else if (s.Contains("[AchievementRevealedButton]")) Play.Lines("click AchievementRevealedButton", "wait 1");
+			}
+		}
+
+		[Fact]
+		public void OpeningBoardsCloseIntoTheCafeNameBox()
+		{
+			Play.IntoGame();
+			string opening = Play.Lines("wait 2", "show");
+			Assert.Contains("Welcome! You have just opened a small cafe in a busy town.", opening);
+			Assert.Contains("[CloseAllDialougueButton]", opening);
+			string name = Play.Lines("click CloseAllDialougueButton", "wait 1", "show");
+			Assert.DoesNotContain("Welcome! You have", name);
+			Assert.Contains("What will you call your cafe? Type a name and press OK.", name);
+			Assert.Contains("CafeNameInput: \"\"", name);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void TheTypedNameShowsOnTheReplyAndTheCafeThenTheObjectives()
+		{
+			Play.IntoGame();
+			string reply = Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton", "wait 2", "show");
+			Assert.Contains("Welcome to Bean There! Let's start brewing.", reply);
+			Assert.Contains("[Cafe]\nBean There", reply);
+			Assert.Equal("Bean There", Sim._cafeName);
+			string rivals = Play.Lines("click InputPanelButton", "wait 4", "show");
+			Assert.DoesNotContain("[InputPanelButton]", rivals);
+			Assert.Contains("Three rival cafes already sell coffee here.", rivals);
+			string goals = Play.Lines("click CloseAllDialougueButton", "wait 3", "show");
+			Assert.Contains("OBJECTIVES", goals);
+			Assert.Contains("These are your goals.", goals);
+			Assert.Contains("Bean Barn", goals);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void TutorialStepsAdvanceOnTheirButtons()
+		{
+			Play.IntoGame();
+			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "click InputPanelButton",
+				"wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton");
+			Assert.Contains("Tap the Action button to see the cards you can play.", Play.Lines("wait 2", "show"));
+			Assert.Contains("Tap the Info button", Play.Lines("click ActionBtn", "click CloseActionPanelButton", "wait 1", "show"));
+			Assert.Contains("Use the arrows to page through the details.", Play.Lines("click SummaryBtn", "wait 1", "show"));
+			Assert.Contains("Tap the trophy to see your achievements.", Play.Lines("click FwdBtn", "click CloseDetailsButton", "wait 1", "show"));
+			Assert.Contains("Close the achievements when you are done.", Play.Lines("click AchievementPanelBtn", "wait 1", "show"));
+			Assert.Contains("You are ready. Pick a card and play the quarter!", Play.Lines("click CloseAchieveExpandButton", "wait 2", "show"));
+			string after = Play.Lines("wait 3", "show");
+			Assert.DoesNotContain("You are ready", after);
+			Assert.False(TutorialManager.selfRef.isInTutorial);
+			foreach (string s in new[] { "[ActionBtn]", "[SummaryBtn]", "[AchievementPanelBtn]", "Yr\n1\n15,000" })
+				Assert.Contains(s, after);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void ChoosingACardShowsItsInfoAndUnselects()
+		{
+			Opened();
+			string hire = Play.Lines("click ActionBtn", "click Hire Card", "show");
+			Assert.Contains("Hire\nLabour +1 per store. Supply rises.", hire);
+			Assert.Contains("Hire one more barista for each store.\n1000\n[ConfirmActionButton]", hire);
+			Assert.Contains("[CardStackButton]\n  Hire", hire);
+			Assert.Equal("Hire", ActionsManager.selfRef.getSelectedCardName());
+			Assert.DoesNotContain("[CardStackButton]", Play.Lines("click CardStackButton", "show"));
+			Assert.Empty(ActionsManager.selfRef.getSelectedCardList());
+
+			// Viewing a card selects nothing; a second card is refused for want of action points.
+			Assert.Contains("Fund research into better coffee.\n3000", Play.Lines("click Research Card/CardInfoButton", "show"));
+			Assert.Empty(ActionsManager.selfRef.getSelectedCardList());
+			Play.Lines("click CloseActionInfoDetailButton", "click ActionBtn", "click Hire Card");
+			string twice = Play.Lines("click Flyers Card", "show");
+			Assert.Contains("You have used up your action points!", twice);
+			Assert.DoesNotContain("You have used up", Play.Lines("click CloseAckUnuseableButton", "show"));
+			Assert.DoesNotContain("[ConfirmActionButton]", Play.Lines("click CloseActionInfoDetailButton", "show"));
+			Assert.Empty(ActionsManager.selfRef.getSelectedCardList());
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void PlayingAQuarterComputesSellsReportsAndSaves()
+		{
+			// The data sheet's quarter 1 doing nothing: 5000 cups of 6000 wanted, at 3, less wages and rent.
+			Opened();
+			Assert.Contains("Tap the coins to collect your sales.", Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 3", "show"));
+			string report = Play.Lines("wait 17", "show");
+			foreach (string s in new[] { "1st Quarter, Year 1", "Quantity demanded curr\n  6000", "Quantity supplied curr\n  5000",
+				"Total revenue curr\n  15000", "Variable cost curr\n  13000", "Action cost curr\n  0", "Total cost curr\n  13000",
+				"Profit curr\n  2000", "Wages\n-10000\nStore Costs\n-3000", "Yr\n1\n17,000" })
+				Assert.Contains(s, report);
+			Assert.Equal(5000, Sim._toSell);
+			Assert.Equal(15000, Sim._revenue);
+			Assert.Equal(2000, Sim._profit);
+			Assert.Equal(17000, Sim._money);
+			Assert.Equal(0, CoinManager.selfRef.getCoinCount());
+
+			Play.Lines("click CloseQuarterPanelButton", "wait 1");
+			Assert.True(MainPanelManager.selfRef.TURN_FB_MAIN_OBJ.activeSelf);
+			Assert.Equal("2", MainPanelManager.selfRef.TURN_FB_QUARTER_TEXT.text);
+			Assert.Contains("Open for Business", Play.Lines("wait 5", "show"));
+			Assert.True(Sim._isSimulating);
+			Assert.Contains("Healthy Savings", Play.Lines("click AchievementCompletedButton", "wait 1", "show"));
+			Play.Lines("click AchievementRevealedButton", "wait 1");
+			Assert.False(Sim._isSimulating);
+			Assert.Equal(2, Sim._turnNum);
+			Assert.Equal("17000", PlayerPrefs.GetString(PrefConst._moneyPref));
+			Assert.Equal(2, PlayerPrefs.GetInt(PrefConst._turnNumPref));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void YearEndShowsTheChartTheSummaryAndTheLessonThenTheNextYear()
+		{
+			Opened();
+			for (int q = 0; q < 3; q++)
+			{
+				Report("Do Nothing");
+				Next();
+			}
+			Report("Do Nothing");
+			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
+			Assert.Contains("Bean There\nYear 1", chart);
+			Assert.Equal(4, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
+			Assert.Contains("Year 1\nQ1\n15000", Play.Lines("click HistDataDot(Clone)", "show"));
+			string summary = Play.Lines("click YearSummaryButton", "show");
+			foreach (string s in new[] { "For the year ending 31 December, Year 1", "Previous yr cash\n  15000", "Q1profit\n  2000",
+				"Q4profit\n  2000", "Total profit\n  8000", "Net funds\n  23000" })
+				Assert.Contains(s, summary);
+			string lesson = Play.Lines("click CloseYearSummaryButton", "wait 2", "show");
+			Assert.Contains("Supernormal Profit", lesson);
+			Assert.Contains("[LessonButton]", lesson);
+			Assert.Equal(new[] { 8000 }, Sim._yearlyProfit);
+
+			Play.Lines("click LessonButton", "wait 5");
+			PopUps();
+			string year2 = Show();
+			Assert.DoesNotContain("[LessonButton]", year2);
+			Assert.Contains("Yr\n2\n23,000", year2);
+			Assert.Equal(5, Sim._turnNum);
+			Assert.Equal(1, SimManager.selfRef.yearQuarter);
+			Assert.Equal(2, SimManager.selfRef.fullYear);
+			Assert.False(Sim._isSimulating);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void ResearchCompletesIntoNewCardsAndAOneUseCardIsDisabled()
+		{
+			Opened();
+			Report("Research");
+			Next();
+			Assert.Contains("Only 1 of this card can be in effect at a time!", Play.Lines("click ActionBtn", "click Research Card", "show"));
+			Play.Lines("click CloseAckUnuseableButton", "click CloseActionPanelButton");
+			Report("Do Nothing");
+			Play.Lines("click CloseQuarterPanelButton", "wait 3.8");
+			Assert.True(NewCardAckPanelManager.selfRef.RESEARCH_COMPLETE_PANEL.activeSelf);
+			Assert.Contains("BUZZER SELF SERVED TECH\nIS NOW\nAVAILABLE!", Play.Lines("wait 1", "show"));
+			Assert.Contains("PATENTED TAURINE INFUSED COFFEE BEANS\nIS NOW", Play.Lines("click NewCardAckPanelCloseButton", "show"));
+			string cards = Play.Lines("click NewCardAckPanelCloseButton", "wait 1", "click ActionBtn", "show");
+			Assert.DoesNotContain("IS NOW", cards);
+			Assert.Contains("[Buzzer Self Served Tech Card]", cards);
+
+			// The buzzer takes the second output column: 2 baristas make 7000, not 5000.
+			Play.Lines("click CloseActionPanelButton", "wait 1");
+			Assert.Contains("Quantity supplied curr\n  7000", Report("Buzzer Self Served Tech"));
+			string disabled = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
+			Assert.Contains("Buzzer Self Served Tech\n[Buzzer Self Served Tech Card(Clone)]", disabled);
+			Assert.DoesNotContain("[DisableCardAckPanelCloseButton]", Play.Lines("click DisableCardAckPanelCloseButton", "wait 1", "show"));
+			Assert.DoesNotContain("[Buzzer Self Served Tech Card]", Play.Lines("click ActionBtn", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void QuarterSummaryListsTheFiguresThatChanged()
+		{
+			Opened();
+			Report("Do Nothing");
+			Next();
+			string summary = Play.Lines("click QuarterSummaryButton", "wait 1.5", "show");
+			foreach (string s in new[] { "Revenue\n0\n15000\n15000", "Costs\n0\n13000\n13000", "Profit\n0\n2000\n2000" })
+				Assert.Contains(s, summary);
+			Assert.DoesNotContain("Demand\n", summary);
+			Assert.Equal(new[] { "7Revenue", "8Costs", "9Profit" }, Sim._changedData.changedDataList.Keys);
+			Assert.DoesNotContain("[ClosePanelButton]", Play.Lines("click ClosePanelButton", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void AWrongCardIsReportedAndItsHintPagesBackAndClosesIntoTheQuarter()
+		{
+			// Flyers while supply is short of demand is a wrong choice: the portal hears of it, a hint
+			// stops the quarter.
+			using Portal portal = new Portal();
+			Opened(true);
+			string hint = Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "show");
+			Assert.Contains("Flyers bring more customers, but you can't serve the ones you have.", hint);
+			Assert.DoesNotContain("[DialouguePrevButton]", hint);
+			string paged = Play.Lines("click DialougueOkButton", "click DialouguePrevButton", "show");
+			Assert.Contains("[DialouguePrevButton]\n[DialougueNextButton]", paged);
+			Assert.Contains("Flyers bring more customers", paged);
+			string after = Play.Lines("click DialougueOkButton", "show");
+			Assert.DoesNotContain("Flyers bring more customers", after);
+			Assert.Contains("Quantity demanded curr\n  7000", Play.Lines("wait 20", "show"));
+			Assert.Contains("/api/v2/analytic username=alice qnNum=0 isCorrect=false", portal.Log);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		// The rules the jobs rest on.
+
+		[Fact]
+		public void AnEmptyCafeNameBecomesNoName()
+		{
+			Play.IntoGame();
+			Assert.Contains("Welcome to No Name!", Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "show"));
+			Assert.Equal("No Name", Sim._cafeName);
+		}
+
+		[Fact]
+		public void CardsAreRefusedForCashSupplyAndFullLabour()
+		{
+			// Labour from the data sheet: 2 baristas make 5000, 3 make 7000, 4 (the most) make 8000.
+			Opened();
+			string cards = Play.Lines("click ActionBtn", "show");
+			Assert.Contains("OPEN NEW STORE\n  25000", cards);
+			Assert.Contains("You do not have the required cash to do this action!", Play.Lines("click Open New Store Card", "show"));
+			Assert.Contains("There isn't enough supply!", Play.Lines("click CloseAckUnuseableButton", "click TV Ads Card", "show"));
+			Play.Lines("click CloseAckUnuseableButton", "click CloseActionPanelButton");
+			Assert.Contains("Labour curr\n  3/4", Report("Hire"));
+			Assert.Equal(7000, Sim._totalSupplyOutput);
+			Next();
+			Assert.Contains("Labour curr\n  4/4", Report("Hire"));
+			Assert.Equal(8000, Sim._totalSupplyOutput);
+			Next();
+			Assert.Contains("Current Labor is at its maximum capacity!", Play.Lines("click ActionBtn", "click Hire Card", "show"));
+			Assert.Contains("TV Ads\n", Play.Lines("click CloseAckUnuseableButton", "click TV Ads Card", "show"));
+			Assert.Equal("TV Ads", ActionsManager.selfRef.getSelectedCardName());
+		}
+
+		[Fact]
+		public void ACardAfterDoingNothingCountsThatQuarterAndItsCostComesOffTheProfit()
+		{
+			Opened();
+			Report("Do Nothing");
+			Next();
+			string report = Report("Hire");
+			// 7000 made, 6000 wanted and sold at 3; 3 wages of 5000 and the rent of 3000; the report's
+			// profit leaves out the card's cost, the sim's takes it off.
+			foreach (string s in new[] { "Labour curr\n  3/4", "Quantity supplied curr\n  7000", "Total revenue curr\n  18000",
+				"Variable cost curr\n  18000", "Action cost curr\n  1000", "Total cost curr\n  19000", "Profit curr\n  0", "Wages\n-15000" })
+				Assert.Contains(s, report);
+			Assert.Equal(6000, Sim._toSell);
+			Assert.Equal(-1000, Sim._profit);
+			Assert.Equal(16000, Sim._money);
+		}
+	}
+}
