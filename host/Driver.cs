@@ -49,7 +49,11 @@ namespace Host
 
 		static void Frames(int n, bool pressed, GameObject over)
 		{
-			Vector2 pos = over != null ? (Vector2)over.transform.position : new Vector2(Screen.width / 2, Screen.height / 2);
+			Frames(n, pressed, over, over != null ? (Vector2)over.transform.position : new Vector2(Screen.width / 2, Screen.height / 2));
+		}
+
+		static void Frames(int n, bool pressed, GameObject over, Vector2 pos)
+		{
 			for (int i = 0; i < n; i++)
 			{
 				// Answers from the network (BestHTTP runs on its own threads) come before the next frame.
@@ -118,6 +122,41 @@ namespace Host
 			return Flush();
 		}
 
+		// Drags by dx, dy screen pixels over ten frames, from the screen centre over nothing, or from the named button.
+		public static string Drag(float dx, float dy, string name = null)
+		{
+			GameObject go = null;
+			if (!string.IsNullOrEmpty(name))
+			{
+				UIButtonHandler button = Find<UIButtonHandler>(name);
+				if (button == null) return Say("nothing pressable named \"" + name + "\" here");
+				go = button.gameObject;
+			}
+			Vector2 from = go != null ? (Vector2)go.transform.position : new Vector2(Screen.width / 2, Screen.height / 2);
+			for (int i = 0; i <= 10; i++) Frames(1, true, go, from + new Vector2(dx, dy) * (i / 10f));
+			Frames(1, false, go, from + new Vector2(dx, dy));
+			Frames(2, false, null);
+			return Flush();
+		}
+
+		// Taps the screen at x, y pixels, over nothing (the town: coins).
+		public static string Tap(float x, float y)
+		{
+			Frames(1, true, null, new Vector2(x, y));
+			Frames(1, false, null, new Vector2(x, y));
+			Frames(2, false, null);
+			return Flush();
+		}
+
+		// Moves a scrollbar to a value from 0 to 1.
+		public static string Scroll(string name, float value)
+		{
+			Scrollbar bar = Find<Scrollbar>(name);
+			if (bar == null) return Say("no scrollbar named \"" + name + "\" here");
+			bar.value = value;
+			return Flush();
+		}
+
 		public static string Type(string name, string text)
 		{
 			InputField field = Find<InputField>(name);
@@ -176,7 +215,9 @@ namespace Host
 			return sb.ToString().TrimEnd('\n');
 		}
 
-		public const string Help = "commands: click NAME | hold NAME SECONDS | type NAME TEXT | wait SECONDS | show | quit";
+		public const string Help = "commands: click NAME | hold NAME SECONDS | type NAME TEXT | drag DX DY [NAME] | tap X Y | scroll NAME VALUE | wait SECONDS | show | quit";
+
+		static bool Number(string s, out float f) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 
 		// One typed line. Returns what to print; null for quit.
 		public static string Run(string line)
@@ -204,6 +245,15 @@ namespace Host
 					if (rest.Length == 0) return Help;
 					int split = rest.IndexOf(' ');
 					return split < 0 ? Type(rest, "") : Type(rest.Substring(0, split), rest.Substring(split + 1));
+				case "drag":
+				case "tap":
+					string[] w = rest.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+					if (w.Length < 2 || !Number(w[0], out float x) || !Number(w[1], out float y) || cmd == "tap" && w.Length > 2) return Help;
+					return cmd == "tap" ? Tap(x, y) : Drag(x, y, w.Length > 2 ? w[2] : null);
+				case "scroll":
+					int at = rest.LastIndexOf(' ');
+					if (at < 0 || !Number(rest.Substring(at + 1), out float value)) return Help;
+					return Scroll(rest.Substring(0, at).Trim(), value);
 				case "wait":
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return Help;
 					return Wait(seconds);

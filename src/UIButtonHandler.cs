@@ -20,6 +20,9 @@ public class UIButtonHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
+		// The touch is looked at as it begins, so a drag from here cancels the tap (UITouchHandler.Moved)
+		// even while nothing else reads the touch each frame.
+		UITouchHandler.Down();
 		if(enabled && interactable && OnDown != null)
 			OnDown();
 	}

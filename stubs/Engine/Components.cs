@@ -89,6 +89,10 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        public AudioClip clip;
+        public bool playOnAwake = true;
+        // Set to play on awake, the clip plays while the source is enabled (nothing ends here).
+        public bool isPlaying => clip != null && playOnAwake && isActiveAndEnabled;
         public AudioClip lastPlayed; // what played last, and at what volume
         public float lastVolume;
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; lastVolume = volumeScale; }

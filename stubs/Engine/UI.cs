@@ -1,6 +1,19 @@
-// Stand-in for Unity's UI package (UnityEngine.UI, UIBehaviour, Canvas) and TextMesh Pro (TMPro):
-// display components that hold state only; nothing is drawn.
+// Stand-in for Unity's UI package (UnityEngine.UI, UIBehaviour, Canvas, UnityEngine.Events) and TextMesh
+// Pro (TMPro): display components that hold state only; nothing is drawn.
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> calls;
+        public void AddListener(UnityAction<T0> call) => calls += call;
+        public void Invoke(T0 arg0) => calls?.Invoke(arg0);
+    }
+}
 
 namespace UnityEngine.EventSystems
 {
@@ -64,8 +77,11 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
+        public class ScrollEvent : UnityEvent<float> { }
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
         float _value;
-        public float value { get => _value; set => _value = Mathf.Clamp01(value); }
+        // A change of value calls the listeners with it, as moving the handle does.
+        public float value { get => _value; set { float v = Mathf.Clamp01(value); if (v == _value) return; _value = v; onValueChanged.Invoke(v); } }
     }
 
     public class InputField : Selectable

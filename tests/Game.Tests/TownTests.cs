@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Screenshot, web page, panning and coin taps, the living town, music and sounds (jobs 28-31).
+	public class TownTests
+	{
+		// From the start through the opening and the tutorial, to the town with every button shown.
+		static void Opening()
+		{
+			Play.IntoGame();
+			Play.Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
+				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
+				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
+				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+		}
+
+		// What the typed lines printed, the engine's log (standard error) included; the log is handed on to Play's.
+		static string Printed(params string[] lines)
+		{
+			TextWriter err = Console.Error, output = Console.Out;
+			StringWriter w = new StringWriter();
+			Console.SetError(w);
+			Console.SetOut(w);
+			try { return Play.Lines(lines) + "\n" + w; }
+			finally { Console.SetError(err); Console.SetOut(output); err.Write(w.ToString()); }
+		}
+
+		// Where a world point is on the screen (1080 pixels high, the camera 10 units high).
+		static string Screen(Vector3 p)
+		{
+			Vector3 c = Camera.main.transform.position;
+			return FormattableString.Invariant($"{(p.x - c.x) * 108 + 960} {(p.y - c.y) * 108 + 540}");
+		}
+
+		[Fact]
+		public void ScreenShotButtonTakesAScreenshot()
+		{
+			Opening();
+			Assert.Contains("[ScreenShotButton]", Play.Lines("click SettingsButton", "show"));
+			Assert.Contains("TGA: screenshot taken for Creatubbles", Printed("click ScreenShotButton"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void OpenUrlButtonOpensItsPage()
+		{
+			Opening();
+			Assert.Contains("OpenURL: https://game.learning-portal.example", Printed("click SettingsButton", "click OpenUrlButton"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void DragPansTheTownAndATapCollectsACoin()
+		{
+			Opening();
+			Transform cam = Camera.main.transform;
+			Play.Lines("drag 216 -108");
+			Assert.True(cam.position == new Vector3(-2, 1, -10), cam.position.ToString());
+
+			Play.Lines("click ActionBtn", "click Hire Card", "click ConfirmActionButton", "wait 5");
+			int coins = CoinManager.selfRef.getCoinCount();
+			Assert.True(coins > 0);
+			GameObject coin = CoinManager.selfRef.getCoin(0);
+			Play.Lines("tap 100 1000", "wait 1.1");
+			Assert.Equal(coins, CoinManager.selfRef.getCoinCount());
+			Play.Lines("tap " + Screen(coin.transform.position), "wait 1.1");
+			Assert.Equal(coins - 1, CoinManager.selfRef.getCoinCount());
+			Assert.True(coin == null);
+
+			// Begun on a button, a drag neither pans nor presses it, also while the turn ends and nothing pans.
+			Play.Lines("wait 25", "click CloseQuarterPanelButton");
+			Vector3 at = cam.position;
+			Assert.DoesNotContain("[CloseObjectivesButton]", Play.Lines("drag 300 0 ObjectiveMainButton", "show"));
+			Assert.True(cam.position == at);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void TheTownLivesWithMusicAndButtonSounds()
+		{
+			Opening();
+			Transform civilians = GameObject.Find("Civilians").transform, cars = GameObject.Find("Cars").transform;
+			Assert.Equal(12, civilians.childCount);
+			Assert.Equal(6, cars.childCount);
+			Vector3 civilian = civilians.GetChild(0).position, car = cars.GetChild(0).position;
+			Play.Lines("wait 1");
+			Assert.NotEqual(civilian, civilians.GetChild(0).position);
+			Assert.NotEqual(car, cars.GetChild(0).position);
+
+			AudioPlayer player = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
+			AudioSource source = player.GetComponent<AudioSource>();
+			Assert.True(source.isPlaying);
+			Play.Lines("click SettingsButton");
+			Assert.Same(player.audioClips[AudioPlayer.BUTTON_CLICK_OPEN], source.lastPlayed);
+			Play.Lines("scroll MusicScrollbar 0.25");
+			Assert.Equal(0.25f, AudioListener.volume);
+			Play.Lines("scroll MusicScrollbar 1");
+			Assert.True(source.isPlaying);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		// How far p lies from the nearest link between the nodes under the named parent.
+		static float OffLinks(string nodes, Vector3 p)
+		{
+			float best = float.MaxValue;
+			foreach (Transform a in GameObject.Find(nodes).transform)
+				foreach (GameObject b in a.GetComponent<PathNode>().LINKED_PATHS)
+				{
+					Vector3 ab = b.transform.position - a.position, ap = p - a.position;
+					float t = Mathf.Clamp01((ap.x * ab.x + ap.y * ab.y) / (ab.x * ab.x + ab.y * ab.y));
+					best = Math.Min(best, Vector3.Distance(p, a.position + ab * t));
+				}
+			return best;
+		}
+
+		[Fact]
+		public void WalkersKeepToTheLinksAndThoseLeavingAreReplaced()
+		{
+			Play.IntoGame();
+			Transform civilians = GameObject.Find("Civilians").transform, cars = GameObject.Find("Cars").transform;
+			Vector3 exit = GameObject.Find("CarExit").transform.position;
+			bool carLeft = false;
+			for (int i = 0; i < 80; i++)
+			{
+				Play.Lines("wait 0.5");
+				Assert.Equal(12, civilians.childCount);
+				Assert.Equal(6, cars.childCount);
+				foreach (Transform c in civilians) Assert.True(OffLinks("CivNodes", c.position) < 0.1f, c.position.ToString());
+				foreach (Transform c in cars)
+				{
+					Assert.True(OffLinks("CarNodes", c.position) < 0.2f, c.position.ToString());
+					carLeft |= c.position.x > 8.5f && Mathf.Abs(c.position.y - exit.y) < 0.2f;
+				}
+			}
+			Assert.True(carLeft);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void DragsPanTheCameraOnlyWithinItsLimits()
+		{
+			Play.IntoGame();
+			Transform cam = Camera.main.transform;
+			Play.Lines("drag 5000 5000");
+			Assert.True(cam.position == new Vector3(-6.88f, -4.82f, -10), cam.position.ToString());
+			Play.Lines("drag -9000 -9000");
+			Assert.True(cam.position == new Vector3(12.51f, 4.56f, -10), cam.position.ToString());
+			Assert.Equal("", Play.Exceptions);
+		}
+	}
+}
