@@ -73,6 +73,9 @@ namespace Host
 			{
 				Transform t = todo.Pop();
 				if (t == null || !t.gameObject.activeInHierarchy) continue;
+				// A disabled Canvas draws nothing of what it holds.
+				Canvas canvas = t.GetComponent<Canvas>();
+				if (canvas != null && !canvas.enabled) continue;
 				yield return t.gameObject;
 				for (int i = t.childCount - 1; i >= 0; i--) todo.Push(t.GetChild(i));
 			}
@@ -116,6 +119,9 @@ namespace Host
 			if (button == null) return Say("nothing pressable named \"" + name + "\" here");
 			GameObject go = button.gameObject;
 			if (!button.enabled || !button.IsInteractable()) log.Append(go.name + " is not pressable now\n");
+			// With its canvas's raycaster off, a press reaches nothing on that canvas.
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<GraphicRaycaster>() is GraphicRaycaster r && !r.enabled) return Say(go.name + " can't be reached: raycasting is off");
 			Frames(1 + (seconds > 0 ? Mathf.CeilToInt(seconds * FramesPerSecond) : 0), true, go);
 			Frames(1, false, go);
 			Frames(2, false, null);

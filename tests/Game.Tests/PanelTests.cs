@@ -116,20 +116,25 @@ namespace Game.Tests
 			Assert.Contains("Battery saving mode: ON", battery);
 			Assert.False(sm.buildingShadows.activeSelf || sm.treeShadows.activeSelf || sm.buildingColliders.activeSelf || SettingsManager.renderCivilianShadows);
 
-			string all = Play.Lines("click SepiaCheckbox", "click RaycastingCheckbox", "click CanvasCheckbox", "click CheatsCheckbox", "click BuildingShadowsCheckbox",
+			string all = Play.Lines("click SepiaCheckbox", "click CheatsCheckbox", "click BuildingShadowsCheckbox",
 				"click CivilianShadowsCheckbox", "click GlobalWarmingCheckbox", "click UltraBatterySavingCheckbox", "click DrawCiviliansCheckbox", "click TutorialModeCheckbox", "show");
-			Assert.Equal("BatterySaving Sepia Cheats BuildingShadows CivilianShadows UltraBatterySaving DrawCivilians", Ticks(all));
+			Assert.Equal("BatterySaving Sepia Raycasting Canvas Cheats BuildingShadows CivilianShadows UltraBatterySaving DrawCivilians", Ticks(all));
 			Assert.Contains("Tutorial assistant is now out of job :(", all);
 			Assert.True(SettingsManager.cheatsEnabled && sm.buildingShadows.activeSelf && SettingsManager.renderCivilianShadows);
-			Assert.False(sm.canvas.GetComponent<GraphicRaycaster>().enabled || sm.canvas.GetComponent<Canvas>().enabled || sm.randomCivilianParent.gameObject.activeSelf
-				|| TutorialManager.selfRef.enableTutorials);
+			Assert.False(sm.randomCivilianParent.gameObject.activeSelf || TutorialManager.selfRef.enableTutorials);
 			Assert.Equal(5, Application.targetFrameRate);
 
 			// Civilians drawn again first: with them hidden, the shadows' reset throws (SettingsManager.toggleCivilianShadows).
 			string reset = Play.Lines("click DrawCiviliansCheckbox", "click DefaultSettingsButton", "show");
-			Assert.Equal("Canvas Cheats BuildingShadows CivilianShadows TutorialMode", Ticks(reset));
+			Assert.Equal("Raycasting Canvas Cheats BuildingShadows CivilianShadows TutorialMode", Ticks(reset));
 			Assert.Contains("Reset successful", reset);
-			Assert.True(sm.canvas.GetComponent<Canvas>().enabled && sm.buildingColliders.activeSelf && TutorialManager.selfRef.enableTutorials);
+			Assert.True(sm.buildingColliders.activeSelf && TutorialManager.selfRef.enableTutorials);
+
+			// Without raycasting no press reaches the canvas; without the canvas nothing on it shows.
+			Assert.Contains("can't be reached", Play.Lines("click RaycastingCheckbox", "click CanvasCheckbox"));
+			sm.toggleRaycasting();
+			Assert.DoesNotContain("[SettingsButton]", Play.Lines("click CanvasCheckbox", "show"));
+			Assert.False(sm.canvas.GetComponent<Canvas>().enabled);
 			Assert.Equal("", Play.Exceptions);
 		}
 
