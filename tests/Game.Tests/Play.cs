@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Host;
 using Xunit;
 
@@ -25,10 +28,28 @@ namespace Game.Tests
 			errors.GetStringBuilder().Clear();
 			Console.SetError(errors);
 			Environment.SetEnvironmentVariable("GAME_PREFS_DIR", Directory.CreateTempSubdirectory("cafe-prefs").FullName);
-			GameSettingsManager.setIsLoggedIn(false);
-			OptionManager.setToken("");
-			OptionManager.stage = 0;
+			ResetStatics();
 			return Driver.Start();
+		}
+
+		static List<(FieldInfo field, object value)> statics;
+
+		// Each test is a new run of the game: its static state (login, stage, reports shown…) as at the
+		// first start, which the engine's reset does not reach.
+		static void ResetStatics()
+		{
+			if (statics == null)
+			{
+				statics = new List<(FieldInfo, object)>();
+				foreach (Type t in typeof(Toolbox).Assembly.GetTypes().Concat(typeof(TGASDK.TGA).Assembly.GetTypes().Where(t => t.Namespace == "TGASDK")))
+				{
+					if (t.ContainsGenericParameters) continue;
+					RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly) statics.Add((f, f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null)));
+				}
+			}
+			foreach ((FieldInfo field, object value) in statics) field.SetValue(null, value is Array a ? a.Clone() : value);
 		}
 
 		// Runs the typed lines and returns all that they printed.
