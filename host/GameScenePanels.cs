@@ -223,11 +223,11 @@ namespace Host
 			b = B<InfoDlogButtonController>(prefix + "DlogNextButton", d.transform, false);
 			b.BTNTYPE = InfoDlogButtonController.BtnType.next;
 			b.MAIN_DIALOGUE_BOX = d;
-			d.NEXTBTN = b.gameObject.AddComponent<Button>();
+			d.NEXTBTN = b.GetComponent<UIButtonHandler>();
 			b = B<InfoDlogButtonController>(prefix + "DlogPrevButton", d.transform, false);
 			b.BTNTYPE = InfoDlogButtonController.BtnType.prev;
 			b.MAIN_DIALOGUE_BOX = d;
-			d.PREVBTN = b.gameObject.AddComponent<Button>();
+			d.PREVBTN = b.GetComponent<UIButtonHandler>();
 			return d;
 		}
 
@@ -247,10 +247,10 @@ namespace Host
 			dm.DIALOUGUE_PREV_NEXT_BOX = O("DialoguePrevNextBox", m, false);
 			DialougueButtonController b = B<DialougueButtonController>("DialouguePrevButton", dm.DIALOUGUE_PREV_NEXT_BOX.transform);
 			b.btnType = DialougueButtonController.DialougueBtnType.Previous;
-			dm.DIALOUGUE_PREV_BTN_OBJ = b.gameObject.AddComponent<Button>();
+			dm.DIALOUGUE_PREV_BTN_OBJ = b.GetComponent<UIButtonHandler>();
 			b = B<DialougueButtonController>("DialougueNextButton", dm.DIALOUGUE_PREV_NEXT_BOX.transform);
 			b.btnType = DialougueButtonController.DialougueBtnType.Next;
-			dm.DIALOUGUE_NXT_BTN_OBJ = b.gameObject.AddComponent<Button>();
+			dm.DIALOUGUE_NXT_BTN_OBJ = b.GetComponent<UIButtonHandler>();
 			dm.SMALL_DIALOUGUE_BOX = O("SmallDialogueBox", m, false);
 			Transform s = dm.SMALL_DIALOUGUE_BOX.transform;
 			dm.smallDialogueTextPanel = O("smallDialogueTextPanel", s);

@@ -249,8 +249,9 @@ namespace Game.Tests
 			string hint = Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "show");
 			Assert.Contains("Flyers bring more customers, but you can't serve the ones you have.", hint);
 			Assert.DoesNotContain("[DialouguePrevButton]", hint);
+			// One page: OK shows the paging buttons, both greyed out.
 			string paged = Play.Lines("click DialougueOkButton", "click DialouguePrevButton", "show");
-			Assert.Contains("[DialouguePrevButton]\n[DialougueNextButton]", paged);
+			Assert.Contains("[DialouguePrevButton] (not pressable)\n[DialougueNextButton] (not pressable)", paged);
 			Assert.Contains("Flyers bring more customers", paged);
 			string after = Play.Lines("click DialougueOkButton", "show");
 			Assert.DoesNotContain("Flyers bring more customers", after);

@@ -49,6 +49,23 @@ namespace Game.Tests
 			return (int)(rows.Where(d => d.ageGroup == age).Sum(of) * 100f / rows.Sum(of) + .5f) + "%";
 		}
 
+		// Job 19: a dialogue's pages forward by OK, then back by Prev, and OK closes it.
+		[Fact]
+		public void DialoguePagesGoForwardAndBackAndClose()
+		{
+			Play.IntoGame("Stage2Button");
+			Assert.Contains("Stage 2: you are now the only cafe in town.", Play.Lines("wait 3", "show"));
+			string last = Play.Lines("click IDlogOkButton", "wait 2", "click IDlogOkButton", "wait 2", "show");
+			Assert.Contains("Watch the happiness bar.", last);
+			Assert.Contains("[IDlogNextButton] (not pressable)\n[IDlogPrevButton]\n", last);
+			string back = Play.Lines("click IDlogPrevButton", "wait 1", "show");
+			Assert.Contains("Stage 2: you are now the only cafe in town.", back);
+			Assert.Contains("[IDlogPrevButton] (not pressable)", back);
+			Assert.Contains("Watch the happiness bar.", Play.Lines("click IDlogOkButton", "wait 2", "show"));
+			Assert.DoesNotContain("[IDlogOkButton]", Play.Lines("click IDlogOkButton", "wait 2", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
 		[Fact]
 		public void TheStageButtonStartsStageTwoWithItsOpeningAndHappinessBar()
 		{
