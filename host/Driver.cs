@@ -81,19 +81,23 @@ namespace Host
 			}
 		}
 
-		// A name may be a path, "Hire Card/CardInfoButton": the object, under ancestors so named.
+		// A name may be a path, "Hire Card/CardInfoButton": the object, under ancestors so named; and
+		// "NAME#2" is the second of those so named.
 		static T Find<T>(string name) where T : Component
 		{
 			T loose = null;
+			int hash = name.LastIndexOf('#'), nth = 1;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+			else nth = 1;
 			string[] path = name.Split('/');
 			foreach (GameObject go in Visible())
 			{
 				T c = go.GetComponent<T>();
 				if (c == null) continue;
-				if (Named(go.transform, path, StringComparison.Ordinal)) return c;
+				if (Named(go.transform, path, StringComparison.Ordinal) && --nth == 0) return c;
 				if (loose == null && Named(go.transform, path, StringComparison.OrdinalIgnoreCase)) loose = c;
 			}
-			return loose;
+			return nth == 1 ? loose : null;
 		}
 
 		static bool Named(Transform t, string[] path, StringComparison how)

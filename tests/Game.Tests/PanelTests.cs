@@ -50,7 +50,9 @@ namespace Game.Tests
 			Assert.True(Item("ACH03").LOCKIMG.activeSelf && Item("ACH03").GREYOUT_BACKING.activeSelf);
 			Assert.Contains("Finish your first quarter of trading.\nPick any card and play the quarter.\nYour first sales!\n[CloseAchievementDetailsButton]",
 				Play.Lines("click AchievementItem(Clone)", "show"));
-			Assert.DoesNotContain("Open for Business", Play.Lines("click CloseAchievementDetailsButton", "click CloseAchieveExpandButton", "show"));
+			Assert.Contains("Fund a round of research.\nPlay the Research card.\n",
+				Play.Lines("click CloseAchievementDetailsButton", "click AchievementItem(Clone)#2", "show"));
+			Assert.DoesNotContain("Curious Mind", Play.Lines("click CloseAchievementDetailsButton", "click CloseAchieveExpandButton", "show"));
 
 			Assert.Contains("Open for Business\n1/1\n[AchievementCompletedButton]", Quarter("Hire Card"));
 			Assert.Contains("Healthy Savings\n0/2\n[AchievementRevealedButton]", Play.Lines("click AchievementCompletedButton", "show"));
