@@ -12,13 +12,12 @@ using UnityEngine;
 
 namespace BestHTTP
 {
-    public enum HTTPMethods { Get, Post }
-    public enum HTTPRequestStates { Initial, Processing, Finished, Error, Aborted, ConnectionTimedOut, TimedOut }
+    public enum HTTPMethods { Post }
+    public enum HTTPRequestStates { Processing, Finished, Error, Aborted, ConnectionTimedOut, TimedOut }
     public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest, HTTPResponse response);
 
     public class HTTPResponse
     {
-        public int StatusCode;
         public byte[] Data;
         public string DataAsText;
     }
@@ -27,7 +26,6 @@ namespace BestHTTP
     {
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { ConnectTimeout = TimeSpan.FromSeconds(20) }) { Timeout = TimeSpan.FromSeconds(60) };
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        readonly HTTPMethods method;
         readonly OnRequestFinishedDelegate callback;
         public Uri Uri { get; }
         public HTTPRequestStates State { get; private set; }
@@ -37,7 +35,6 @@ namespace BestHTTP
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
             Uri = uri;
-            method = methodType;
             this.callback = callback;
         }
 
@@ -54,8 +51,7 @@ namespace BestHTTP
                 Uri p = new Uri(portal);
                 target = new UriBuilder(Uri) { Scheme = p.Scheme, Host = p.Host, Port = p.Port }.Uri;
             }
-            HttpRequestMessage msg = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, target);
-            if (method == HTTPMethods.Post) msg.Content = new FormUrlEncodedContent(fields);
+            HttpRequestMessage msg = new HttpRequestMessage(HttpMethod.Post, target) { Content = new FormUrlEncodedContent(fields) };
             Task.Run(async () =>
             {
                 HTTPResponse res = null;
@@ -64,7 +60,7 @@ namespace BestHTTP
                 {
                     using HttpResponseMessage r = await client.SendAsync(msg);
                     byte[] data = await r.Content.ReadAsByteArrayAsync();
-                    res = new HTTPResponse { StatusCode = (int)r.StatusCode, Data = data, DataAsText = Encoding.UTF8.GetString(data) };
+                    res = new HTTPResponse { Data = data, DataAsText = Encoding.UTF8.GetString(data) };
                     state = HTTPRequestStates.Finished;
                 }
                 catch (TaskCanceledException) { state = HTTPRequestStates.TimedOut; }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's assets and scene components (UnityEngine): Sprite, TextAsset, Material, AudioClip,
 // renderers, TextMesh, Camera, Animator, ParticleSystem, 2D colliders, audio. They hold state only:
 // nothing is drawn, animated, simulated or heard.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -23,7 +22,7 @@ namespace UnityEngine
         public string sortingLayerName = "Default";
         public Material material;
     }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
+    public class SpriteRenderer : Renderer { public Color color = Color.white; }
     public class MeshRenderer : Renderer { }
     public class TextMesh : Component { public string text = ""; }
 
@@ -51,27 +50,21 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string state, trigger; // the last state played, the last trigger set
-        public Dictionary<string, float> floats;
         int hash;
         static int Hash(string s) { int h = 17; foreach (char c in s) h = h * 31 + c; return h; }
         public void Play(string stateName) => Play(stateName, -1, 0);
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; hash = Hash(stateName); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { if (stateNameHash != hash) state = null; hash = stateNameHash; }
         public void SetTrigger(string name) => trigger = name;
-        public void SetFloat(string name, float value) => (floats ??= new Dictionary<string, float>())[name] = value;
+        public void SetFloat(string name, float value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { fullPathHash = hash };
     }
 
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        bool colorOverLifetimeOn;
-        public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule { ps = this };
-        public struct ColorOverLifetimeModule
-        {
-            internal ParticleSystem ps;
-            public bool enabled { get => ps.colorOverLifetimeOn; set => ps.colorOverLifetimeOn = value; }
-        }
+        public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule();
+        public struct ColorOverLifetimeModule { public bool enabled { set { } } }
     }
 
     public class Collider2D : Behaviour
@@ -93,9 +86,8 @@ namespace UnityEngine
         public bool playOnAwake = true;
         // Set to play on awake, the clip plays while the source is enabled (nothing ends here).
         public bool isPlaying => clip != null && playOnAwake && isActiveAndEnabled;
-        public AudioClip lastPlayed; // what played last, and at what volume
-        public float lastVolume;
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; lastVolume = volumeScale; }
+        public AudioClip lastPlayed; // what played last
+        public void PlayOneShot(AudioClip clip, float volumeScale) => lastPlayed = clip;
     }
     public class AudioListener : Behaviour { public static float volume = 1; }
 }

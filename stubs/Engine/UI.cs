@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI package (UnityEngine.UI, UIBehaviour, Canvas, UnityEngine.Events) and TextMesh
-// Pro (TMPro): display components that hold state only; nothing is drawn.
+// Stand-in for Unity's UI package (UnityEngine.UI, UIBehaviour, Canvas, UnityEngine.Events) and the TextMesh
+// Pro namespace (TMPro): display components that hold state only; nothing is drawn.
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 
@@ -22,7 +22,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleLeft, MiddleCenter, MiddleRight }
 
     [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour { public float scaleFactor = 1; }
@@ -40,16 +40,15 @@ namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour { public Color color = Color.white; }
-    public class MaskableGraphic : Graphic { }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         string _text = "";
         public string text { get => _text; set => _text = value ?? ""; }
         public TextAnchor alignment;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1;
@@ -61,9 +60,8 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public bool IsInteractable() => interactable;
-        Image _image;
-        // Unity's target graphic; unset, it is the Image beside it, as the editor sets it.
-        public Image image { get => _image != null ? _image : GetComponent<Image>(); set => _image = value; }
+        // Unity's target graphic: the Image beside it, as the editor sets it.
+        public Image image => GetComponent<Image>();
     }
 
     public class Button : Selectable { }
@@ -78,7 +76,7 @@ namespace UnityEngine.UI
     public class Scrollbar : Selectable
     {
         public class ScrollEvent : UnityEvent<float> { }
-        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        public ScrollEvent onValueChanged { get; } = new ScrollEvent();
         float _value;
         // A change of value calls the listeners with it, as moving the handle does.
         public float value { get => _value; set { float v = Mathf.Clamp01(value); if (v == _value) return; _value = v; onValueChanged.Invoke(v); } }
@@ -98,9 +96,5 @@ namespace UnityEngine.UI
 // Only `using TMPro;` is met in the scripts; the namespace needs a type to exist.
 namespace TMPro
 {
-    public class TextMeshProUGUI : UnityEngine.UI.MaskableGraphic
-    {
-        string _text = "";
-        public string text { get => _text; set => _text = value ?? ""; }
-    }
+    internal class Unused { }
 }

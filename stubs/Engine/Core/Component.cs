@@ -11,11 +11,9 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string tag) => go.CompareTag(tag);
+        public string tag => go.tag;
         public T GetComponent<T>() => go.GetComponent<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
 
     public partial class Behaviour : Component
@@ -34,36 +32,27 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
 
         public void Invoke(string methodName, float time) => Engine.timers.Add(new Engine.Timer { m = this, n = methodName, due = Engine.now + time });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.timers.Add(new Engine.Timer { m = this, n = methodName, due = Engine.now + time, rate = repeatRate });
-        public void CancelInvoke() => Engine.timers.RemoveAll(t => ReferenceEquals(t.m, this));
-        public void CancelInvoke(string methodName) => Engine.timers.RemoveAll(t => ReferenceEquals(t.m, this) && t.n == methodName);
-        public bool IsInvoking() => Engine.timers.Exists(t => ReferenceEquals(t.m, this));
-        public bool IsInvoking(string methodName) => Engine.timers.Exists(t => ReferenceEquals(t.m, this) && t.n == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(this, routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null)
+        public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = Engine.Method(GetType(), methodName, value == null ? 0 : 1);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return Engine.Run(this, (IEnumerator)Engine.Call(this, m, value == null ? null : new[] { value }), methodName);
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine) => Stop(c => c.root == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.name == methodName);
         public void StopAllCoroutines() => Stop(c => true);
         void Stop(Predicate<Coroutine> p) { foreach (Coroutine c in Engine.running) if (ReferenceEquals(c.owner, this) && p(c)) c.done = true; }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
@@ -92,8 +81,7 @@ namespace UnityEngine
             }
         }
 
-        internal bool Ready(bool endOfFrame) => endOfFrame ? wait is WaitForEndOfFrame
-            : !(wait is WaitForEndOfFrame) && frame < Engine.frame && (wait is WaitForSeconds ? Engine.now >= due - Engine.Eps
+        internal bool Ready() => frame < Engine.frame && (wait is WaitForSeconds ? Engine.now >= due - Engine.Eps
                 : wait is Coroutine c ? c.done : !(wait is AsyncOperation a) || a.isDone);
     }
 }

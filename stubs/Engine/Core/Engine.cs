@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal static readonly List<Coroutine> running = new List<Coroutine>();
         internal static readonly List<Timer> timers = new List<Timer>();
-        internal class Timer { internal MonoBehaviour m; internal string n; internal double due; internal float rate; }
+        internal class Timer { internal MonoBehaviour m; internal string n; internal double due; }
         internal static int frame;
         internal static double now;
         static bool building;
@@ -66,18 +66,16 @@ namespace UnityEngine
                     if (Message(m, Msg.Start) is IEnumerator e) m.StartCoroutine(e);
                 }
             Send(ms, Msg.Update);
-            Resume(false);
+            Resume();
             foreach (Timer t in timers.Where(t => t.due <= now + Eps).OrderBy(t => t.due).ToList())
             {
-                if (!timers.Contains(t)) continue;
-                if (t.rate > 0) t.due += t.rate; else timers.Remove(t);
+                timers.Remove(t);
                 if (t.m == null) continue;
                 MethodInfo mi = Method(t.m.GetType(), t.n, 0);
                 if (mi == null) Debug.LogError("Trying to Invoke method: " + t.m.GetType().Name + "." + t.n + " couldn't be called.");
                 else Call(t.m, mi);
             }
             Send(ms, Msg.LateUpdate);
-            Resume(true);
             while (doomed.Count > 0) { Object[] d = doomed.ToArray(); doomed.Clear(); foreach (Object o in d) Kill(o); }
             Tidy();
             PlayerPrefs.Flush();
@@ -87,9 +85,9 @@ namespace UnityEngine
         static void Safe(Action a) { try { a(); } catch (Exception x) { Debug.LogException(x); } }
         // Started components only: those added later this frame wait for their Start next frame.
         static void Send(List<MonoBehaviour> ms, Msg message) { foreach (MonoBehaviour m in ms) if (m.started && m.live) Message(m, message); }
-        static void Resume(bool endOfFrame)
+        static void Resume()
         {
-            foreach (Coroutine c in running.ToArray()) if (!c.done && c.owner != null && c.Ready(endOfFrame)) c.Advance();
+            foreach (Coroutine c in running.ToArray()) if (!c.done && c.owner != null && c.Ready()) c.Advance();
             running.RemoveAll(c => c.done);
         }
         static void Tidy()
@@ -201,7 +199,7 @@ namespace UnityEngine
         public static int frameCount => Engine.frame;
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }

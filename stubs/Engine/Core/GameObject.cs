@@ -11,19 +11,13 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> comps = new List<Component>();
         internal bool act = true, prefab, keep;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            comps.Add(new Transform { go = this });
-            foreach (Type t in components) AddComponent(t);
-        }
+        public GameObject(string name) : this(name, false) => comps.Add(new Transform { go = this });
         internal GameObject(string name, bool bare) { this.name = name; Engine.all.Add(this); }
 
         public Transform transform => (Transform)comps[0];
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public bool activeSelf => act;
         // Active with all its parents (prefabs count too, as Unity's GetComponentInChildren sees them).
@@ -55,7 +49,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (Component c in comps) if (c is T t) return t; return default; }
         public T GetComponentInChildren<T>() => In<T>(false).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => In<T>(includeInactive).ToArray();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => In<T>(includeInactive).ToArray();
         IEnumerable<T> In<T>(bool inactive)
         {
             if (!inactive && !Chain) yield break;
@@ -66,6 +60,5 @@ namespace UnityEngine
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
 }

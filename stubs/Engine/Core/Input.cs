@@ -4,13 +4,12 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
     public enum KeyCode { UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -28,10 +27,6 @@ namespace UnityEngine
 
         public static int touchCount { get; private set; }
         public static Touch GetTouch(int index) => touch;
-        public static Vector3 mousePosition => new Vector3(pos.x, pos.y, 0);
-        public static bool GetMouseButton(int button) => button == 0 && down;
-        public static bool GetMouseButtonDown(int button) => button == 0 && touchCount > 0 && touch.phase == TouchPhase.Began;
-        public static bool GetMouseButtonUp(int button) => button == 0 && touchCount > 0 && touch.phase == TouchPhase.Ended;
         // No keyboard here: no key is ever held.
         public static bool GetKey(KeyCode key) => false;
 
@@ -44,12 +39,11 @@ namespace UnityEngine
         {
             touchCount = down || was ? 1 : 0;
             touch.position = pos;
-            touch.deltaPosition = was && down ? new Vector2(pos.x - last.x, pos.y - last.y) : Vector2.zero;
             touch.phase = !was ? TouchPhase.Began : !down ? TouchPhase.Ended
                 : pos.x != last.x || pos.y != last.y ? TouchPhase.Moved : TouchPhase.Stationary;
             bool began = down && !was, ended = was && !down;
             was = down; last = pos;
-            var data = new PointerEventData(null) { position = pos };
+            var data = new PointerEventData(null);
             if (began)
             {
                 press = null;
@@ -76,7 +70,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public PointerEventData(EventSystem eventSystem) { }
-        public Vector2 position;
     }
 
     public class EventSystem : UIBehaviour

@@ -28,17 +28,14 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) =>
             a is null ? b is null || b.destroyed : b is null ? a.destroyed : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object => Copy(original, null, true, false, default, default);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Copy(original, parent, false, false, default, default);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Copy(original, null, true, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Copy(original, parent, true, true, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => Copy(original, false, default, default);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Copy(original, true, position, rotation);
 
         // Unity's copy: the whole hierarchy, every component's fields; references into the original
         // hierarchy point into the copy; lists and arrays are new; delegates and other runtime-only
         // objects are not carried over (the copy keeps what its constructor gave).
-        static T Copy<T>(T original, Transform parent, bool world, bool place, Vector3 position, Quaternion rotation) where T : Object
+        static T Copy<T>(T original, bool place, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject src = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -51,8 +48,7 @@ namespace UnityEngine
                             if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Map(f.GetValue(c), map, out object v)) f.SetValue(kv.Value, v);
             Transform tr = root.transform;
             if (place) { tr.localPosition = position; tr.rotation = rotation; }
-            else if (world) tr.localPosition = src.transform.position;
-            if (parent != null) tr.SetParent(parent, world);
+            else tr.localPosition = src.transform.position;
             Engine.RefreshTree(root);
             return (T)map[original];
         }
@@ -94,7 +90,6 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object obj) { if (obj != null) Engine.Doom(obj); }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.Kill(obj); }
         public static void DontDestroyOnLoad(Object target) => (target as GameObject ?? ((Component)target).gameObject).keep = true;
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();

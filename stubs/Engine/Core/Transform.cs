@@ -20,8 +20,8 @@ namespace UnityEngine
             get => p == null ? localPosition : p.position + localPosition;
             set => localPosition = p == null ? value : value - p.position;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
+        public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { set => eulerAngles = value; }
         // The rotated x axis; setting it turns the object about z (the scripts are 2D).
         public Vector3 right
         {
@@ -29,7 +29,7 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg);
         }
 
-        public Transform parent { get => p; set => SetParent(value); }
+        public Transform parent => p;
         public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -73,14 +73,14 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMin { set { } }
+        public Vector2 anchorMax { set { } }
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPosition.x, localPosition.y);
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+        public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
         public Vector2 offsetMin
         {
             get => anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y);
