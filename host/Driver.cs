@@ -76,6 +76,9 @@ namespace Host
 				// A disabled Canvas draws nothing of what it holds.
 				Canvas canvas = t.GetComponent<Canvas>();
 				if (canvas != null && !canvas.enabled) continue;
+				// The animation clips are art, missing here: a state named "…Hide" moves its object off screen.
+				Animator anim = t.GetComponent<Animator>();
+				if (anim != null && anim.state != null && anim.state.EndsWith("Hide")) continue;
 				yield return t.gameObject;
 				for (int i = t.childCount - 1; i >= 0; i--) todo.Push(t.GetChild(i));
 			}

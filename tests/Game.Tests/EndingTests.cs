@@ -26,9 +26,14 @@ namespace Game.Tests
 		{
 			foreach (string card in cards)
 			{
-				Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton", "wait 10", "click DialougueOkButton",
-					"wait 1", "click DialougueOkButton", "wait 10", "click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton",
-					"wait 2", "click LessonButton", "wait 3");
+				Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
+				for (int i = 0; i < 90; i++)
+				{
+					string s = Host.Driver.Show();
+					if (s.Contains("[CloseQuarterPanelButton]") || s.Contains("[GameOverQuitButton]")) break;
+					Play.Lines(s.Contains("[DialougueOkButton]") ? "click DialougueOkButton" : "wait 1");
+				}
+				Play.Lines("click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 3");
 				foreach (string b in PopUps) Play.Lines("click " + b, "wait 1");
 			}
 		}

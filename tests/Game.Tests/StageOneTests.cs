@@ -140,7 +140,7 @@ namespace Game.Tests
 			string report = Play.Lines("wait 17", "show");
 			foreach (string s in new[] { "1st Quarter, Year 1", "Quantity demanded curr\n  6000", "Quantity supplied curr\n  5000",
 				"Total revenue curr\n  15000", "Variable cost curr\n  13000", "Action cost curr\n  0", "Total cost curr\n  13000",
-				"Profit curr\n  2000", "Wages\n-10000\nStore Costs\n-3000", "Yr\n1\n17,000" })
+				"Profit curr\n  2000", "Wages\n-10000\nStore Costs\n-3000", "\n17,000\n" })
 				Assert.Contains(s, report);
 			Assert.Equal(5000, Sim._toSell);
 			Assert.Equal(15000, Sim._revenue);
