@@ -130,6 +130,8 @@ namespace Host
 			for (Transform t = go.transform; t != null; t = t.parent)
 				if (t.GetComponent<GraphicRaycaster>() is GraphicRaycaster r && !r.enabled) return Say(go.name + " can't be reached: raycasting is off");
 			Frames(1 + (seconds > 0 ? Mathf.CeilToInt(seconds * FramesPerSecond) : 0), true, go);
+			// What a held button shows lasts only while it is held.
+			if (seconds > 0) log.Append("while held:\n").Append(Show()).Append('\n');
 			Frames(1, false, go);
 			Frames(2, false, null);
 			return Flush();
@@ -224,7 +226,14 @@ namespace Host
 				if (items.Count > 0) d++;
 				depth[go.transform] = d;
 			}
-			if (!any) sb.Append("(no texts or buttons)");
+			if (!any) sb.Append("(no texts or buttons)\n");
+			// Coins lie in the town, not on the canvas: where to tap them, in screen pixels.
+			Camera cam = Camera.main;
+			for (int i = 0; CoinManager.selfRef != null && cam != null && i < CoinManager.selfRef.getCoinCount(); i++)
+			{
+				Vector3 p = (CoinManager.selfRef.getCoin(i).transform.position - cam.transform.position) * (Screen.height / (cam.orthographicSize * 2));
+				sb.Append("(coin at ").Append(Mathf.RoundToInt(p.x + Screen.width / 2)).Append(' ').Append(Mathf.RoundToInt(p.y + Screen.height / 2)).Append(")\n");
+			}
 			return sb.ToString().TrimEnd('\n');
 		}
 
