@@ -100,10 +100,9 @@ namespace Game.Tests
 		public void HoldingTheCafeShowsItsStatsUntilReleased()
 		{
 			Opening();
-			CafeButtonController cafe = Object.FindObjectOfType<CafeButtonController>();
-			Play.Lines("hold Cafe 1");
-			Assert.Equal("Labour: 2/4\nOuput: 5000\nDemand: 6000 unit(s)", cafe.cafeInfoPanel.GetComponentsInChildren<Text>(true)[0].text);
-			Assert.False(cafe.cafeInfoPanel.activeSelf);
+			string held = Play.Lines("hold Cafe 1");
+			Assert.Contains("Labour: 2/4\nOuput: 5000\nDemand: 6000 unit(s)", held.Substring(held.IndexOf("while held:")));
+			Assert.DoesNotContain("Labour: 2/4", Play.Lines("show"));
 			Assert.Equal("", Play.Exceptions);
 		}
 
