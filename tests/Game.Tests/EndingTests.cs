@@ -9,15 +9,6 @@ namespace Game.Tests
 	// (jobs 11, 21), then the win and lose rules they rest on.
 	public class EndingTests
 	{
-		// From the menu's start button through the opening and the tutorial, ready for the first card.
-		static void Opening()
-		{
-			Play.Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
-				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
-				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
-				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
-		}
-
 		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementCompletedButton", "AchievementRevealedButton",
 			"AchievementRevealedButton", "NewCardAckPanelCloseButton", "NewCardAckPanelCloseButton", "DisableCardAckPanelCloseButton" };
 
@@ -38,15 +29,6 @@ namespace Game.Tests
 			}
 		}
 
-		// What the lines printed, then what the scripts printed meanwhile (the ad stand-in prints there).
-		static string Printed(params string[] lines)
-		{
-			TextWriter before = Console.Error;
-			StringWriter printed = new StringWriter();
-			Console.SetError(printed);
-			try { return Play.Lines(lines) + "\n" + printed; }
-			finally { Console.SetError(before); before.Write(printed.ToString()); }
-		}
 
 		static SimVar Sim => SimManager.selfRef.var;
 
@@ -54,14 +36,14 @@ namespace Game.Tests
 		public void ThePatentWinsThroughTheWinDialoguesAndContinueGoesToTheMenu()
 		{
 			Play.IntoGame();
-			Opening();
+			Play.Opening();
 			Quarters("Research", "Do Nothing", "Patented Taurine Infused Coffee Beans");
 			Assert.Contains("Your patent means no rival may sell your special beans.\n[LessonButton]", Play.Lines("wait 3", "show"));
 			Assert.Contains("Well done! Your patent made you the only seller of your coffee.",
 				Play.Lines("click LessonButton", "wait 2", "click LessonButton", "wait 2", "show"));
 			Assert.Contains("Stage 1 complete.", Play.Lines("click DialougueOkButton", "wait 2", "click DialougueOkButton", "wait 2", "show"));
 			Assert.Contains("[WinGameContinueButton]", Play.Lines("click DialougueOkButton", "wait 2", "click DialougueOkButton", "wait 2", "show"));
-			string end = Printed("click WinGameContinueButton", "wait 5", "show");
+			string end = Play.Printed("click WinGameContinueButton", "wait 5", "show");
 			Assert.Contains("== scene 0 (splash)\n== scene 3 (menu)", end);
 			Assert.Contains("[GuestButton]", end);
 			Assert.Matches("END STAGE 1\\s+Ad shown\\s+Ad closed", end);
@@ -74,11 +56,11 @@ namespace Game.Tests
 			using (Portal portal = new Portal())
 			{
 				Play.IntoGame();
-				Opening();
+				Play.Opening();
 				Quarters("Hire", "Hire", "Expand Store");
 				Assert.True(Sim._money < 0);
 				Assert.Contains("[GameOverTryAgainButton]", Play.Lines("show"));
-				string again = Printed("click GameOverTryAgainButton", "wait 3", "show");
+				string again = Play.Printed("click GameOverTryAgainButton", "wait 3", "show");
 				Assert.Matches("END STAGE 1 CONT\\s+Ad shown\\s+Ad closed", again);
 				Assert.Contains("== scene 1 (game)", again);
 				Assert.Contains("Welcome! You have just opened a small cafe in a busy town.", again);
@@ -97,9 +79,9 @@ namespace Game.Tests
 				Play.Fresh();
 				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
 					"click TOSConfirmButton", "click StartButton", "wait 1");
-				Opening();
+				Play.Opening();
 				Quarters("Flyers", "Hire", "Hire", "Expand Store", "Hire", "Do Nothing");
-				string end = Printed("click GameOverQuitButton", "wait 5", "show");
+				string end = Play.Printed("click GameOverQuitButton", "wait 5", "show");
 				Assert.Contains("== scene 0 (splash)\n== scene 3 (menu)", end);
 				Assert.DoesNotContain("Ad shown", end);
 
@@ -119,7 +101,7 @@ namespace Game.Tests
 		public void MarketShareWinsOnlyWithThreeStoresAndEightyPercent()
 		{
 			Play.IntoGame();
-			Opening();
+			Play.Opening();
 			Sim._totalDemand = 8000;
 			Sim._totalMarketShare = 10000;
 			Sim._store = 2;
@@ -142,7 +124,7 @@ namespace Game.Tests
 		public void ZeroMoneyGoesOnAndTheGameOverYearLoses()
 		{
 			Play.IntoGame();
-			Opening();
+			Play.Opening();
 			Sim._money = -2000;
 			Sim._turnNum = 11;
 			Quarters("Do Nothing");

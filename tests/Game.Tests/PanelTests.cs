@@ -14,14 +14,8 @@ namespace Game.Tests
 		// From the start through the opening and the tutorial, to the town with every button shown.
 		static void Opening()
 		{
-			// Statics outlive a scene, as in Unity: each test starts with cheats off.
-			SettingsManager.cheatsEnabled = false;
-			SettingsManager.renderCivilianShadows = true;
 			Play.IntoGame();
-			Play.Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
-				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
-				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
-				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+			Play.Opening();
 		}
 
 		// Plays a quarter with the card and closes its report; returns what shows after.

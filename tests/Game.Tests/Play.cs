@@ -58,6 +58,27 @@ namespace Game.Tests
 			return string.Join("\n", lines.Select(Driver.Run));
 		}
 
+		// The opening as a player plays it: the boards closed, the cafe named, the tutorial gone through.
+		public static string Opening()
+		{
+			return Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
+				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
+				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
+				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+		}
+
+		// What the lines printed, then what the scripts printed meanwhile (the stand-ins print there); it is
+		// handed on to the collected log.
+		public static string Printed(params string[] lines)
+		{
+			TextWriter err = Console.Error, output = Console.Out;
+			StringWriter w = new StringWriter();
+			Console.SetError(w);
+			Console.SetOut(w);
+			try { return Lines(lines) + "\n" + w; }
+			finally { Console.SetError(err); Console.SetOut(output); err.Write(w.ToString()); }
+		}
+
 		// From the splash, as a guest who accepts the terms, into the game by the given start button.
 		public static string IntoGame(string startButton = "StartButton")
 		{

@@ -25,10 +25,7 @@ namespace Game.Tests
 				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
 					"click TOSConfirmButton", "click StartButton", "wait 1");
 			}
-			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
-				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
-				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
-				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+			Play.Opening();
 		}
 
 		// Plays the card this quarter; what shows once the quarterly report is up.

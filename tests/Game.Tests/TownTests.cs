@@ -13,22 +13,9 @@ namespace Game.Tests
 		static void Opening()
 		{
 			Play.IntoGame();
-			Play.Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
-				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
-				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
-				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
+			Play.Opening();
 		}
 
-		// What the typed lines printed, the engine's log (standard error) included; the log is handed on to Play's.
-		static string Printed(params string[] lines)
-		{
-			TextWriter err = Console.Error, output = Console.Out;
-			StringWriter w = new StringWriter();
-			Console.SetError(w);
-			Console.SetOut(w);
-			try { return Play.Lines(lines) + "\n" + w; }
-			finally { Console.SetError(err); Console.SetOut(output); err.Write(w.ToString()); }
-		}
 
 		// Where a world point is on the screen (1080 pixels high, the camera 10 units high).
 		static string Screen(Vector3 p)
@@ -42,7 +29,7 @@ namespace Game.Tests
 		{
 			Opening();
 			Assert.Contains("[ScreenShotButton]", Play.Lines("click SettingsButton", "show"));
-			Assert.Contains("TGA: screenshot taken for Creatubbles", Printed("click ScreenShotButton"));
+			Assert.Contains("TGA: screenshot taken for Creatubbles", Play.Printed("click ScreenShotButton"));
 			Assert.Equal("", Play.Exceptions);
 		}
 
@@ -50,7 +37,7 @@ namespace Game.Tests
 		public void OpenUrlButtonOpensItsPage()
 		{
 			Opening();
-			Assert.Contains("OpenURL: https://game.learning-portal.example", Printed("click SettingsButton", "click OpenUrlButton"));
+			Assert.Contains("OpenURL: https://game.learning-portal.example", Play.Printed("click SettingsButton", "click OpenUrlButton"));
 			Assert.Equal("", Play.Exceptions);
 		}
 
