@@ -261,7 +261,7 @@ namespace Host
 					return rest.Length == 0 ? Help : Click(rest);
 				case "hold":
 					int last = rest.LastIndexOf(' ');
-					if (last < 0 || !float.TryParse(rest.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return Help;
+					if (last < 0 || !Number(rest.Substring(last + 1), out seconds)) return Help;
 					return Hold(rest.Substring(0, last).Trim(), seconds);
 				case "type":
 					if (rest.Length == 0) return Help;
@@ -277,7 +277,7 @@ namespace Host
 					if (at < 0 || !Number(rest.Substring(at + 1), out float value)) return Help;
 					return Scroll(rest.Substring(0, at).Trim(), value);
 				case "wait":
-					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return Help;
+					if (!Number(rest, out seconds)) return Help;
 					return Wait(seconds);
 				default:
 					return Help;
