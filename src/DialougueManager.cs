@@ -252,13 +252,13 @@ public class DialougueManager : MonoBehaviour
 
         dBox.currDlogIx--;
 
-        // The index is clamped at 0, and Prev is disabled there.
+        // The index is clamped at 0, and Prev is disabled there; Next is enabled where a page follows.
         if( dBox.currDlogIx <= 0 )
         {
             dBox.currDlogIx = 0;
             dBox.setEnablePrevBtn(false, ref buttonActiveBG, ref buttonInactiveBG);
         }
-        else if( !dBox.NEXTBTN.interactable )
+        if( dBox.currDlogIx < currObjList.Count-1 && !dBox.NEXTBTN.interactable )
         {
             dBox.setEnableNxtBtn( true, ref buttonActiveBG, ref buttonInactiveBG );
         }
@@ -273,13 +273,13 @@ public class DialougueManager : MonoBehaviour
 
         dBox.currDlogIx++;
 
-        // The index is clamped to the last page, and Next is disabled there.
+        // The index is clamped to the last page, and Next is disabled there; Prev is enabled past the first.
         if( dBox.currDlogIx >= currObjList.Count-1 )
         {
             dBox.currDlogIx = currObjList.Count-1;
             dBox.setEnableNxtBtn( false, ref buttonActiveBG, ref buttonInactiveBG );
         }
-        else if( !dBox.PREVBTN.interactable )
+        if( dBox.currDlogIx > 0 && !dBox.PREVBTN.interactable )
         {
             dBox.setEnablePrevBtn( true, ref buttonActiveBG, ref buttonInactiveBG );
         }
@@ -993,8 +993,8 @@ public class DialougueManager : MonoBehaviour
     //end of year reports
     public static void yearSummaryDiagrams(int marketS, string mode, bool priceCut)
     {
-        // The market share bands are below 44, 44 to 68, and 68 to 89. At 90 or above, or with an
-        // unmatched mode, no report opens. The priceCut flag matters only in the top band.
+        // The market share bands are below 44, 44 to 68, and 69 or above. With an unmatched mode
+        // no report opens. The priceCut flag matters only in the top band.
         if (marketS < 44)
         {
             if (mode.Equals("normal"))
@@ -1031,7 +1031,7 @@ public class DialougueManager : MonoBehaviour
                 openDialougue("Y0006");
             }
         }
-        else if (marketS < 90)
+        else
         {
             if (!priceCut)
             {
@@ -1110,9 +1110,7 @@ public class DialougueManager : MonoBehaviour
         string txt = dialougueList[id][0].text;
         _lessonText.GetComponent<Text>().text = txt.Replace( "\\n", "\n" );
 
-        // currSeqIx is reset by openDialougue only after this startup runs, so this check uses the
-        // index left over from the previous dialogue.
-        if (currSeqIx + 1 == dialougueList[id].Count) //the lesson Dialogue are done
+        if (dialougueList[id].Count == 1) //the lesson Dialogue are done
 
             _lessonBtnText.GetComponent<Text>().text = "OK";
 
@@ -1191,7 +1189,7 @@ public class DialougueManager : MonoBehaviour
         string txt = dialougueList[id][0].text;
         _lessonText.GetComponent<Text>().text = txt.Replace( "\\n", "\n" );
 
-        if (currSeqIx + 1 == dialougueList[id].Count) //the lesson Dialogue are done
+        if (dialougueList[id].Count == 1) //the lesson Dialogue are done
 
             _lessonBtnText.GetComponent<Text>().text = "OK";
 

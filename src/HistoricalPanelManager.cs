@@ -34,7 +34,8 @@ public class HistoricalPanelManager : MonoBehaviour
 	private List<long> _dataList;
 	private List<GameObject> _lineList; 
 	private float _pointSpacing;
-	private int prevIndex = 0;
+	// Entry 0 of the turn history is the opening snapshot, so quarter 1 is entry 1.
+	private int prevIndex = 1;
 	
 	public Transform GRIDTRANSFORM;
 	public Text _titleHeader;
@@ -124,7 +125,7 @@ public class HistoricalPanelManager : MonoBehaviour
 		shiftLeftIfExceedMax();
 		
 		// create new point obj
-		createNewPoint(newProfit, getQuarterString(_dataList.Count));
+		createNewPoint(newProfit, getQuarterString(prevIndex - 1));
 		
 		// clear lines
 		clearLines();

@@ -158,12 +158,11 @@ public class QuarterlyReportPanelManager : MonoBehaviour {
     int actionsCost = rent + wage + rawMat; 
     VARIABLE_COST_CURR.text = setTextColour(actionsCost+string.Empty, prev_actionsCost, actionsCost);
 
-    // Both profits subtract only variable costs, not the action or total costs shown above them.
-    int prevQuarterCosts = prev_quarter_rent + prev_quarter_wage + prev_quarter_rawMat ;
+    int prevQuarterCosts = SimManager.selfRef.var._previousData.totalCosts;
     int prevQuarterProfit = prevQuarterRevenue - prevQuarterCosts;
     PROFIT_PREV.text = string.Empty + prevQuarterProfit;
 
-    int costs = actionsCost;
+    int costs = SimManager.selfRef.var._totalCosts;
     int profit = revenue - costs;
     PROFIT_CURR.text = setTextColour(string.Empty + profit, prevQuarterProfit, profit);
 

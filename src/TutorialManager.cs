@@ -53,12 +53,11 @@ public class TutorialManager : MonoBehaviour
     public GameObject getHireCard() { return _hireCard; }
 
     /// <summary>
-    /// In the editor with tutorials disabled this returns before anything is shown; in a build the
-    /// flag has no effect here.
+    /// With tutorials disabled this returns before anything is shown.
     /// </summary>
     public void startTutorial(TutorialType tType)
     {
-        if(!enableTutorials && Application.isEditor)
+        if(!enableTutorials)
         {
             return;
         }

@@ -128,6 +128,18 @@ namespace Game.Tests
 			Assert.Equal("", Play.Exceptions);
 		}
 
+		// Plays the quarters doing nothing, closing the report, the year end and the pop-ups.
+		static void DoNothing(int quarters)
+		{
+			for (int q = 0; q < quarters; q++)
+			{
+				Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6");
+				if (Show().Contains("[YearSummaryButton]"))
+					Play.Lines("click YearSummaryButton", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 5");
+				for (int i = 0; i < 4; i++) Play.Lines("click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
+			}
+		}
+
 		[Fact]
 		public void PlayingAQuarterComputesSellsReportsAndSaves()
 		{
@@ -172,7 +184,7 @@ namespace Game.Tests
 			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Contains("Bean There\nYear 1", chart);
 			Assert.Equal(4, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
-			Assert.Contains("Year 1\nQ1\n15000", Play.Lines("click HistDataDot(Clone)", "show"));
+			Assert.Contains("Year 1\nQ1\n17000", Play.Lines("click HistDataDot(Clone)", "show"));
 			string summary = Play.Lines("click YearSummaryButton", "show");
 			foreach (string s in new[] { "For the year ending 31 December, Year 1", "Previous yr cash\n  15000", "Q1profit\n  2000",
 				"Q4profit\n  2000", "Total profit\n  8000", "Net funds\n  23000" })
@@ -260,6 +272,46 @@ namespace Game.Tests
 		// The rules the jobs rest on.
 
 		[Fact]
+		public void TurningTheTutorialOffInSettingsStopsTheStepsToCome()
+		{
+			Play.IntoGame();
+			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "click InputPanelButton",
+				"wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton", "wait 2");
+			Assert.Contains("Tutorial assistant is now out of job :(", Play.Lines("click SettingsButton", "click TutorialModeCheckbox", "click SettingsButton", "show"));
+			string next = Play.Lines("click ActionBtn", "click CloseActionPanelButton", "wait 3", "show");
+			Assert.DoesNotContain("Tap the Info button", next);
+			Assert.False(TutorialManager.selfRef.isInTutorial);
+			Assert.Contains("[SummaryBtn]", next);
+		}
+
+		[Fact]
+		public void AYearEndAtNinetyPercentOpensItsLessonAndAOnePageLessonReadsOKAfterAHint()
+		{
+			Opened();
+			Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "click DialougueOkButton", "click DialougueOkButton",
+				"wait 20", "click CloseQuarterPanelButton", "wait 6", "click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
+			DoNothing(2);
+			Sim._totalMarketShare = Sim._totalDemand * 10 / 9;
+			Assert.Equal(90, Sim.getMarketSharePercentage);
+			Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6");
+			string lesson = Play.Lines("click YearSummaryButton", "click CloseYearSummaryButton", "wait 5", "show");
+			Assert.Contains("You hold most of the market, so rivals can hardly compete.\n[LessonButton]\n  OK\n", lesson);
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
+		public void OnceTheChartScrollsEachDotKeepsItsOwnQuartersCashAndLabel()
+		{
+			// Three years doing nothing, 2000 a quarter: nine dots fit, the last is the cash after Year 3 Q4.
+			Opened();
+			DoNothing(11);
+			string chart = Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6", "show");
+			Assert.Equal(9, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
+			Assert.Contains("Year 3\nQ4\n39000", Play.Lines("click HistDataDot(Clone)#9", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
+		[Fact]
 		public void AnEmptyCafeNameBecomesNoName()
 		{
 			Play.IntoGame();
@@ -295,10 +347,10 @@ namespace Game.Tests
 			Report("Do Nothing");
 			Next();
 			string report = Report("Hire");
-			// 7000 made, 6000 wanted and sold at 3; 3 wages of 5000 and the rent of 3000; the report's
-			// profit leaves out the card's cost, the sim's takes it off.
+			// 7000 made, 6000 wanted and sold at 3; 3 wages of 5000, the rent of 3000 and the card's 1000
+			// come off the profit, the report's and the sim's alike.
 			foreach (string s in new[] { "Labour curr\n  3/4", "Quantity supplied curr\n  7000", "Total revenue curr\n  18000",
-				"Variable cost curr\n  18000", "Action cost curr\n  1000", "Total cost curr\n  19000", "Profit curr\n  0", "Wages\n-15000" })
+				"Variable cost curr\n  18000", "Action cost curr\n  1000", "Total cost curr\n  19000", "Profit prev\n  2000", "Profit curr\n  -1000", "Wages\n-15000" })
 				Assert.Contains(s, report);
 			Assert.Equal(6000, Sim._toSell);
 			Assert.Equal(-1000, Sim._profit);
