@@ -419,7 +419,7 @@ public class ActionPropertiesMonoB : MonoBehaviour
 		if (initCost )
 			moneyCost += gCost;
 
-		long newMoney = SimManager.selfRef.var._money - gCost;
+		long newMoney = SimManager.selfRef.var._money - gCost - additionalCost;
 		if (newMoney < 0)
 			return false;
 

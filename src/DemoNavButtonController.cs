@@ -16,8 +16,6 @@ public class DemoNavButtonController : ButtonController
     {
         base.Start();
 
-        // Each button keeps its own position, so the forward and back buttons do not share the
-        // current district.
         currName = DemographicManager.DistrictName.none;
 
         btnHandler.OnDown += delegate
@@ -26,6 +24,8 @@ public class DemoNavButtonController : ButtonController
 
         btnHandler.OnUp += delegate
         {
+            // Each press steps from the district on screen.
+            currName = MainPanelManager.currDemoPanelDistrict;
             if (goFwd)
             {
                 nxtName();

@@ -96,6 +96,22 @@ namespace Game.Tests
 			Assert.Equal("", Play.Exceptions);
 		}
 
+		// Two talks take 6000 off the exclusive deal: its 14000 is paid from 15500; after the Flyers hint its two-page
+		// lesson still reads Next, then OK.
+		[Fact]
+		public void TwoNegotiatesBringTheExclusiveDealWithinReachAndItWins()
+		{
+			Play.IntoGame();
+			Play.Opening();
+			Quarters("Flyers", "Negotiate", "Negotiate");
+			Assert.Equal(15500, Sim._money);
+			Quarters("Sign Exclusive Coffee Beans Supply");
+			Assert.True(Sim._ownershipMonopoly);
+			Assert.Contains("You signed an exclusive deal for all the town's coffee beans.\n[LessonButton]\n  Next\n", Play.Lines("wait 3", "show"));
+			Assert.Contains("Owning a key input gives you a supply monopoly.\n[LessonButton]\n  OK\n", Play.Lines("click LessonButton", "wait 5", "show"));
+			Assert.Equal("", Play.Exceptions);
+		}
+
 		// The third win: three stores and a market share of 80 or more, neither alone.
 		[Fact]
 		public void MarketShareWinsOnlyWithThreeStoresAndEightyPercent()

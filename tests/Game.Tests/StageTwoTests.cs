@@ -60,8 +60,9 @@ namespace Game.Tests
 			Assert.Contains("[IDlogNextButton] (not pressable)\n[IDlogPrevButton]\n", last);
 			string back = Play.Lines("click IDlogPrevButton", "wait 1", "show");
 			Assert.Contains("Stage 2: you are now the only cafe in town.", back);
-			Assert.Contains("[IDlogPrevButton] (not pressable)", back);
-			Assert.Contains("Watch the happiness bar.", Play.Lines("click IDlogOkButton", "wait 2", "show"));
+			Assert.Contains("[IDlogNextButton]\n[IDlogPrevButton] (not pressable)", back);
+			Assert.Contains("[IDlogNextButton] (not pressable)\n[IDlogPrevButton]\n", Play.Lines("click IDlogNextButton", "show"));
+			Assert.Contains("Watch the happiness bar.", Play.Lines("click IDlogPrevButton", "click IDlogOkButton", "wait 2", "show"));
 			Assert.DoesNotContain("[IDlogOkButton]", Play.Lines("click IDlogOkButton", "wait 2", "show"));
 			Assert.Equal("", Play.Exceptions);
 		}
@@ -123,7 +124,9 @@ namespace Game.Tests
 			Assert.Contains("Youth\n910\nAdult\n1300\nSenior\n550\n", Play.Lines("click DemoCatNextButton", "show"));
 			Assert.Contains("Youth\n160\nAdult\n700\nSenior\n90\n", Play.Lines("click DemoNavNextButton", "show"));
 			Assert.Contains("Youth\n1000\nAdult\n2400\nSenior\n500\n", Play.Lines("click DemoCatNextButton", "show"));
-			Assert.Contains("Youth\n1200\nAdult\n1500\nSenior\n1400\n", Play.Lines("click DemoNavPrevButton", "show"));
+			Assert.Contains("Youth\n2200\nAdult\n1500\nSenior\n800\n", Play.Lines("click DemoNavNextButton", "show"));
+			// Each press steps from the district on screen: back from Retail is Finance.
+			Assert.Contains("Youth\n1000\nAdult\n2400\nSenior\n500\n", Play.Lines("click DemoNavPrevButton", "show"));
 			Assert.DoesNotContain("Youth", Play.Lines("click CloseDemographicButton", "show"));
 			Assert.Equal("", Play.Exceptions);
 		}
