@@ -137,7 +137,6 @@ namespace Host
 			// The info button opens the detail pages; the tutorial knows it as SummaryBtn.
 			mpm.summaryBtn = B<DetailsButtonController>("SummaryBtn", ui).gameObject;
 			mpm.summaryBtn.AddComponent<Animator>();
-			mpm.achievementBtn = Anim("achievementBtn", spare);
 
 			ActionPanel(am);
 			SummaryPanel(info);

@@ -175,7 +175,8 @@ namespace Host
 			achievementList = ap.ACHIEVEMENT_PANEL_CONTAINER = O("AchievementList", t, false);
 			AchievementPanelButtonController open = B<AchievementPanelButtonController>("AchievementPanelBtn", t);
 			open.ACHIEVEMENT_ITEMS = achievementList;
-			ap.ACHIEVEMENT_PANEL_BTN = open.gameObject;
+			ap.ACHIEVEMENT_PANEL_BTN = mpm.achievementBtn = open.gameObject;
+			open.gameObject.AddComponent<Animator>();
 			ap.ACHIEVEMENT_ITEM_PARENT = O("Items", achievementList.transform);
 			Close("CloseAchieveExpandButton", achievementList);
 			ap.ACHIEVEMENT_PANEL_EXP_DETAILS = O("AchievementDetails", achievementList.transform, false);

@@ -44,7 +44,11 @@ public class FreeGoldButtonController : ButtonController
 			if(allowCheats && timeHeldDown >= 4.0f)
 			{
 				if(SettingsManager.cheatsEnabled && MetricsPanel.activeSelf && achievementPanel.activeSelf)
-					infoPanelManager.addMoney(Mathf.RoundToInt(Time.deltaTime * 50000.0f));
+				{
+					int gold = Mathf.RoundToInt(Time.deltaTime * 50000.0f);
+					SimManager.selfRef.var._money += gold;
+					infoPanelManager.addMoney(gold);
+				}
 			}
 		}
 	}

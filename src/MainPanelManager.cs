@@ -677,12 +677,10 @@ public class MainPanelManager : MonoBehaviour
         _settingsBtn.SetActive(false);
     }
 
-    /// <summary>
-    /// The achievement button is not turned back on here, while hideSideBtn turns it off.
-    /// </summary>
     public static void showSideBtn()
     {
         _summaryBtn.SetActive(true);
+        _achievementBtn.SetActive(true);
         _settingsBtn.SetActive(true);
     }
 

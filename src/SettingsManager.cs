@@ -119,11 +119,10 @@ public class SettingsManager : MonoBehaviour {
 			DebugPanel.displayText("Battery saving mode: OFF");
 		}
 
-		// These three flip their current states instead of setting them from _batterySaving, so
-		// they only stay in step if they started in step.
-		toggleBuildingShadows();
-		toggleColliders();
-		toggleCivilianShadows();
+		// These three are off while battery saving is on, and on while it is off.
+		if (buildingShadows.activeSelf == _batterySaving) toggleBuildingShadows();
+		if (buildingColliders.activeSelf == _batterySaving) toggleColliders();
+		if (renderCivilianShadows == _batterySaving) toggleCivilianShadows();
 
 	    if (_ultraBatterySaving) {
 	    	Application.targetFrameRate /= 6;
@@ -190,9 +189,8 @@ public class SettingsManager : MonoBehaviour {
 		renderCivilianShadows = !renderCivilianShadows;
 		updateCheckbox(6, renderCivilianShadows);
 
-		// Every civilian is given false, whatever the new value of renderCivilianShadows is.
 		foreach (Transform t in randomCivilianParent) {
-			t.GetComponentInChildren<CivilianObj>().setShadowState(false);
+			t.GetComponentInChildren<CivilianObj>().setShadowState(renderCivilianShadows);
 		}
 	}
 

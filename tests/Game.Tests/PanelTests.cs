@@ -106,7 +106,8 @@ namespace Game.Tests
 			Opening();
 			SettingsManager sm = Object.FindObjectOfType<SettingsManager>();
 			Assert.Equal("Raycasting Canvas BuildingShadows CivilianShadows TutorialMode", Ticks(Play.Lines("click SettingsButton", "show")));
-			string battery = Play.Lines("click BatterySavingCheckbox", "show");
+			// Battery saving turns the shadows and colliders off, those already off too.
+			string battery = Play.Lines("click BuildingShadowsCheckbox", "click BatterySavingCheckbox", "show");
 			Assert.Equal("BatterySaving Raycasting Canvas TutorialMode", Ticks(battery));
 			Assert.Contains("Battery saving mode: ON", battery);
 			Assert.False(sm.buildingShadows.activeSelf || sm.treeShadows.activeSelf || sm.buildingColliders.activeSelf || SettingsManager.renderCivilianShadows);
@@ -116,6 +117,8 @@ namespace Game.Tests
 			Assert.Equal("BatterySaving Sepia Raycasting Canvas Cheats BuildingShadows CivilianShadows UltraBatterySaving DrawCivilians", Ticks(all));
 			Assert.Contains("Tutorial assistant is now out of job :(", all);
 			Assert.True(SettingsManager.cheatsEnabled && sm.buildingShadows.activeSelf && SettingsManager.renderCivilianShadows);
+			CivilianObj[] civilians = sm.randomCivilianParent.gameObject.GetComponentsInChildren<CivilianObj>(true);
+			Assert.True(civilians.Length > 0 && civilians.All(c => c.underShadow));
 			Assert.False(sm.randomCivilianParent.gameObject.activeSelf || TutorialManager.selfRef.enableTutorials);
 			Assert.Equal(5, Application.targetFrameRate);
 
@@ -143,10 +146,10 @@ namespace Game.Tests
 			Assert.DoesNotContain("Developer Mode", Play.Lines("click DebugPanelButton", "show"));
 			Assert.Contains("0\n200\n4\n2\n100\n600\nYouth\nFinance\nPeak\n1\n", Play.Lines("click DevPanel2Button", "show"));
 
-			// Only with the achievement list open too does holding 4 s add: 50000 a second, shown only.
+			// Only with the achievement list open too does holding 4 s add: 50000 a second, to the game's money.
 			Assert.Contains("\n15,000\n", Play.Lines("hold FreeGoldButton 5", "show"));
 			Assert.Contains("\n66,677\n", Play.Lines("click AchievementPanelBtn", "hold FreeGoldButton 5", "wait 1", "show"));
-			Assert.Equal(15000, Sim._money);
+			Assert.Equal(66677, Sim._money);
 			Assert.Equal("", Play.Exceptions);
 		}
 
