@@ -9,27 +9,6 @@ namespace Game.Tests
 	// (jobs 11, 21), then the win and lose rules they rest on.
 	public class EndingTests
 	{
-		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementCompletedButton", "AchievementRevealedButton",
-			"AchievementRevealedButton", "NewCardAckPanelCloseButton", "NewCardAckPanelCloseButton", "DisableCardAckPanelCloseButton" };
-
-		// A quarter a card, closing what comes up: a red-flag hint, the report, the year end, the pop-ups.
-		static void Quarters(params string[] cards)
-		{
-			foreach (string card in cards)
-			{
-				Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
-				for (int i = 0; i < 90; i++)
-				{
-					string s = Host.Driver.Show();
-					if (s.Contains("[CloseQuarterPanelButton]") || s.Contains("[GameOverQuitButton]")) break;
-					Play.Lines(s.Contains("[DialougueOkButton]") ? "click DialougueOkButton" : "wait 1");
-				}
-				Play.Lines("click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 3");
-				foreach (string b in PopUps) Play.Lines("click " + b, "wait 1");
-			}
-		}
-
-
 		static SimVar Sim => SimManager.selfRef.var;
 
 		[Fact]
@@ -37,7 +16,7 @@ namespace Game.Tests
 		{
 			Play.IntoGame();
 			Play.Opening();
-			Quarters("Research", "Do Nothing", "Patented Taurine Infused Coffee Beans");
+			Play.Quarters("Research", "Do Nothing", "Patented Taurine Infused Coffee Beans");
 			Assert.Contains("Your patent means no rival may sell your special beans.\n[LessonButton]", Play.Lines("wait 3", "show"));
 			Assert.Contains("Well done! Your patent made you the only seller of your coffee.",
 				Play.Lines("click LessonButton", "wait 2", "click LessonButton", "wait 2", "show"));
@@ -57,7 +36,7 @@ namespace Game.Tests
 			{
 				Play.IntoGame();
 				Play.Opening();
-				Quarters("Hire", "Hire", "Expand Store");
+				Play.Quarters("Hire", "Hire", "Expand Store");
 				Assert.True(Sim._money < 0);
 				Assert.Contains("[GameOverTryAgainButton]", Play.Lines("show"));
 				string again = Play.Printed("click GameOverTryAgainButton", "wait 3", "show");
@@ -80,7 +59,7 @@ namespace Game.Tests
 				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
 					"click TOSConfirmButton", "click StartButton", "wait 1");
 				Play.Opening();
-				Quarters("Flyers", "Hire", "Hire", "Expand Store", "Hire", "Do Nothing");
+				Play.Quarters("Flyers", "Hire", "Hire", "Expand Store", "Hire", "Do Nothing");
 				string end = Play.Printed("click GameOverQuitButton", "wait 5", "show");
 				Assert.Contains("== scene 0 (splash)\n== scene 3 (menu)", end);
 				Assert.DoesNotContain("Ad shown", end);
@@ -103,9 +82,9 @@ namespace Game.Tests
 		{
 			Play.IntoGame();
 			Play.Opening();
-			Quarters("Flyers", "Negotiate", "Negotiate");
+			Play.Quarters("Flyers", "Negotiate", "Negotiate");
 			Assert.Equal(15500, Sim._money);
-			Quarters("Sign Exclusive Coffee Beans Supply");
+			Play.Quarters("Sign Exclusive Coffee Beans Supply");
 			Assert.True(Sim._ownershipMonopoly);
 			Assert.Contains("You signed an exclusive deal for all the town's coffee beans.\n[LessonButton]\n  Next\n", Play.Lines("wait 3", "show"));
 			Assert.Contains("Owning a key input gives you a supply monopoly.\n[LessonButton]\n  OK\n", Play.Lines("click LessonButton", "wait 5", "show"));
@@ -143,11 +122,11 @@ namespace Game.Tests
 			Play.Opening();
 			Sim._money = -2000;
 			Sim._turnNum = 11;
-			Quarters("Do Nothing");
+			Play.Quarters("Do Nothing");
 			Assert.Equal(0, Sim._money);
 			Assert.Equal(Constants.gameOverYear - 1, SimManager.selfRef.fullYear);
 			Assert.DoesNotContain("[GameOverQuitButton]", Play.Lines("show"));
-			Quarters("Do Nothing");
+			Play.Quarters("Do Nothing");
 			Assert.Equal(Constants.gameOverYear, SimManager.selfRef.fullYear);
 			Assert.True(Sim._money > 0);
 			Assert.Contains("[GameOverQuitButton]", Play.Lines("show"));

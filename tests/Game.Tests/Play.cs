@@ -79,6 +79,26 @@ namespace Game.Tests
 			finally { Console.SetError(err); Console.SetOut(output); err.Write(w.ToString()); }
 		}
 
+		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementCompletedButton", "AchievementRevealedButton",
+			"AchievementRevealedButton", "NewCardAckPanelCloseButton", "NewCardAckPanelCloseButton", "DisableCardAckPanelCloseButton" };
+
+		// A quarter a card, closing what comes up: a red-flag hint, the report, the year end, the pop-ups.
+		public static void Quarters(params string[] cards)
+		{
+			foreach (string card in cards)
+			{
+				Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
+				for (int i = 0; i < 90; i++)
+				{
+					string s = Driver.Show();
+					if (s.Contains("[CloseQuarterPanelButton]") || s.Contains("[GameOverQuitButton]")) break;
+					Lines(s.Contains("[DialougueOkButton]") ? "click DialougueOkButton" : "wait 1");
+				}
+				Lines("click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 3");
+				foreach (string b in PopUps) Lines("click " + b, "wait 1");
+			}
+		}
+
 		// From the splash, as a guest who accepts the terms, into the game by the given start button.
 		public static string IntoGame(string startButton = "StartButton")
 		{

@@ -128,18 +128,6 @@ namespace Game.Tests
 			Assert.Equal("", Play.Exceptions);
 		}
 
-		// Plays the quarters doing nothing, closing the report, the year end and the pop-ups.
-		static void DoNothing(int quarters)
-		{
-			for (int q = 0; q < quarters; q++)
-			{
-				Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6");
-				if (Show().Contains("[YearSummaryButton]"))
-					Play.Lines("click YearSummaryButton", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 5");
-				for (int i = 0; i < 4; i++) Play.Lines("click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
-			}
-		}
-
 		[Fact]
 		public void PlayingAQuarterComputesSellsReportsAndSaves()
 		{
@@ -288,13 +276,11 @@ namespace Game.Tests
 		public void AYearEndAtNinetyPercentOpensItsLessonAndAOnePageLessonReadsOKAfterAHint()
 		{
 			Opened();
-			Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "click DialougueOkButton", "click DialougueOkButton",
-				"wait 20", "click CloseQuarterPanelButton", "wait 6", "click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
-			DoNothing(2);
+			Play.Quarters("Flyers", "Do Nothing", "Do Nothing");
 			Sim._totalMarketShare = Sim._totalDemand * 10 / 9;
 			Assert.Equal(90, Sim.getMarketSharePercentage);
-			Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6");
-			string lesson = Play.Lines("click YearSummaryButton", "click CloseYearSummaryButton", "wait 5", "show");
+			Report("Do Nothing");
+			string lesson = Play.Lines("click CloseQuarterPanelButton", "wait 6", "click YearSummaryButton", "click CloseYearSummaryButton", "wait 5", "show");
 			Assert.Contains("You hold most of the market, so rivals can hardly compete.\n[LessonButton]\n  OK\n", lesson);
 			Assert.Equal("", Play.Exceptions);
 		}
@@ -304,8 +290,9 @@ namespace Game.Tests
 		{
 			// Three years doing nothing, 2000 a quarter: nine dots fit, the last is the cash after Year 3 Q4.
 			Opened();
-			DoNothing(11);
-			string chart = Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 6", "show");
+			Play.Quarters(Enumerable.Repeat("Do Nothing", 11).ToArray());
+			Report("Do Nothing");
+			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Equal(9, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
 			Assert.Contains("Year 3\nQ4\n39000", Play.Lines("click HistDataDot(Clone)#9", "show"));
 			Assert.Equal("", Play.Exceptions);
