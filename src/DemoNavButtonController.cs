@@ -16,8 +16,6 @@ public class DemoNavButtonController : ButtonController
     {
         base.Start();
 
-        currName = DemographicManager.DistrictName.none;
-
         btnHandler.OnDown += delegate
         {
         };
