@@ -94,8 +94,10 @@ namespace Game.Tests
 		public void HoldingBypassForTwoSecondsLogsIn()
 		{
 			Play.Fresh();
-			Assert.DoesNotContain("Login Bypass successful!", Play.Lines("wait 3", "hold BypassButton 1", "show"));
-			string held = Play.Lines("hold BypassButton 2.1", "show");
+			// Two presses short of two seconds each don't add up; one held from the menu's first frame does.
+			Assert.DoesNotContain("Login Bypass successful!", Play.Lines("wait 3", "hold BypassButton 1", "hold BypassButton 1.5", "show"));
+			Play.Fresh();
+			string held = Play.Lines("wait 3", "hold BypassButton 2.1", "show");
 			Assert.Contains("Login Bypass successful!", held);
 			Assert.Contains("[TOSCheckbox]", held);
 		}

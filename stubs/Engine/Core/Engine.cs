@@ -55,8 +55,7 @@ namespace UnityEngine
             frame++;
             now += Time.step * Time.timeScale;
             for (int n = posted.Count; n > 0 && posted.TryDequeue(out Action a); n--) Safe(a);
-            Input.Tick();
-            if (FrameTick != null) foreach (Action a in FrameTick.GetInvocationList()) Safe(a);
+            // As in Unity, a new scene's Start runs before its first frame's input.
             var ms = new List<MonoBehaviour>();
             foreach (GameObject g in all) if (!g.prefab) foreach (Component c in g.comps) if (c is MonoBehaviour m && m.live) ms.Add(m);
             foreach (MonoBehaviour m in ms)
@@ -65,6 +64,8 @@ namespace UnityEngine
                     m.started = true;
                     if (Message(m, Msg.Start) is IEnumerator e) m.StartCoroutine(e);
                 }
+            Input.Tick();
+            if (FrameTick != null) foreach (Action a in FrameTick.GetInvocationList()) Safe(a);
             Send(ms, Msg.Update);
             Resume();
             foreach (Timer t in timers.Where(t => t.due <= now + Eps).OrderBy(t => t.due).ToList())
