@@ -428,7 +428,16 @@ namespace Host
 			s.FIGURE = T("Figure", s.transform);
 			s.gameObject.AddComponent<Animator>();
 			s.gameObject.AddComponent<CanvasGroup>();
+			s.gameObject.AddComponent<SalesRowClipEnd>();
 			return P(s.gameObject);
+		}
+
+		// The row's clip is art, missing here; its end, an event calling SalesFeedbackObj.destroyPrefab,
+		// comes as long after the row as the feedback waits after its last row.
+		sealed class SalesRowClipEnd : MonoBehaviour
+		{
+			void Start() { Invoke("End", 2f); }
+			void End() { GetComponent<SalesFeedbackObj>().destroyPrefab(); }
 		}
 
 		static RectTransform Rows(string n, Transform p)

@@ -134,10 +134,13 @@ namespace Game.Tests
 			// The data sheet's quarter 1 doing nothing: 5000 cups of 6000 wanted, at 3, less wages and rent.
 			Opened();
 			Assert.Contains("Tap the coins to collect your sales.", Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 3", "show"));
-			string report = Play.Lines("wait 17", "show");
+			// The costs' rows drop in one by one, and each goes once its clip ends.
+			Assert.Contains("Wages\n-10000\nStore Costs\n-3000", Play.Lines("wait 9", "show"));
+			string report = Play.Lines("wait 8", "show");
+			Assert.DoesNotContain("Wages", report);
 			foreach (string s in new[] { "1st Quarter, Year 1", "Quantity demanded curr\n  6000", "Quantity supplied curr\n  5000",
 				"Total revenue curr\n  15000", "Variable cost curr\n  13000", "Action cost curr\n  0", "Total cost curr\n  13000",
-				"Profit curr\n  2000", "Wages\n-10000\nStore Costs\n-3000", "\n17,000\n" })
+				"Profit curr\n  2000", "\n17,000\n" })
 				Assert.Contains(s, report);
 			Assert.Equal(5000, Sim._toSell);
 			Assert.Equal(15000, Sim._revenue);
@@ -337,7 +340,7 @@ namespace Game.Tests
 			// 7000 made, 6000 wanted and sold at 3; 3 wages of 5000, the rent of 3000 and the card's 1000
 			// come off the profit, the report's and the sim's alike.
 			foreach (string s in new[] { "Labour curr\n  3/4", "Quantity supplied curr\n  7000", "Total revenue curr\n  18000",
-				"Variable cost curr\n  18000", "Action cost curr\n  1000", "Total cost curr\n  19000", "Profit prev\n  2000", "Profit curr\n  -1000", "Wages\n-15000" })
+				"Variable cost curr\n  18000", "Action cost curr\n  1000", "Total cost curr\n  19000", "Profit prev\n  2000", "Profit curr\n  -1000" })
 				Assert.Contains(s, report);
 			Assert.Equal(6000, Sim._toSell);
 			Assert.Equal(-1000, Sim._profit);
