@@ -31,7 +31,7 @@ namespace Game.Tests
 			return string.Join(" ", Enumerable.Range(1, l.Length - 1).Where(i => l[i] == "  ticked" && l[i - 1].EndsWith("Checkbox]")).Select(i => l[i - 1].Trim('[', ']').Replace("Checkbox", "")));
 		}
 
-		static AchievementPanelItem Item(string id) => Object.FindObjectsOfType<AchievementPanelItem>().First(i => i._id == id);
+		static AchievementPanelItem Item(string id) => AchievementPanelManager.selfRef.ACHIEVEMENT_ITEM_PARENT.transform.Cast<Transform>().Select(t => t.GetComponent<AchievementPanelItem>()).First(i => i._id == id);
 		static SimVar Sim => SimManager.selfRef.var;
 
 		[Fact]
@@ -117,7 +117,7 @@ namespace Game.Tests
 			Assert.Equal("BatterySaving Sepia Raycasting Canvas Cheats BuildingShadows CivilianShadows UltraBatterySaving DrawCivilians", Ticks(all));
 			Assert.Contains("Tutorial assistant is now out of job :(", all);
 			Assert.True(SettingsManager.cheatsEnabled && sm.buildingShadows.activeSelf && SettingsManager.renderCivilianShadows);
-			CivilianObj[] civilians = sm.randomCivilianParent.gameObject.GetComponentsInChildren<CivilianObj>(true);
+			CivilianObj[] civilians = sm.randomCivilianParent.Cast<Transform>().Select(t => t.GetChild(0).GetComponent<CivilianObj>()).ToArray();
 			Assert.True(civilians.Length > 0 && civilians.All(c => c.underShadow));
 			Assert.False(sm.randomCivilianParent.gameObject.activeSelf || TutorialManager.selfRef.enableTutorials);
 			Assert.Equal(5, Application.targetFrameRate);
@@ -213,7 +213,7 @@ namespace Game.Tests
 			for (int i = 0; i < 3; i++) Sim._competeDemandList[rivals[i]] = demand[i];
 			string pies = Play.Lines("click SummaryBtn", "click FwdBtn", "show");
 			Assert.Contains("33%\n33%\n34%\nBean There\nBean Barn\nCuppa Corner\nDaily Grind", pies);
-			Image[] slices = Object.FindObjectOfType<PieChartPanelManager>().marketSharePieParent.GetComponentsInChildren<Image>(true).Where(im => im.name.StartsWith("Pie")).ToArray();
+			Image[] slices = Object.FindObjectOfType<PieChartPanelManager>().marketSharePieParent.transform.Cast<Transform>().Select(t => t.GetComponent<Image>()).ToArray();
 			Assert.False(slices[2].gameObject.activeSelf);
 			Assert.Equal(0.3433f, slices[3].fillAmount, 3);
 			Assert.Equal(0.6666f, slices[1].fillAmount, 3);

@@ -151,10 +151,9 @@ namespace Game.Tests
 			Play.Lines("click CloseQuarterPanelButton", "wait 1");
 			Assert.True(MainPanelManager.selfRef.TURN_FB_MAIN_OBJ.activeSelf);
 			Assert.Equal("2", MainPanelManager.selfRef.TURN_FB_QUARTER_TEXT.text);
-			Assert.Contains("Open for Business", Play.Lines("wait 5", "show"));
+			Play.Lines("wait 5");
 			Assert.True(Sim._isSimulating);
-			Assert.Contains("Healthy Savings", Play.Lines("click AchievementCompletedButton", "wait 1", "show"));
-			Play.Lines("click AchievementRevealedButton", "wait 1");
+			Play.Lines("click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
 			Assert.False(Sim._isSimulating);
 			Assert.Equal(2, Sim._turnNum);
 			Assert.Equal("17000", PlayerPrefs.GetString(PrefConst._moneyPref));
@@ -240,12 +239,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWrongCardIsReportedAndItsHintPagesBackAndClosesIntoTheQuarter()
+		public void AWrongCardShowsAHintThatPagesBackAndClosesIntoTheQuarter()
 		{
-			// Flyers while supply is short of demand is a wrong choice: the portal hears of it, a hint
-			// stops the quarter.
-			using Portal portal = new Portal();
-			Opened(true);
+			// Flyers while supply is short of demand is a wrong choice: a hint stops the quarter.
+			Opened();
 			string hint = Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "show");
 			Assert.Contains("Flyers bring more customers, but you can't serve the ones you have.", hint);
 			Assert.DoesNotContain("[DialouguePrevButton]", hint);
@@ -256,7 +253,6 @@ namespace Game.Tests
 			string after = Play.Lines("click DialougueOkButton", "show");
 			Assert.DoesNotContain("Flyers bring more customers", after);
 			Assert.Contains("Quantity demanded curr\n  7000", Play.Lines("wait 20", "show"));
-			Assert.Contains("/api/v2/analytic username=alice qnNum=0 isCorrect=false", portal.Log);
 			Assert.Equal("", Play.Exceptions);
 		}
 

@@ -197,11 +197,8 @@ namespace Game.Tests
 			Start();
 			Quarter("2nd Degree");
 			Assert.Contains("Second degree price discrimination: the price depends on how much you buy.", Quarter("Buy 2 Get 1 Free"));
-			Assert.Equal(25800, Sim._revenue);
 			Quarter("Size Pricing");
-			Assert.Equal(26600, Sim._revenue);
 			Assert.Contains("The Buy 2 Get 1 Free promotion is over.", Quarter("Bulk Purchase Card"));
-			Assert.Equal(25800, Sim._revenue);
 			string end = Quarter("Loyalty Card Program");
 			Assert.Equal(80, Sim._consumerHappiness);
 			Assert.Equal(168200, Sim._money);

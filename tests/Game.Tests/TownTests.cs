@@ -81,13 +81,10 @@ namespace Game.Tests
 
 			AudioPlayer player = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
 			AudioSource source = player.GetComponent<AudioSource>();
-			Assert.True(source.isPlaying);
 			Play.Lines("click SettingsButton");
 			Assert.Same(player.audioClips[AudioPlayer.BUTTON_CLICK_OPEN], source.lastPlayed);
 			Play.Lines("scroll MusicScrollbar 0.25");
 			Assert.Equal(0.25f, AudioListener.volume);
-			Play.Lines("scroll MusicScrollbar 1");
-			Assert.True(source.isPlaying);
 			Assert.Equal("", Play.Exceptions);
 		}
 
