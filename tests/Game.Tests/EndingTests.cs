@@ -14,7 +14,6 @@ namespace Game.Tests
 		[Fact]
 		public void ThePatentWinsThroughTheWinDialoguesAndContinueGoesToTheMenu()
 		{
-			Play.IntoGame();
 			Play.Opening();
 			Play.Quarters("Research", "Do Nothing", "Patented Taurine Infused Coffee Beans");
 			Assert.Contains("Your patent means no rival may sell your special beans.\n[LessonButton]", Play.Lines("wait 3", "show"));
@@ -34,7 +33,6 @@ namespace Game.Tests
 		{
 			using (Portal portal = new Portal())
 			{
-				Play.IntoGame();
 				Play.Opening();
 				Play.Quarters("Hire", "Hire", "Expand Store");
 				Assert.True(Sim._money < 0);
@@ -55,10 +53,7 @@ namespace Game.Tests
 		{
 			using (Portal portal = new Portal())
 			{
-				Play.Fresh();
-				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
-					"click TOSConfirmButton", "click StartButton", "wait 1");
-				Play.Opening();
+				Play.Opening(logIn: true);
 				Play.Quarters("Flyers", "Hire", "Hire", "Expand Store", "Hire", "Do Nothing");
 				string end = Play.Printed("click GameOverQuitButton", "wait 5", "show");
 				Assert.Contains("== scene 0 (splash)\n== scene 3 (menu)", end);
@@ -80,7 +75,6 @@ namespace Game.Tests
 		[Fact]
 		public void TwoNegotiatesBringTheExclusiveDealWithinReachAndItWins()
 		{
-			Play.IntoGame();
 			Play.Opening();
 			Play.Quarters("Flyers", "Negotiate", "Negotiate");
 			Assert.Equal(15500, Sim._money);
@@ -95,7 +89,6 @@ namespace Game.Tests
 		[Fact]
 		public void MarketShareWinsOnlyWithThreeStoresAndEightyPercent()
 		{
-			Play.IntoGame();
 			Play.Opening();
 			Sim._totalDemand = 8000;
 			Sim._totalMarketShare = 10000;
@@ -118,7 +111,6 @@ namespace Game.Tests
 		[Fact]
 		public void ZeroMoneyGoesOnAndTheGameOverYearLoses()
 		{
-			Play.IntoGame();
 			Play.Opening();
 			Sim._money = -2000;
 			Sim._turnNum = 11;

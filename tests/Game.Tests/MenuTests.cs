@@ -20,11 +20,6 @@ namespace Game.Tests
 			Assert.Contains("Your goal: become the biggest cafe in town.", game);
 		}
 
-		static string LogIn(string user, string password)
-		{
-			return Play.Lines("type Username " + user, "type Password " + password, "click LoginButton", "show");
-		}
-
 		[Fact]
 		public void LogInAnswersEachStatusAndRemembersTheTerms()
 		{
@@ -32,13 +27,13 @@ namespace Game.Tests
 			{
 				Play.Fresh();
 				Play.Lines("wait 3");
-				Assert.Contains("Wrong username or password.", LogIn("alice", "nope"));
+				Assert.Contains("Wrong username or password.", Play.LogIn("alice", "nope"));
 				Assert.DoesNotContain("Wrong username", Play.Lines("click CloseResponseButton", "show"));
-				Assert.Contains("You do not hold course", LogIn("bob", "bob123"));
+				Assert.Contains("You do not hold course", Play.LogIn("bob", "bob123"));
 				Play.Lines("click CloseResponseButton");
-				Assert.Contains("is not unlocked yet", LogIn("carol", "carol123"));
+				Assert.Contains("is not unlocked yet", Play.LogIn("carol", "carol123"));
 				Play.Lines("click CloseResponseButton");
-				string ok = LogIn(" Alice ", "alice123");
+				string ok = Play.LogIn(" Alice ");
 				Assert.Contains("Success!", ok);
 				Assert.Contains("[TOSCheckbox]", ok);
 				Assert.Contains("username=alice ", portal.Log);
@@ -46,7 +41,8 @@ namespace Game.Tests
 
 				// The next run keeps the accepted terms.
 				Host.Driver.Start();
-				string again = Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "show");
+				Play.Lines("wait 3");
+				string again = Play.LogIn();
 				Assert.DoesNotContain("[TOSCheckbox]", again);
 				Assert.Contains("[StartButton]", again);
 			}
@@ -59,7 +55,8 @@ namespace Game.Tests
 			System.Environment.SetEnvironmentVariable("PORTAL_URL", "http://127.0.0.1:9");
 			try
 			{
-				Assert.Contains("[CloseNoConnectionNote]", Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "show"));
+				Play.Lines("wait 3");
+				Assert.Contains("[CloseNoConnectionNote]", Play.LogIn());
 			}
 			finally
 			{

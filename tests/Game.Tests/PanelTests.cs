@@ -11,19 +11,6 @@ namespace Game.Tests
 	// (jobs 14, 15, 17, 18, 22, 23), and the rules they rest on.
 	public class PanelTests
 	{
-		// From the start through the opening and the tutorial, to the town with every button shown.
-		static void Opening()
-		{
-			Play.IntoGame();
-			Play.Opening();
-		}
-
-		// Plays a quarter with the card and closes its report; returns what shows after.
-		static string Quarter(string card)
-		{
-			return Play.Lines("click ActionBtn", "click " + card, "click ConfirmActionButton", "wait 20", "click CloseQuarterPanelButton", "wait 5", "show");
-		}
-
 		// The names of the ticked checkboxes in what shows.
 		static string Ticks(string shown)
 		{
@@ -37,7 +24,7 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementListDetailsAndTheQuarterPopUps()
 		{
-			Opening();
+			Play.Opening();
 			string list = Play.Lines("click AchievementPanelBtn", "show");
 			Assert.Contains("[AchievementItem(Clone)]\n  Open for Business\n  0/1\n[AchievementItem(Clone)]\n  Curious Mind\n  0/1\n[AchievementItem(Clone)]\n  Word of Mouth\n  0/1\n"
 				+ "[AchievementItem(Clone)] (not pressable)\n  ???\n", list);
@@ -48,7 +35,8 @@ namespace Game.Tests
 				Play.Lines("click CloseAchievementDetailsButton", "click AchievementItem(Clone)#2", "show"));
 			Assert.DoesNotContain("Curious Mind", Play.Lines("click CloseAchievementDetailsButton", "click CloseAchieveExpandButton", "show"));
 
-			Assert.Contains("Open for Business\n1/1\n[AchievementCompletedButton]", Quarter("Hire Card"));
+			Play.Report("Hire");
+			Assert.Contains("Open for Business\n1/1\n[AchievementCompletedButton]", Play.Lines("click CloseQuarterPanelButton", "wait 5", "show"));
 			Assert.Contains("Healthy Savings\n0/2\n[AchievementRevealedButton]", Play.Lines("click AchievementCompletedButton", "show"));
 			string after = Play.Lines("click AchievementRevealedButton", "wait 2", "click AchievementPanelBtn", "show");
 			Assert.DoesNotContain("[AchievementRevealedButton]", after);
@@ -63,7 +51,7 @@ namespace Game.Tests
 		[Fact]
 		public void ObjectivesPanelAndAnItemsDetails()
 		{
-			Opening();
+			Play.Opening();
 			string panel = Play.Lines("click ObjectiveMainButton", "show");
 			Assert.Contains("ACHIEVE MONOPOLY STATUS\nYou can achieve monopoly status by achieving ONE of the following sub-goals:\n"
 				+ "[MarketShareObjective]\n  80% Market Share\n[PatentObjective]\n  ?\n[SupplyMonopolyObjective]\n  ?\n[CloseObjectivesButton]", panel);
@@ -77,7 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void DetailPagesShowStoresAndMarketShareAndPage()
 		{
-			Opening();
+			Play.Opening();
 			// The tutorial left the pages at the store info.
 			string stores = Play.Lines("click SummaryBtn", "show");
 			Assert.Contains("2/4\n6000\n5000\n[FwdBtn]\n[BackBtn]\n[CloseDetailsButton]", stores);
@@ -93,7 +81,7 @@ namespace Game.Tests
 		[Fact]
 		public void HoldingTheCafeShowsItsStatsUntilReleased()
 		{
-			Opening();
+			Play.Opening();
 			string held = Play.Lines("hold Cafe 1");
 			Assert.Contains("Labour: 2/4\nOuput: 5000\nDemand: 6000 unit(s)", held.Substring(held.IndexOf("while held:")));
 			Assert.DoesNotContain("Labour: 2/4", Play.Lines("show"));
@@ -103,7 +91,7 @@ namespace Game.Tests
 		[Fact]
 		public void EachSettingFlipsItsTickAndItsEffectAndDefaultsResetThem()
 		{
-			Opening();
+			Play.Opening();
 			SettingsManager sm = Object.FindObjectOfType<SettingsManager>();
 			Assert.Equal("Raycasting Canvas BuildingShadows CivilianShadows TutorialMode", Ticks(Play.Lines("click SettingsButton", "show")));
 			// Battery saving turns the shadows and colliders off, those already off too.
@@ -139,7 +127,7 @@ namespace Game.Tests
 		[Fact]
 		public void CheatsAddGoldShownAndDevPanelsShowTheFigures()
 		{
-			Opening();
+			Play.Opening();
 			string dev = Play.Lines("click SettingsButton", "click CheatsCheckbox", "click DevPanelButton", "show");
 			Assert.Contains("Developer Mode: ON", dev);
 			Assert.Contains("Money\n  15000\nSupply\n  5000\nDemand\n  6000\nTotmarkshare\n  27000\nMarkshare\n  22\n", dev);
@@ -156,19 +144,21 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementProgressCountsQuartersAndCompletionRevealsTheNext()
 		{
-			Opening();
-			Quarter("Hire Card");
-			Play.Lines("click AchievementCompletedButton", "click AchievementRevealedButton", "wait 2");
+			Play.Opening();
+			Play.Quarters("Hire");
 
 			// Healthy Savings: two quarters ending with 20000; the first moves its bar half way, no pop-up.
 			Sim._money = 60000;
-			string half = Quarter("Do Nothing Card");
+			Play.Report("Do Nothing");
+			string half = Play.Lines("click CloseQuarterPanelButton", "wait 5", "show");
 			Assert.DoesNotContain("[AchievementCompletedButton]", half);
 			Assert.Contains("[ActionBtn]", half);
 			Assert.Contains("  Healthy Savings\n  1/2\n", Play.Lines("click AchievementPanelBtn", "show"));
 			Assert.Equal(0.5f, Item("ACH03").FILL_IMAGE.fillAmount, 3);
 
-			Assert.Contains("Healthy Savings\n2/2\n[AchievementCompletedButton]", Play.Lines("click CloseAchieveExpandButton") + Quarter("Do Nothing Card"));
+			Play.Lines("click CloseAchieveExpandButton");
+			Play.Report("Do Nothing");
+			Assert.Contains("Healthy Savings\n2/2\n[AchievementCompletedButton]", Play.Lines("click CloseQuarterPanelButton", "wait 5", "show"));
 			Assert.Contains("Chain Store\n0/1\n[AchievementRevealedButton]", Play.Lines("click AchievementCompletedButton", "show"));
 			Assert.Contains("  Chain Store\n  0/1\n", Play.Lines("click AchievementRevealedButton", "click AchievementPanelBtn", "show"));
 			Assert.False(Item("ACH05").LOCKIMG.activeSelf);
@@ -178,7 +168,7 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementConditionHoldsOnlyWhenEveryPartHolds()
 		{
-			Opening();
+			Play.Opening();
 			AchievementObj Make(string condition) => new AchievementObj(JObject.Parse("{id:'X',desc:'',longDesc:'',hint:'',reward:'',maxCount:2,revealedBy:'ACH01,ACH02',condition:'" + condition + "'}"));
 			// After the opening: 15000 cash, one store, turn 1, 22% of the market, no card played.
 			AchievementObj met = Make("Money:15000#Stores:1#ReachedTurn:1#MarketShare:22#ActionCount:Hire,0");
@@ -203,7 +193,7 @@ namespace Game.Tests
 		[Fact]
 		public void MarketSharePiesRoundEachShareAndGiveTheDriftToTheLastSlice()
 		{
-			Opening();
+			Play.Opening();
 			// Player 3334, rivals 3333, 0 and 3333 of 10000: 33% each, the hidden empty slice, and the
 			// last takes the 1% the rounding lost.
 			Sim._totalDemand = 3334;

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
 using Host;
 using Xunit;
 
@@ -16,6 +18,7 @@ namespace Game.Tests
 	static class Play
 	{
 		static readonly StringWriter errors = new StringWriter();
+		static SimVar Sim => SimManager.selfRef.var;
 
 		// What the game's scripts threw since the fresh start (the engine logs each to standard error).
 		public static string Exceptions
@@ -58,10 +61,13 @@ namespace Game.Tests
 			return string.Join("\n", lines.Select(Driver.Run));
 		}
 
-		// The opening as a player plays it: the boards closed, the cafe named, the tutorial gone through.
-		public static string Opening()
+		// Into the game by the given start button, as a guest or as alice, and through the opening as a player plays
+		// it: in stage 1 the boards closed, the cafe named, the tutorial gone through; in stage 2 its dialogues closed.
+		public static void Opening(string startButton = "StartButton", bool logIn = false)
 		{
-			return Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
+			IntoGame(startButton, logIn);
+			if (Sim._stage == 2) PopUps();
+			else Lines("wait 3", "click CloseAllDialougueButton", "wait 1", "type CafeNameInput Bean There", "click InputPanelButton",
 				"wait 2", "click InputPanelButton", "wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton",
 				"wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
 				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1", "click CloseAchieveExpandButton", "wait 5");
@@ -79,31 +85,77 @@ namespace Game.Tests
 			finally { Console.SetError(err); Console.SetOut(output); err.Write(w.ToString()); }
 		}
 
-		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementCompletedButton", "AchievementRevealedButton",
-			"AchievementRevealedButton", "NewCardAckPanelCloseButton", "NewCardAckPanelCloseButton", "DisableCardAckPanelCloseButton" };
-
-		// A quarter a card, closing what comes up: a red-flag hint, the report, the year end, the pop-ups.
-		public static void Quarters(params string[] cards)
+		// Stage 1: plays the card and lets the quarter run, past a red-flag hint, until its report or the game's end
+		// shows; what shows then.
+		public static string Report(string card)
 		{
-			foreach (string card in cards)
+			Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
+			string s = "";
+			for (int i = 0; i < 90; i++)
 			{
-				Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
-				for (int i = 0; i < 90; i++)
-				{
-					string s = Driver.Show();
-					if (s.Contains("[CloseQuarterPanelButton]") || s.Contains("[GameOverQuitButton]")) break;
-					Lines(s.Contains("[DialougueOkButton]") ? "click DialougueOkButton" : "wait 1");
-				}
-				Lines("click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 3");
-				foreach (string b in PopUps) Lines("click " + b, "wait 1");
+				s = Driver.Show();
+				if (s.Contains("[CloseQuarterPanelButton]") || s.Contains("[GameOverQuitButton]")) break;
+				Lines(s.Contains("[DialougueOkButton]") ? "click DialougueOkButton" : "wait 1");
 			}
+			return s;
 		}
 
-		// From the splash, as a guest who accepts the terms, into the game by the given start button.
-		public static string IntoGame(string startButton = "StartButton")
+		// A quarter a card, closing what comes up: in stage 1 a red-flag hint, the report, the year end and the
+		// pop-ups, up to the game's end; in stage 2 the pop-ups, dialogues and lessons. Returns all that showed.
+		public static string Quarters(params string[] cards)
+		{
+			StringBuilder seen = new StringBuilder();
+			foreach (string card in cards)
+			{
+				if (Sim._stage == 2) Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
+				else
+				{
+					string report = Report(card);
+					seen.Append(report).Append('\n');
+					if (report.Contains("[GameOverQuitButton]")) break;
+					Lines("click CloseQuarterPanelButton", "wait 6", "click CloseYearSummaryButton", "wait 2", "click LessonButton", "wait 3");
+				}
+				seen.Append(PopUps());
+			}
+			return seen.ToString();
+		}
+
+		// The pop-ups: achievements completed and revealed, cards disabled and new; in stage 2 its dialogues, lessons
+		// and year summary too (in stage 1 those are the quarter's, above, or the test's to close).
+		static readonly string[] PopUpButtons = { "AchievementCompletedButton", "AchievementRevealedButton", "DisableCardAckPanelCloseButton",
+			"NewCardAckPanelCloseButton" };
+		static readonly string[] StageTwoPopUpButtons = PopUpButtons.Concat(new[] { "LessonButton", "IDlogOkButton", "DDlogOkButton",
+			"DialougueOkButton", "CloseYearSummaryButton" }).ToArray();
+
+		// Closes each pop-up as it shows until the quarter is over and none is left; returns all that showed.
+		public static string PopUps()
+		{
+			StringBuilder seen = new StringBuilder();
+			for (int i = 0; i < 80; i++)
+			{
+				string s = Lines("wait 2", "show");
+				seen.Append(s).Append('\n');
+				string b = (Sim._stage == 2 ? StageTwoPopUpButtons : PopUpButtons).FirstOrDefault(p => Regex.IsMatch(s, "^ *\\[" + p + "\\]$", RegexOptions.Multiline));
+				if (b != null) Lines("click " + b);
+				else if (!Sim._isSimulating) break;
+			}
+			return seen.ToString();
+		}
+
+		// Alice's login, or the given one's, on the menu; what shows then.
+		public static string LogIn(string user = "alice", string password = "alice123")
+		{
+			return Lines("type Username " + user, "type Password " + password, "click LoginButton", "show");
+		}
+
+		// From the splash, as a guest or as alice, who accepts the terms, into the game by the given start button.
+		public static void IntoGame(string startButton = "StartButton", bool logIn = false)
 		{
 			Fresh();
-			return Lines("wait 3", "click GuestButton", "click TOSCheckbox", "click TOSConfirmButton", "click " + startButton, "wait 1");
+			Lines("wait 3");
+			if (logIn) LogIn();
+			else Lines("click GuestButton");
+			Lines("click TOSCheckbox", "click TOSConfirmButton", "click " + startButton, "wait 1");
 		}
 	}
 

@@ -10,48 +10,6 @@ namespace Game.Tests
 	{
 		static SimVar Sim { get { return SimManager.selfRef.var; } }
 
-		static string Show()
-		{
-			return Play.Lines("show");
-		}
-
-		// The opening boards, the cafe's name and the tutorial, played through, as a guest or as alice.
-		static void Opened(bool logIn = false)
-		{
-			if (!logIn) Play.IntoGame();
-			else
-			{
-				Play.Fresh();
-				Play.Lines("wait 3", "type Username alice", "type Password alice123", "click LoginButton", "click TOSCheckbox",
-					"click TOSConfirmButton", "click StartButton", "wait 1");
-			}
-			Play.Opening();
-		}
-
-		// Plays the card this quarter; what shows once the quarterly report is up.
-		static string Report(string card)
-		{
-			return Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton", "wait 20", "show");
-		}
-
-		// Closes the report, waits out the next-turn banner and closes the achievement pop-ups.
-		static void Next()
-		{
-			Play.Lines("click CloseQuarterPanelButton", "wait 6");
-			PopUps();
-		}
-
-		// Closes the completed and revealed achievement pop-ups, each in turn.
-		static void PopUps()
-		{
-			for (int i = 0; i < 9; i++)
-			{
-				string s = Show();
-				if (s.Contains("[AchievementCompletedButton]")) Play.Lines("click AchievementCompletedButton", "wait 1");
-				else if (s.Contains("[AchievementRevealedButton]")) Play.Lines("click AchievementRevealedButton", "wait 1");
-			}
-		}
-
 		[Fact]
 		public void OpeningBoardsCloseIntoTheCafeNameBox()
 		{
@@ -107,7 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void ChoosingACardShowsItsInfoAndUnselects()
 		{
-			Opened();
+			Play.Opening();
 			string hire = Play.Lines("click ActionBtn", "click Hire Card", "show");
 			Assert.Contains("Hire\nLabour +1 per store. Supply rises.", hire);
 			Assert.Contains("Hire one more barista for each store.\n1000\n[ConfirmActionButton]", hire);
@@ -132,7 +90,7 @@ namespace Game.Tests
 		public void PlayingAQuarterComputesSellsReportsAndSaves()
 		{
 			// The data sheet's quarter 1 doing nothing: 5000 cups of 6000 wanted, at 3, less wages and rent.
-			Opened();
+			Play.Opening();
 			Assert.Contains("Tap the coins to collect your sales.", Play.Lines("click ActionBtn", "click Do Nothing Card", "click ConfirmActionButton", "wait 3", "show"));
 			// The costs' rows drop in one by one, and each goes once its clip ends.
 			Assert.Contains("Wages\n-10000\nStore Costs\n-3000", Play.Lines("wait 9", "show"));
@@ -153,7 +111,7 @@ namespace Game.Tests
 			Assert.Equal("2", MainPanelManager.selfRef.TURN_FB_QUARTER_TEXT.text);
 			Play.Lines("wait 5");
 			Assert.True(Sim._isSimulating);
-			Play.Lines("click AchievementCompletedButton", "wait 1", "click AchievementRevealedButton", "wait 1");
+			Play.PopUps();
 			Assert.False(Sim._isSimulating);
 			Assert.Equal(2, Sim._turnNum);
 			Assert.Equal("17000", PlayerPrefs.GetString(PrefConst._moneyPref));
@@ -164,13 +122,9 @@ namespace Game.Tests
 		[Fact]
 		public void YearEndShowsTheChartTheSummaryAndTheLessonThenTheNextYear()
 		{
-			Opened();
-			for (int q = 0; q < 3; q++)
-			{
-				Report("Do Nothing");
-				Next();
-			}
-			Report("Do Nothing");
+			Play.Opening();
+			Play.Quarters("Do Nothing", "Do Nothing", "Do Nothing");
+			Play.Report("Do Nothing");
 			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Contains("Bean There\nYear 1", chart);
 			Assert.Equal(4, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
@@ -185,8 +139,8 @@ namespace Game.Tests
 			Assert.Equal(new[] { 8000 }, Sim._yearlyProfit);
 
 			Play.Lines("click LessonButton", "wait 5");
-			PopUps();
-			string year2 = Show();
+			Play.PopUps();
+			string year2 = Play.Lines("show");
 			Assert.DoesNotContain("[LessonButton]", year2);
 			Assert.Contains("Yr\n2\n23,000", year2);
 			Assert.Equal(5, Sim._turnNum);
@@ -199,12 +153,11 @@ namespace Game.Tests
 		[Fact]
 		public void ResearchCompletesIntoNewCardsAndAOneUseCardIsDisabled()
 		{
-			Opened();
-			Report("Research");
-			Next();
+			Play.Opening();
+			Play.Quarters("Research");
 			Assert.Contains("Only 1 of this card can be in effect at a time!", Play.Lines("click ActionBtn", "click Research Card", "show"));
 			Play.Lines("click CloseAckUnuseableButton", "click CloseActionPanelButton");
-			Report("Do Nothing");
+			Play.Report("Do Nothing");
 			Play.Lines("click CloseQuarterPanelButton", "wait 3.8");
 			Assert.True(NewCardAckPanelManager.selfRef.RESEARCH_COMPLETE_PANEL.activeSelf);
 			Assert.Contains("BUZZER SELF SERVED TECH\nIS NOW\nAVAILABLE!", Play.Lines("wait 1", "show"));
@@ -215,7 +168,7 @@ namespace Game.Tests
 
 			// The buzzer takes the second output column: 2 baristas make 7000, not 5000.
 			Play.Lines("click CloseActionPanelButton", "wait 1");
-			Assert.Contains("Quantity supplied curr\n  7000", Report("Buzzer Self Served Tech"));
+			Assert.Contains("Quantity supplied curr\n  7000", Play.Report("Buzzer Self Served Tech"));
 			string disabled = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Contains("Buzzer Self Served Tech\n[Buzzer Self Served Tech Card(Clone)]", disabled);
 			Assert.DoesNotContain("[DisableCardAckPanelCloseButton]", Play.Lines("click DisableCardAckPanelCloseButton", "wait 1", "show"));
@@ -226,9 +179,8 @@ namespace Game.Tests
 		[Fact]
 		public void QuarterSummaryListsTheFiguresThatChanged()
 		{
-			Opened();
-			Report("Do Nothing");
-			Next();
+			Play.Opening();
+			Play.Quarters("Do Nothing");
 			string summary = Play.Lines("click QuarterSummaryButton", "wait 1.5", "show");
 			foreach (string s in new[] { "Revenue\n0\n15000\n15000", "Costs\n0\n13000\n13000", "Profit\n0\n2000\n2000" })
 				Assert.Contains(s, summary);
@@ -242,7 +194,7 @@ namespace Game.Tests
 		public void AWrongCardShowsAHintThatPagesBackAndClosesIntoTheQuarter()
 		{
 			// Flyers while supply is short of demand is a wrong choice: a hint stops the quarter.
-			Opened();
+			Play.Opening();
 			string hint = Play.Lines("click ActionBtn", "click Flyers Card", "click ConfirmActionButton", "wait 5", "show");
 			Assert.Contains("Flyers bring more customers, but you can't serve the ones you have.", hint);
 			Assert.DoesNotContain("[DialouguePrevButton]", hint);
@@ -274,11 +226,11 @@ namespace Game.Tests
 		[Fact]
 		public void AYearEndAtNinetyPercentOpensItsLessonAndAOnePageLessonReadsOKAfterAHint()
 		{
-			Opened();
+			Play.Opening();
 			Play.Quarters("Flyers", "Do Nothing", "Do Nothing");
 			Sim._totalMarketShare = Sim._totalDemand * 10 / 9;
 			Assert.Equal(90, Sim.getMarketSharePercentage);
-			Report("Do Nothing");
+			Play.Report("Do Nothing");
 			string lesson = Play.Lines("click CloseQuarterPanelButton", "wait 6", "click YearSummaryButton", "click CloseYearSummaryButton", "wait 5", "show");
 			Assert.Contains("You hold most of the market, so rivals can hardly compete.\n[LessonButton]\n  OK\n", lesson);
 			Assert.Equal("", Play.Exceptions);
@@ -288,9 +240,9 @@ namespace Game.Tests
 		public void OnceTheChartScrollsEachDotKeepsItsOwnQuartersCashAndLabel()
 		{
 			// Three years doing nothing, 2000 a quarter: nine dots fit, the last is the cash after Year 3 Q4.
-			Opened();
+			Play.Opening();
 			Play.Quarters(Enumerable.Repeat("Do Nothing", 11).ToArray());
-			Report("Do Nothing");
+			Play.Report("Do Nothing");
 			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Equal(9, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
 			Assert.Contains("Year 3\nQ4\n39000", Play.Lines("click HistDataDot(Clone)#9", "show"));
@@ -309,18 +261,16 @@ namespace Game.Tests
 		public void CardsAreRefusedForCashSupplyAndFullLabour()
 		{
 			// Labour from the data sheet: 2 baristas make 5000, 3 make 7000, 4 (the most) make 8000.
-			Opened();
+			Play.Opening();
 			string cards = Play.Lines("click ActionBtn", "show");
 			Assert.Contains("OPEN NEW STORE\n  25000", cards);
 			Assert.Contains("You do not have the required cash to do this action!", Play.Lines("click Open New Store Card", "show"));
 			Assert.Contains("There isn't enough supply!", Play.Lines("click CloseAckUnuseableButton", "click TV Ads Card", "show"));
 			Play.Lines("click CloseAckUnuseableButton", "click CloseActionPanelButton");
-			Assert.Contains("Labour curr\n  3/4", Report("Hire"));
+			Assert.Contains("Labour curr\n  3/4", Play.Quarters("Hire"));
 			Assert.Equal(7000, Sim._totalSupplyOutput);
-			Next();
-			Assert.Contains("Labour curr\n  4/4", Report("Hire"));
+			Assert.Contains("Labour curr\n  4/4", Play.Quarters("Hire"));
 			Assert.Equal(8000, Sim._totalSupplyOutput);
-			Next();
 			Assert.Contains("Current Labor is at its maximum capacity!", Play.Lines("click ActionBtn", "click Hire Card", "show"));
 			Assert.Contains("TV Ads\n", Play.Lines("click CloseAckUnuseableButton", "click TV Ads Card", "show"));
 			Assert.Equal("TV Ads", ActionsManager.selfRef.getSelectedCardName());
@@ -329,10 +279,9 @@ namespace Game.Tests
 		[Fact]
 		public void ACardAfterDoingNothingCountsThatQuarterAndItsCostComesOffTheProfit()
 		{
-			Opened();
-			Report("Do Nothing");
-			Next();
-			string report = Report("Hire");
+			Play.Opening();
+			Play.Quarters("Do Nothing");
+			string report = Play.Report("Hire");
 			// 7000 made, 6000 wanted and sold at 3; 3 wages of 5000, the rent of 3000 and the card's 1000
 			// come off the profit, the report's and the sim's alike.
 			foreach (string s in new[] { "Labour curr\n  3/4", "Quantity supplied curr\n  7000", "Total revenue curr\n  18000",

@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -11,36 +9,6 @@ namespace Game.Tests
 	{
 		static SimVar Sim => SimManager.selfRef.var;
 		static DemographicManager Demo => DemographicManager.selfRef;
-
-		static readonly string[] PopUps = { "AchievementCompletedButton", "AchievementRevealedButton", "DisableCardAckPanelCloseButton",
-			"NewCardAckPanelCloseButton", "LessonButton", "IDlogOkButton", "DDlogOkButton", "DialougueOkButton", "CloseYearSummaryButton" };
-
-		// Closes each pop-up as it shows until the quarter is over and none is left; returns all that showed.
-		static string Drain()
-		{
-			StringBuilder seen = new StringBuilder();
-			for (int i = 0; i < 80; i++)
-			{
-				string s = Play.Lines("wait 2", "show");
-				seen.Append(s).Append('\n');
-				string b = PopUps.FirstOrDefault(p => Regex.IsMatch(s, "^ *\\[" + p + "\\]$", RegexOptions.Multiline));
-				if (b != null) Play.Lines("click " + b);
-				else if (!Sim._isSimulating) break;
-			}
-			return seen.ToString();
-		}
-
-		static string Start()
-		{
-			Play.IntoGame("Stage2Button");
-			return Drain();
-		}
-
-		static string Quarter(string card)
-		{
-			Play.Lines("click ActionBtn", "click " + card + " Card", "click ConfirmActionButton");
-			return Drain();
-		}
 
 		// What the survey's pie shows for an age group's share of the district's population or customers.
 		static string Share(string age, string district, System.Func<DemographicObj, int> of)
@@ -72,7 +40,7 @@ namespace Game.Tests
 		{
 			Play.IntoGame("Stage2Button");
 			Assert.Contains("Stage 2: you are now the only cafe in town.", Play.Lines("wait 2", "show"));
-			Assert.Contains("Watch the happiness bar.", Drain());
+			Assert.Contains("Watch the happiness bar.", Play.PopUps());
 			Assert.Equal(2, Sim._stage);
 			Assert.Equal(100, Sim._consumerHappiness);
 			string town = Play.Lines("click ActionBtn", "show");
@@ -91,7 +59,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSurveyPagesThroughTypesAndDistrictsAndShowsWhatTheSurveyCardRevealed()
 		{
-			Start();
+			Play.Opening("Stage2Button");
 			string hidden = Play.Lines("click SummaryBtn", "show");
 			Assert.Contains("AGE GROUP DISTRIBUTION\nFinance\n?\n?\n?\n?\n?\n?\nYouth\nAdult\nSenior", hidden);
 			Assert.Contains("DAILY COFFEE CONSUMPTION\nFinance\nYouth\n?", Play.Lines("click SurveyTypeNextButton", "show"));
@@ -111,14 +79,14 @@ namespace Game.Tests
 			Assert.Contains(Share(age, "Retail", d => d.population), during);
 			Assert.Contains(Share(age, "Retail", d => d.customers), during);
 			Play.Lines("click IDlogOkButton", "click IDlogOkButton", "click CloseSurveyButton");
-			Assert.Contains("Survey done! Open the details to read the results.", Drain());
+			Assert.Contains("Survey done! Open the details to read the results.", Play.PopUps());
 			Assert.Equal("", Play.Exceptions);
 		}
 
 		[Fact]
 		public void TheDemographicPanelPagesThroughCategoriesAndDistricts()
 		{
-			Start();
+			Play.Opening("Stage2Button");
 			Assert.Contains("Youth\n4400\nAdult\n5400\nSenior\n2700\n[DemoCatNextButton]", Play.Lines("click DemographicButton", "show"));
 			Assert.Contains("Youth\n1740\nAdult\n3100\nSenior\n1210\n", Play.Lines("click DemoCatNextButton", "show"));
 			Assert.Contains("Youth\n910\nAdult\n1300\nSenior\n550\n", Play.Lines("click DemoCatNextButton", "show"));
@@ -134,10 +102,10 @@ namespace Game.Tests
 		[Fact]
 		public void APricingCardWithATimedEffectChangesRevenueForItsQuarterThenEnds()
 		{
-			Start();
-			Assert.Contains("New pricing cards are unlocked.", Quarter("1st Degree"));
+			Play.Opening("Stage2Button");
+			Assert.Contains("New pricing cards are unlocked.", Play.Quarters("1st Degree"));
 			DemographicObj row = Demo.getDemoObj("Youth", "Retail", "NonPeak");
-			string online = Quarter("Online E-Commerce");
+			string online = Play.Quarters("Online E-Commerce");
 			Assert.Equal(550, row.customers);
 			Assert.Equal(26600, Sim._revenue);
 			Assert.Equal(6650, Sim._toSell);
@@ -147,7 +115,7 @@ namespace Game.Tests
 			Assert.Contains("Online, each shopper can be shown a different price.", online);
 			Assert.Contains("Pricing cards make customers less happy.", online);
 
-			string after = Quarter("Do Nothing");
+			string after = Play.Quarters("Do Nothing");
 			Assert.Equal(250, row.customers);
 			Assert.Equal(24200, Sim._revenue);
 			Assert.Equal(120000, Sim._money);
@@ -158,10 +126,10 @@ namespace Game.Tests
 		[Fact]
 		public void ThirdDegreePricingReachesTheProfitTargetAndWins()
 		{
-			Start();
-			string seen = Quarter("3rd Degree") + Quarter("Peak and Off-Peak Hour Price") + Quarter("Student Pricing") + Quarter("Decrease Price in Residential Dist");
+			Play.Opening("Stage2Button");
+			string seen = Play.Quarters("3rd Degree", "Peak and Off-Peak Hour Price", "Student Pricing", "Decrease Price in Residential Dist");
 			Assert.Contains("Third degree price discrimination: different groups pay different prices.", seen);
-			string end = Quarter("Increase Price in Finance Dist");
+			string end = Play.Quarters("Increase Price in Finance Dist");
 			Assert.Equal(183000, Sim._money);
 			Assert.Equal(60, Sim._consumerHappiness);
 			Assert.Contains("Office workers buy coffee whatever it costs (inelastic demand).", end);
@@ -175,11 +143,11 @@ namespace Game.Tests
 		[Fact]
 		public void UnhappyCustomersBringTheRegulatorAndTheLoss()
 		{
-			Start();
-			string seen = Quarter("1st Degree") + Quarter("Price Haggling") + Quarter("3rd Degree");
+			Play.Opening("Stage2Button");
+			string seen = Play.Quarters("1st Degree", "Price Haggling", "3rd Degree");
 			Assert.Contains("Haggling over every cup slows the queue and annoys customers.", seen);
 			Assert.Contains("Haggling lets each customer pay the most they are willing to pay.", seen);
-			string end = Quarter("Increase Price in Finance Dist");
+			string end = Play.Quarters("Increase Price in Finance Dist");
 			Assert.Equal(50, Sim._consumerHappiness);
 			Assert.Equal(146600, Sim._money);
 			Assert.Contains("The regulator has stepped in: customers find your prices unfair.", end);
@@ -194,12 +162,12 @@ namespace Game.Tests
 		[Fact]
 		public void FourDegreeCardsBringTheRegulatorAndATwoQuarterEffectRunsTwoQuarters()
 		{
-			Start();
-			Quarter("2nd Degree");
-			Assert.Contains("Second degree price discrimination: the price depends on how much you buy.", Quarter("Buy 2 Get 1 Free"));
-			Quarter("Size Pricing");
-			Assert.Contains("The Buy 2 Get 1 Free promotion is over.", Quarter("Bulk Purchase Card"));
-			string end = Quarter("Loyalty Card Program");
+			Play.Opening("Stage2Button");
+			Play.Quarters("2nd Degree");
+			Assert.Contains("Second degree price discrimination: the price depends on how much you buy.", Play.Quarters("Buy 2 Get 1 Free"));
+			Play.Quarters("Size Pricing");
+			Assert.Contains("The Buy 2 Get 1 Free promotion is over.", Play.Quarters("Bulk Purchase Card"));
+			string end = Play.Quarters("Loyalty Card Program");
 			Assert.Equal(80, Sim._consumerHappiness);
 			Assert.Equal(168200, Sim._money);
 			Assert.Contains("The regulator has stepped in", end);
@@ -212,7 +180,7 @@ namespace Game.Tests
 		[Fact]
 		public void TimedEffectsUndoOnlyTheirOwnChangeAndRevenueFollowsTheRows()
 		{
-			Start();
+			Play.Opening("Stage2Button");
 			int sold;
 			Assert.Equal(24200, Demo.calculateRevenueForAll(out sold));
 			Assert.Equal(6050, sold);

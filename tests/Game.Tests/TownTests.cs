@@ -9,14 +9,6 @@ namespace Game.Tests
 	// Screenshot, web page, panning and coin taps, the living town, music and sounds (jobs 28-31).
 	public class TownTests
 	{
-		// From the start through the opening and the tutorial, to the town with every button shown.
-		static void Opening()
-		{
-			Play.IntoGame();
-			Play.Opening();
-		}
-
-
 		// Where a world point is on the screen (1080 pixels high, the camera 10 units high).
 		static string Screen(Vector3 p)
 		{
@@ -27,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void ScreenShotButtonTakesAScreenshot()
 		{
-			Opening();
+			Play.Opening();
 			Assert.Contains("[ScreenShotButton]", Play.Lines("click SettingsButton", "show"));
 			Assert.Contains("TGA: screenshot taken for Creatubbles", Play.Printed("click ScreenShotButton"));
 			Assert.Equal("", Play.Exceptions);
@@ -36,7 +28,7 @@ namespace Game.Tests
 		[Fact]
 		public void OpenUrlButtonOpensItsPage()
 		{
-			Opening();
+			Play.Opening();
 			Assert.Contains("OpenURL: https://game.learning-portal.example", Play.Printed("click SettingsButton", "click OpenUrlButton"));
 			Assert.Equal("", Play.Exceptions);
 		}
@@ -44,7 +36,7 @@ namespace Game.Tests
 		[Fact]
 		public void DragPansTheTownAndATapCollectsACoin()
 		{
-			Opening();
+			Play.Opening();
 			Transform cam = Camera.main.transform;
 			Play.Lines("drag 216 -108");
 			Assert.True(cam.position == new Vector3(-2, 1, -10), cam.position.ToString());
@@ -70,7 +62,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTownLivesWithMusicAndButtonSounds()
 		{
-			Opening();
+			Play.Opening();
 			Transform civilians = GameObject.Find("Civilians").transform, cars = GameObject.Find("Cars").transform;
 			Assert.Equal(12, civilians.childCount);
 			Assert.Equal(6, cars.childCount);
