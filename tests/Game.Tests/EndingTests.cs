@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Ending stage 1: win, lose, quit, try again, the guest's ad (jobs 20, 21) and the reports to the portal
-	// (jobs 11, 21), then the win and lose rules they rest on.
+	// Ending stage 1: win, lose, quit, try again, the guest's ad and the reports to the portal, then the win
+	// and lose rules they rest on.
 	public class EndingTests
 	{
 		static SimVar Sim => SimManager.selfRef.var;

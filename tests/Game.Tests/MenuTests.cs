@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The start and the menu/login scene (jobs 1-6).
+	// The start and the menu/login scene: the splash, the guest way in, the logins and their answers, the terms.
 	public class MenuTests
 	{
 		[Fact]
@@ -77,7 +77,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void LearningAppLogInNeedsBothIds()
+		public void ALearningAppLogInThatIsRefusedShowsTheNoConnectionNote()
 		{
 			Play.Fresh();
 			Assert.Contains("[CloseNoConnectionNote]", Play.Lines("wait 3", "click LAPLoginButton", "show"));

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Stage 1 panels: achievements, objectives, detail pages, cafe stats, settings, cheats and dev panels
-	// (jobs 14, 15, 17, 18, 22, 23), and the rules they rest on.
+	// Stage 1 panels: achievements, objectives, detail pages, cafe stats, settings, cheats and dev panels, and
+	// the rules they rest on.
 	public class PanelTests
 	{
 		// The names of the ticked checkboxes in what shows.

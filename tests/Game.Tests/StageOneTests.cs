@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Playing stage 1 (issue 6, jobs 7-13, 16, 19): the opening, the cafe's name, the tutorial, a card,
-	// the quarter and the year, as a guest plays them from the start.
+	// Playing stage 1: the opening, the cafe's name, the tutorial, a card, the quarter and the year, as a guest
+	// plays them from the start.
 	public class StageOneTests
 	{
 		static SimVar Sim { get { return SimManager.selfRef.var; } }

@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Stage 2 from the stage-select button (issue 9, jobs 24-27): survey, demographics, pricing cards and their
-	// lessons, timed effects, the win and the regulator's loss; then the rules they rest on.
+	// Stage 2 from the stage-select button: survey, demographics, pricing cards and their lessons, timed effects,
+	// the win and the regulator's loss; then the rules they rest on.
 	public class StageTwoTests
 	{
 		static SimVar Sim => SimManager.selfRef.var;
@@ -17,7 +17,7 @@ namespace Game.Tests
 			return (int)(rows.Where(d => d.ageGroup == age).Sum(of) * 100f / rows.Sum(of) + .5f) + "%";
 		}
 
-		// Job 19: a dialogue's pages forward by OK, then back by Prev, and OK closes it.
+		// A dialogue's pages forward by OK, then back by Prev, and OK closes it.
 		[Fact]
 		public void DialoguePagesGoForwardAndBackAndClose()
 		{

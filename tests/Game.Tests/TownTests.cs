@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Screenshot, web page, panning and coin taps, the living town, music and sounds (jobs 28-31).
+	// Screenshot, web page, panning and coin taps, the living town, music and sounds.
 	public class TownTests
 	{
 		// Where a world point is on the screen (1080 pixels high, the camera 10 units high).
