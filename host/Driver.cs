@@ -17,10 +17,10 @@ namespace Host
 		static readonly StringBuilder log = new StringBuilder();
 
 		// A fresh game: every object gone, the random seed fixed, the splash built and its first frames run.
-		public static string Start(int seed = 1)
+		public static string Start()
 		{
 			Engine.Reset();
-			UnityEngine.Random.InitState(seed);
+			UnityEngine.Random.InitState(1);
 			Engine.SceneLoaded -= OnSceneLoaded;
 			Engine.SceneLoaded += OnSceneLoaded;
 			Engine.Scenes = Scenes.All;
@@ -253,7 +253,6 @@ namespace Host
 			switch (cmd)
 			{
 				case "quit":
-				case "exit":
 					return null;
 				case "show":
 					return Show();

@@ -19,27 +19,27 @@ namespace Host
 		static Transform ui, spare;
 
 		// UI objects get a RectTransform, as Unity gives them.
-		static GameObject O(string n, Transform p, bool a = true) { GameObject g = Make.Obj(n, p, a); g.AddComponent<RectTransform>(); return g; }
-		static C A<C>(string n, Transform p, bool a = true) where C : Component => O(n, p, a).AddComponent<C>();
-		static Text T(string n, Transform p, string t = "") { Text x = A<Text>(n, p); x.text = t; return x; }
-		static GameObject TO(string n, Transform p) => T(n, p).gameObject;
-		static GameObject Anim(string n, Transform p, bool a = true) { GameObject g = O(n, p, a); g.AddComponent<Animator>(); return g; }
-		static RectTransform R(string n, Transform p, float x = 0, float y = 0)
+		static GameObject UIObject(string n, Transform p, bool a = true) { GameObject g = Make.Obj(n, p, a); g.AddComponent<RectTransform>(); return g; }
+		static C UIComp<C>(string n, Transform p, bool a = true) where C : Component => UIObject(n, p, a).AddComponent<C>();
+		static Text UIText(string n, Transform p, string t = "") { Text x = UIComp<Text>(n, p); x.text = t; return x; }
+		static GameObject UITextObject(string n, Transform p) => UIText(n, p).gameObject;
+		static GameObject Anim(string n, Transform p, bool a = true) { GameObject g = UIObject(n, p, a); g.AddComponent<Animator>(); return g; }
+		static RectTransform RectAt(string n, Transform p, float x = 0, float y = 0)
 		{
-			RectTransform r = O(n, p).GetComponent<RectTransform>();
+			RectTransform r = UIObject(n, p).GetComponent<RectTransform>();
 			r.localPosition = new Vector3(x, y, 0);
 			return r;
 		}
-		static GameObject P(GameObject g) => Engine.AsPrefab(g);
-		static C B<C>(string n, Transform p, bool a = true) where C : ButtonController
+		static GameObject Prefab(GameObject g) => Engine.AsPrefab(g);
+		static C UIButton<C>(string n, Transform p, bool a = true) where C : ButtonController
 		{
 			C c = Make.Button<C>(n, p, a);
 			c.gameObject.AddComponent<RectTransform>();
 			c._buttonSound = n.StartsWith("Close") ? ButtonController.ButtonSoundType.close : ButtonController.ButtonSoundType.open;
 			return c;
 		}
-		static Button Btn(string n, Transform p, bool a = true) { Button b = A<Button>(n, p, a); b.gameObject.AddComponent<Image>(); return b; }
-		static void Close(string n, GameObject panel) => B<EasyCloseButtonController>(n, panel.transform).panelToClose = panel;
+		static Button Btn(string n, Transform p, bool a = true) { Button b = UIComp<Button>(n, p, a); b.gameObject.AddComponent<Image>(); return b; }
+		static void Close(string n, GameObject panel) => UIButton<EasyCloseButtonController>(n, panel.transform).panelToClose = panel;
 
 		// Gives every unset public field holding a Text, Image, slider, scrollbar, button, anchor or
 		// panel a blank object named after it, under p (a GameObject carries a Text when texts is set).
@@ -52,13 +52,13 @@ namespace Host
 				Type t = f.FieldType;
 				bool text = t == typeof(Text) || texts && t == typeof(GameObject);
 				string n = f.Name.Replace("_OBJ", "").Replace('_', ' ').ToLower();
-				Transform q = text && labels ? T(f.Name, p, char.ToUpper(n[0]) + n.Substring(1)).transform : p;
-				object v = text ? (object)T(f.Name, q) : t == typeof(GameObject) ? O(f.Name, p)
-					: t == typeof(Image) ? A<Image>(f.Name, p)
-					: t == typeof(Slider) ? A<Slider>(f.Name, p)
-					: t == typeof(Scrollbar) ? A<Scrollbar>(f.Name, p)
+				Transform q = text && labels ? UIText(f.Name, p, char.ToUpper(n[0]) + n.Substring(1)).transform : p;
+				object v = text ? (object)UIText(f.Name, q) : t == typeof(GameObject) ? UIObject(f.Name, p)
+					: t == typeof(Image) ? UIComp<Image>(f.Name, p)
+					: t == typeof(Slider) ? UIComp<Slider>(f.Name, p)
+					: t == typeof(Scrollbar) ? UIComp<Scrollbar>(f.Name, p)
 					: t == typeof(Button) ? Btn(f.Name, p)
-					: t == typeof(Transform) || t == typeof(RectTransform) ? R(f.Name, p)
+					: t == typeof(Transform) || t == typeof(RectTransform) ? RectAt(f.Name, p)
 					: (object)null;
 				if (v is Text x && t == typeof(GameObject)) v = x.gameObject;
 				if (v != null) f.SetValue(c, v);
@@ -94,7 +94,7 @@ namespace Host
 			box.AddComponent<AchievementManager>();
 			TutorialManager tm = box.AddComponent<TutorialManager>();
 			CoinManager coins = box.AddComponent<CoinManager>();
-			SalesFeedbackManager sf1 = box.AddComponent<SalesFeedbackManager>();
+			box.AddComponent<SalesFeedbackManager>();
 			SalesFeedbackManager2 sf2 = box.AddComponent<SalesFeedbackManager2>();
 			SalesFeedbackElementManager sfe = box.AddComponent<SalesFeedbackElementManager>();
 			StoreManager stores = box.AddComponent<StoreManager>();
@@ -105,37 +105,37 @@ namespace Host
 			input.eventObj = events;
 			input.enableBounds = true;
 
-			GameObject canvas = O("Canvas", null);
+			GameObject canvas = UIObject("Canvas", null);
 			tb.MAIN_CANVAS = canvas.AddComponent<Canvas>();
 			canvas.AddComponent<GraphicRaycaster>();
 			canvas.AddComponent<CanvasScaler>();
 			ui = canvas.transform;
-			spare = O("Unused", ui, false).transform;
+			spare = UIObject("Unused", ui, false).transform;
 
 			// The turn and money readout (the info panel) and the buttons around it.
-			InfoPanelManager info = A<InfoPanelManager>("InfoPanels", ui);
+			InfoPanelManager info = UIComp<InfoPanelManager>("InfoPanels", ui);
 			info.panelType = MainPanelManager.PanelType.info;
 			info.clearStateAndDataOnClose = false;
 			mpm.yearPanel = Anim("YearPanel", info.transform);
-			info.TURN_MAIN = O("TURN_MAIN", mpm.yearPanel.transform);
-			info.turnTextObj = TO("turnText", info.TURN_MAIN.transform);
-			info.yearIndicatorText = TO("Year", info.TURN_MAIN.transform);
-			info.yearIndicator1 = O("Q1", info.TURN_MAIN.transform, false);
-			info.yearIndicator2 = O("Q2", info.TURN_MAIN.transform, false);
-			info.yearIndicator3 = O("Q3", info.TURN_MAIN.transform, false);
-			info.yearIndicator4 = O("Q4", info.TURN_MAIN.transform, false);
-			info.yearIndicatorShadow = O("yearIndicatorShadow", info.TURN_MAIN.transform);
-			info.CASH_PANEL_MAIN = O("CASH_PANEL_MAIN", info.transform);
+			info.TURN_MAIN = UIObject("TURN_MAIN", mpm.yearPanel.transform);
+			info.turnTextObj = UITextObject("turnText", info.TURN_MAIN.transform);
+			info.yearIndicatorText = UITextObject("Year", info.TURN_MAIN.transform);
+			info.yearIndicator1 = UIObject("Q1", info.TURN_MAIN.transform, false);
+			info.yearIndicator2 = UIObject("Q2", info.TURN_MAIN.transform, false);
+			info.yearIndicator3 = UIObject("Q3", info.TURN_MAIN.transform, false);
+			info.yearIndicator4 = UIObject("Q4", info.TURN_MAIN.transform, false);
+			info.yearIndicatorShadow = UIObject("yearIndicatorShadow", info.TURN_MAIN.transform);
+			info.CASH_PANEL_MAIN = UIObject("CASH_PANEL_MAIN", info.transform);
 			// The money text starts at the manager's placeholder amount, so it always parses.
-			info.cashAmtText = info.moneyObj = TO("Cash", info.CASH_PANEL_MAIN.transform);
+			info.cashAmtText = info.moneyObj = UITextObject("Cash", info.CASH_PANEL_MAIN.transform);
 			sim.CashAmtText = info.cashAmtText;
 			sim.CashAmtText.AddComponent<Animator>();
-			B<SummaryButtonController>("QuarterSummaryButton", info.CASH_PANEL_MAIN.transform);
-			mpm.actionBtn = B<ActionButtonController>("ActionBtn", ui).gameObject;
+			UIButton<SummaryButtonController>("QuarterSummaryButton", info.CASH_PANEL_MAIN.transform);
+			mpm.actionBtn = UIButton<ActionButtonController>("ActionBtn", ui).gameObject;
 			mpm.actionBtn.AddComponent<Animator>();
-			mpm.executeBtn = B<ExecuteButtonController>("ExecuteButton", ui, false).gameObject;
+			mpm.executeBtn = UIButton<ExecuteButtonController>("ExecuteButton", ui, false).gameObject;
 			// The info button opens the detail pages; the tutorial knows it as SummaryBtn.
-			mpm.summaryBtn = B<DetailsButtonController>("SummaryBtn", ui).gameObject;
+			mpm.summaryBtn = UIButton<DetailsButtonController>("SummaryBtn", ui).gameObject;
 			mpm.summaryBtn.AddComponent<Animator>();
 
 			ActionPanel(am);
@@ -146,7 +146,7 @@ namespace Host
 			Dialogues(dm, tm, tm2);
 			Reports();
 			Notices();
-			Sales(sf1, sf2, sfe);
+			Sales(sf2, sfe);
 			Settings();
 			Stage2(tm2);
 			Fill(mpm, spare);

@@ -9,7 +9,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		static GameObject W(string n, Transform p, float x = 0, float y = 0, bool a = true)
+		static GameObject WorldObject(string n, Transform p, float x = 0, float y = 0, bool a = true)
 		{
 			GameObject g = Make.Obj(n, p, a);
 			g.transform.position = new Vector3(x, y, 0);
@@ -18,7 +18,7 @@ namespace Host
 
 		static PathNode Node(string n, Transform p, float x, float y, string tag = null)
 		{
-			GameObject g = W(n, p, x, y);
+			GameObject g = WorldObject(n, p, x, y);
 			if (tag != null) g.tag = tag;
 			PathNode pn = g.AddComponent<PathNode>();
 			pn.LINKED_PATHS = new GameObject[0];
@@ -60,8 +60,8 @@ namespace Host
 		static NonCanvasFeedbackObj InTown(FeedbackObj f, FeedbackObj.FeedbackType type, float x, float y)
 		{
 			f.useNonCanvasObj = true;
-			f.nonCanvasObj = W("InTown", f.transform, 0, 0, false);
-			W("Pos1", f.nonCanvasObj.transform, x, y);
+			f.nonCanvasObj = WorldObject("InTown", f.transform, 0, 0, false);
+			WorldObject("Pos1", f.nonCanvasObj.transform, x, y);
 			NonCanvasFeedbackObj n = f.nonCanvasObj.AddComponent<NonCanvasFeedbackObj>();
 			n.feedbackType = type;
 			return n;
@@ -80,7 +80,7 @@ namespace Host
 			stores.COMPETITOR_STORES = new GameObject[3];
 			for (int i = 0; i < 4; i++)
 			{
-				GameObject s = stores.STORES[i] = W("Store" + i, town, sx[i], sy[i], i == 0);
+				GameObject s = stores.STORES[i] = WorldObject("Store" + i, town, sx[i], sy[i], i == 0);
 				StoreObj so = s.AddComponent<StoreObj>();
 				foreach (string n in new[] { "StarbuxCONST", "Starbux1To2CONST", "Starbux2CONST", "Starbux2To3CONST", "Starbux3CONST" })
 					Make.Obj(n, s.transform, n == "StarbuxCONST");
@@ -93,8 +93,8 @@ namespace Host
 			{
 				// Cafe 0 is the player's, 1-3 the competitors' (named from the data sheet).
 				GameObject cafe = stores.STORES[0];
-				if (i > 0) cafe = stores.COMPETITOR_STORES[i - 1] = W("Competitor" + i, town, cx[i], cy[i]);
-				CafeNameObj cn = W("CafeName" + i, town, cafe.transform.position.x, cafe.transform.position.y).AddComponent<CafeNameObj>();
+				if (i > 0) cafe = stores.COMPETITOR_STORES[i - 1] = WorldObject("Competitor" + i, town, cx[i], cy[i]);
+				CafeNameObj cn = WorldObject("CafeName" + i, town, cafe.transform.position.x, cafe.transform.position.y).AddComponent<CafeNameObj>();
 				cn.CAFE = cafe;
 				cn.CAFE_NAME_BG = Make.Obj("NameBoard", cn.transform, false);
 				cn.CAFE_NAME_BG.AddComponent<Animator>();
@@ -103,11 +103,11 @@ namespace Host
 				cn.cafeID = i;
 				stores.CAFE_NAME_OBJS[i] = cn;
 			}
-			stores.STAGE2_ADDITIONAL_STORES = new[] { W("Stage2Store1", town, -8, 0, false), W("Stage2Store2", town, 8, 0, false) };
+			stores.STAGE2_ADDITIONAL_STORES = new[] { WorldObject("Stage2Store1", town, -8, 0, false), WorldObject("Stage2Store2", town, 8, 0, false) };
 			// Held, the cafe shows its labour, output and demand.
-			CafeButtonController cafeBtn = B<CafeButtonController>("Cafe", ui);
-			cafeBtn.cafeInfoPanel = O("CafeInfo", ui, false);
-			T("Stats", cafeBtn.cafeInfoPanel.transform);
+			CafeButtonController cafeBtn = UIButton<CafeButtonController>("Cafe", ui);
+			cafeBtn.cafeInfoPanel = UIObject("CafeInfo", ui, false);
+			UIText("Stats", cafeBtn.cafeInfoPanel.transform);
 
 			// Civilians walk a ring of nodes and leave at Exit (StoreDoor0 is where hired staff
 			// go). The sales line walks from SalesStart to SalesPoint, each dropping a coin.
@@ -126,26 +126,26 @@ namespace Host
 			Link(sales, till);
 			cm.SPECIAL_SALES_NODE = sales.gameObject;
 			cm.STORE_LIST_OBJ = new[] { door.gameObject };
-			cm.RESEARCH_LIST_OBJ = new[] { W("ResearchLab", town, 3, 4) };
-			cm.FARM_LIST_OBJ = new[] { W("Farm", town, -7, 4) };
-			cm.CIVILIAN_POOL = W("CivilianPool", town);
-			cm.CIVILIAN_PARENT = W("Civilians", town);
+			cm.RESEARCH_LIST_OBJ = new[] { WorldObject("ResearchLab", town, 3, 4) };
+			cm.FARM_LIST_OBJ = new[] { WorldObject("Farm", town, -7, 4) };
+			cm.CIVILIAN_POOL = WorldObject("CivilianPool", town);
+			cm.CIVILIAN_PARENT = WorldObject("Civilians", town);
 			cm.civilianPoolSize = 12;
 			GameObject civ = Walker<CivilianObj>("Civilian");
 			GameObject body = civ.transform.GetChild(0).gameObject;
 			body.GetComponent<CivilianObj>().shadow = Make.Obj("Shadow", body.transform);
 			body.GetComponent<CivilianObj>().shadow.AddComponent<SpriteRenderer>();
-			cm.CIVILIAN_PREFABS = cm.BARISTA_PREFABS = new[] { P(civ) };
+			cm.CIVILIAN_PREFABS = cm.BARISTA_PREFABS = new[] { Prefab(civ) };
 			GameObject dust = Make.Obj("Dust");
 			dust.AddComponent<ParticleSystem>();
 			dust.AddComponent<MeshRenderer>();
 			dust.AddComponent<CharacterParticleChildSpriteSorter>();
-			cm.dustParticlesPrefab = P(dust);
+			cm.dustParticlesPrefab = Prefab(dust);
 			GameObject coin = Make.Obj("Coin");
 			coin.AddComponent<SpriteRenderer>();
 			coin.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
 			coin.AddComponent<CoinObj>();
-			coins.COIN_PREFAB = P(coin);
+			coins.COIN_PREFAB = Prefab(coin);
 
 			// Cars drive a ring of their own and leave at CarExit.
 			Transform carNodes = Make.Obj("CarNodes", town).transform;
@@ -158,27 +158,27 @@ namespace Host
 			Link(k2, k3);
 			Link(k3, k0);
 			CarManager cars = Make.Obj("CarManager").AddComponent<CarManager>();
-			cars.CAR_POOL = W("CarPool", town);
-			cars.CAR_PARENT = W("Cars", town);
+			cars.CAR_POOL = WorldObject("CarPool", town);
+			cars.CAR_PARENT = WorldObject("Cars", town);
 			cars.carPoolSize = 6;
-			cars.CAR_PREFABS = new[] { P(Walker<CarObj>("Car")) };
+			cars.CAR_PREFABS = new[] { Prefab(Walker<CarObj>("Car")) };
 			cars.STORE_LIST_OBJ = cm.STORE_LIST_OBJ;
 			RedLightTriggerManager lights = Make.Obj("RedLightTriggerManager").AddComponent<RedLightTriggerManager>();
 			lights.CIV_NODES_PARENT = civNodes.gameObject;
 			lights.CAR_NODES_PARENT = carNodes.gameObject;
 
 			// What the settings switch in the town.
-			settings.buildings = W("Buildings", town).transform;
-			settings.trees = W("Trees", town).transform;
-			settings.backgroundTownMap = W("Map", town).transform;
+			settings.buildings = WorldObject("Buildings", town).transform;
+			settings.trees = WorldObject("Trees", town).transform;
+			settings.backgroundTownMap = WorldObject("Map", town).transform;
 			settings.farms = cm.FARM_LIST_OBJ[0].transform;
 			settings.researchFacilities = cm.RESEARCH_LIST_OBJ[0].transform;
 			settings.civilianGameObjects = settings.randomCivilianParent = cm.CIVILIAN_PARENT.transform;
 			settings.carGameObjects = cars.CAR_PARENT.transform;
-			settings.waterBody = W("Water", town).transform;
-			settings.buildingColliders = W("BuildingColliders", town);
-			settings.buildingShadows = W("BuildingShadows", town);
-			settings.treeShadows = W("TreeShadows", town);
+			settings.waterBody = WorldObject("Water", town).transform;
+			settings.buildingColliders = WorldObject("BuildingColliders", town);
+			settings.buildingShadows = WorldObject("BuildingShadows", town);
+			settings.treeShadows = WorldObject("TreeShadows", town);
 
 			// Card feedback: Hire and Flyers are assessed (red flags); Hire, Research and Negotiate
 			// send someone walking; the store cards open or grow a store.

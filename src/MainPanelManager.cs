@@ -492,20 +492,22 @@ public class MainPanelManager : MonoBehaviour
         currMode = mode;
         currDemoPanelDistrict = district;
 
-        // One row per age group (per age group and time for timeage), summed over the groups of
-        // the district, or of every district for none.
+        // One row per age group, summed over the groups of the district, or of every district for none.
         Dictionary<string, int> table = new Dictionary<string, int>();
         foreach (DemographicObj d in DemographicManager.selfRef.demoList)
         {
             if (district != DemographicManager.DistrictName.none && d.district != district.ToString())
                 continue;
-            string key = mode == DemoPanelMode.timeage ? d.ageGroup + " " + d.time : d.ageGroup;
-            int val = mode == DemoPanelMode.agegrp ? d.population
-                : mode == DemoPanelMode.custage ? d.customers
-                : mode == DemoPanelMode.custageloyal ? d.loyalty : d.coffeeSold;
+            int val;
+            if (mode == DemoPanelMode.agegrp)
+                val = d.population;
+            else if (mode == DemoPanelMode.custage)
+                val = d.customers;
+            else
+                val = d.coffeeSold;
             int sum;
-            table.TryGetValue(key, out sum);
-            table[key] = sum + val;
+            table.TryGetValue(d.ageGroup, out sum);
+            table[d.ageGroup] = sum + val;
         }
 
         // Each row takes two texts from Textpool into Grid: the label, then the figure.

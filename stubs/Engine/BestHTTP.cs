@@ -27,7 +27,7 @@ namespace BestHTTP
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { ConnectTimeout = TimeSpan.FromSeconds(20) }) { Timeout = TimeSpan.FromSeconds(60) };
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         readonly OnRequestFinishedDelegate callback;
-        public Uri Uri { get; }
+        internal Uri Uri { get; }
         public HTTPRequestStates State { get; private set; }
         // Requests sent whose answer is not yet handed to the frame loop: the host lets real time pass for them.
         public static int Pending;

@@ -49,13 +49,13 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string state, trigger; // the last state played, the last trigger set
+        public string state; // the last state played
         int hash;
         static int Hash(string s) { int h = 17; foreach (char c in s) h = h * 31 + c; return h; }
         public void Play(string stateName) => Play(stateName, -1, 0);
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; hash = Hash(stateName); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { if (stateNameHash != hash) state = null; hash = stateNameHash; }
-        public void SetTrigger(string name) => trigger = name;
+        public void SetTrigger(string name) { }
         public void SetFloat(string name, float value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { fullPathHash = hash };
     }
@@ -69,10 +69,9 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
         internal virtual Vector2 Size => Vector2.zero;
         // Axis-aligned around the transform's position; 2D, so no depth.
-        public Bounds bounds => new Bounds(transform.position + (Vector3)offset, Size);
+        public Bounds bounds => new Bounds(transform.position, Size);
     }
     public class BoxCollider2D : Collider2D
     {
@@ -82,10 +81,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public bool playOnAwake = true;
-        // Set to play on awake, the clip plays while the source is enabled (nothing ends here).
-        public bool isPlaying => clip != null && playOnAwake && isActiveAndEnabled;
         public AudioClip lastPlayed; // what played last
         public void PlayOneShot(AudioClip clip, float volumeScale) => lastPlayed = clip;
     }

@@ -32,17 +32,30 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject g in all) { g.destroyed = true; foreach (Component c in g.comps) c.destroyed = true; }
-            all.Clear(); running.Clear(); timers.Clear(); doomed.Clear();
+            foreach (GameObject g in all)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.comps) c.destroyed = true;
+            }
+            all.Clear();
+            running.Clear();
+            timers.Clear();
+            doomed.Clear();
             while (posted.TryDequeue(out _)) { }
-            next = -1; nextOp = null; building = false; frame = 0; now = 0; Time.timeScale = 1; ActiveSceneIndex = -1;
+            next = -1;
+            nextOp = null;
+            building = false;
+            frame = 0;
+            now = 0;
+            Time.timeScale = 1;
+            ActiveSceneIndex = -1;
             Input.Reset();
             PlayerPrefs.Drop();
         }
 
         public static void LoadFirstScene(int index) => Load(index);
         public static void Post(Action a) => posted.Enqueue(a);
-        public static IEnumerable<GameObject> RootObjects() => Live().Where(g => g.transform.p == null).ToList();
+        public static IEnumerable<GameObject> RootObjects() => Live().Where(g => g.transform.parentTransform == null).ToList();
         public static GameObject AsPrefab(GameObject go)
         {
             foreach (GameObject g in Tree(go)) g.prefab = true;
@@ -77,13 +90,28 @@ namespace UnityEngine
                 else Call(t.m, mi);
             }
             Send(ms, Msg.LateUpdate);
-            while (doomed.Count > 0) { Object[] d = doomed.ToArray(); doomed.Clear(); foreach (Object o in d) Kill(o); }
+            while (doomed.Count > 0)
+            {
+                Object[] d = doomed.ToArray();
+                doomed.Clear();
+                foreach (Object o in d) Kill(o);
+            }
             Tidy();
             PlayerPrefs.Flush();
             if (next >= 0) Load(next);
         }
 
-        static void Safe(Action a) { try { a(); } catch (Exception x) { Debug.LogException(x); } }
+        static void Safe(Action a)
+        {
+            try
+            {
+                a();
+            }
+            catch (Exception x)
+            {
+                Debug.LogException(x);
+            }
+        }
         // Started components only: those added later this frame wait for their Start next frame.
         static void Send(List<MonoBehaviour> ms, Msg message) { foreach (MonoBehaviour m in ms) if (m.started && m.live) Message(m, message); }
         static void Resume()
@@ -102,7 +130,7 @@ namespace UnityEngine
         internal static List<GameObject> Tree(GameObject g, List<GameObject> l = null)
         {
             (l ??= new List<GameObject>()).Add(g);
-            foreach (Transform k in g.transform.kids) Tree(k.gameObject, l);
+            foreach (Transform k in g.transform.children) Tree(k.gameObject, l);
             return l;
         }
 
@@ -127,7 +155,11 @@ namespace UnityEngine
         {
             if (m == null) return null;
             try { return m.Invoke(o, args); }
-            catch (TargetInvocationException x) { Debug.LogException(x.InnerException); return null; }
+            catch (TargetInvocationException x)
+            {
+                Debug.LogException(x.InnerException);
+                return null;
+            }
         }
 
         // Awake once the object is active; OnEnable/OnDisable as enabled-and-active changes. Held while a
@@ -135,9 +167,17 @@ namespace UnityEngine
         internal static void Refresh(Component c)
         {
             if (building || !(c is MonoBehaviour m) || m.destroyed) return;
-            if (!m.awoken && m.gameObject.activeInHierarchy) { m.awoken = true; Message(m, Msg.Awake); }
+            if (!m.awoken && m.gameObject.activeInHierarchy)
+            {
+                m.awoken = true;
+                Message(m, Msg.Awake);
+            }
             bool want = m.awoken && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy;
-            if (want != m.live) { m.live = want; Message(m, want ? Msg.OnEnable : Msg.OnDisable); }
+            if (want != m.live)
+            {
+                m.live = want;
+                Message(m, want ? Msg.OnEnable : Msg.OnDisable);
+            }
             if (!m.gameObject.activeInHierarchy) m.StopAllCoroutines();
         }
         internal static void RefreshTree(GameObject g) { foreach (GameObject x in Tree(g)) foreach (Component c in x.comps.ToArray()) Refresh(c); }
@@ -164,29 +204,49 @@ namespace UnityEngine
             List<GameObject> tree = o is GameObject g ? Tree(g) : new List<GameObject>();
             List<Component> cs = o is Component one ? new List<Component> { one } : tree.SelectMany(x => x.comps).ToList();
             foreach (Component c in cs)
-                if (c is MonoBehaviour m && m.live) { m.live = false; Message(m, Msg.OnDisable); }
+                if (c is MonoBehaviour m && m.live)
+                {
+                    m.live = false;
+                    Message(m, Msg.OnDisable);
+                }
             foreach (Component c in cs)
                 if (c is MonoBehaviour m && m.awoken) Message(m, Msg.OnDestroy);
             if (o is Component k) k.go.comps.Remove(k);
-            if (o is GameObject r) r.transform.p?.kids.Remove(r.transform);
+            if (o is GameObject r) r.transform.parentTransform?.children.Remove(r.transform);
             foreach (GameObject x in tree) x.destroyed = true;
             foreach (Component c in cs) c.destroyed = true;
             o.destroyed = true;
         }
 
-        internal static void Queue(int index, AsyncOperation op) { next = index; nextOp = op; }
+        internal static void Queue(int index, AsyncOperation op)
+        {
+            next = index;
+            nextOp = op;
+        }
         static void Load(int index)
         {
             AsyncOperation op = nextOp;
-            next = -1; nextOp = null;
+            next = -1;
+            nextOp = null;
             foreach (GameObject g in RootObjects()) if (!g.keep) Kill(g);
             Tidy();
             ActiveSceneIndex = index;
             building = true;
-            try { Scenes[index](); } finally { building = false; }
+            try
+            {
+                Scenes[index]();
+            }
+            finally
+            {
+                building = false;
+            }
             foreach (GameObject g in all.ToArray())
                 if (!g.destroyed && g.activeInHierarchy) foreach (Component c in g.comps.ToArray()) Refresh(c);
-            if (op != null) { op.progress = 1; op.isDone = true; }
+            if (op != null)
+            {
+                op.progress = 1;
+                op.isDone = true;
+            }
             SceneLoaded?.Invoke(index);
         }
     }

@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed partial class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> comps = new List<Component>();
-        internal bool act = true, prefab, keep;
+        internal bool selfActive = true, prefab, keep;
 
         public GameObject(string name) : this(name, false) => comps.Add(new Transform { go = this });
         internal GameObject(string name, bool bare) { this.name = name; Engine.all.Add(this); }
@@ -17,13 +17,12 @@ namespace UnityEngine
         public Transform transform => (Transform)comps[0];
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
-        public bool activeSelf => act;
+        public bool activeSelf => selfActive;
         // Active with all its parents (prefabs count too, as Unity's GetComponentInChildren sees them).
-        internal bool Chain => act && (transform.p == null || transform.p.gameObject.Chain);
+        internal bool Chain => selfActive && (transform.parentTransform == null || transform.parentTransform.gameObject.Chain);
         public bool activeInHierarchy => !prefab && Chain;
-        public void SetActive(bool value) { if (act == value) return; act = value; Engine.RefreshTree(this); }
+        public void SetActive(bool value) { if (selfActive == value) return; selfActive = value; Engine.RefreshTree(this); }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -48,13 +47,12 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (Component c in comps) if (c is T t) return t; return default; }
-        public T GetComponentInChildren<T>() => In<T>(false).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => In<T>(includeInactive).ToArray();
-        IEnumerable<T> In<T>(bool inactive)
+        public T GetComponentInChildren<T>() => ComponentsInChildren<T>().FirstOrDefault();
+        IEnumerable<T> ComponentsInChildren<T>()
         {
-            if (!inactive && !Chain) yield break;
+            if (!Chain) yield break;
             foreach (Component c in comps.ToArray()) if (c is T t) yield return t;
-            foreach (Transform k in transform.kids.ToArray()) foreach (T t in k.gameObject.In<T>(inactive)) yield return t;
+            foreach (Transform k in transform.children.ToArray()) foreach (T t in k.gameObject.ComponentsInChildren<T>()) yield return t;
         }
 
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);

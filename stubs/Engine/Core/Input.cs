@@ -22,7 +22,9 @@ namespace UnityEngine
 
         public static void SetPointer(bool pressed, Vector2 screenPosition, GameObject over)
         {
-            down = pressed; pos = screenPosition; Input.over = over;
+            down = pressed;
+            pos = screenPosition;
+            Input.over = over;
         }
 
         public static int touchCount { get; private set; }
@@ -32,7 +34,14 @@ namespace UnityEngine
 
         internal static bool Over => over != null && over.activeInHierarchy;
 
-        internal static void Reset() { down = was = false; pos = last = Vector2.zero; over = press = null; touch = default; touchCount = 0; }
+        internal static void Reset()
+        {
+            down = was = false;
+            pos = last = Vector2.zero;
+            over = press = null;
+            touch = default;
+            touchCount = 0;
+        }
 
         // Once a frame, before any Update: the touch's phase, then OnPointerDown/OnPointerUp.
         internal static void Tick()
@@ -42,23 +51,34 @@ namespace UnityEngine
             touch.phase = !was ? TouchPhase.Began : !down ? TouchPhase.Ended
                 : pos.x != last.x || pos.y != last.y ? TouchPhase.Moved : TouchPhase.Stationary;
             bool began = down && !was, ended = was && !down;
-            was = down; last = pos;
+            was = down;
+            last = pos;
             var data = new PointerEventData(null);
             if (began)
             {
                 press = null;
                 for (Transform t = Over ? over.transform : null; t != null && press == null; t = t.parent)
-                    foreach (Component c in t.gameObject.comps) if (c is IPointerDownHandler && Ok(c)) press = t.gameObject;
-                if (press != null) foreach (Component c in press.comps.ToArray()) if (c is IPointerDownHandler h && Ok(c)) Safe(() => h.OnPointerDown(data));
+                    foreach (Component c in t.gameObject.comps) if (c is IPointerDownHandler && CanReceive(c)) press = t.gameObject;
+                if (press != null) foreach (Component c in press.comps.ToArray()) if (c is IPointerDownHandler h && CanReceive(c)) Safe(() => h.OnPointerDown(data));
             }
             else if (ended && press != null)
             {
-                foreach (Component c in press.comps.ToArray()) if (c is IPointerUpHandler h && Ok(c)) Safe(() => h.OnPointerUp(data));
+                foreach (Component c in press.comps.ToArray()) if (c is IPointerUpHandler h && CanReceive(c)) Safe(() => h.OnPointerUp(data));
                 press = null;
             }
         }
-        static bool Ok(Component c) => !c.destroyed && (c is Behaviour b ? b.isActiveAndEnabled : c.gameObject.activeInHierarchy);
-        static void Safe(System.Action a) { try { a(); } catch (System.Exception x) { Debug.LogException(x); } }
+        static bool CanReceive(Component c) => !c.destroyed && (c is Behaviour b ? b.isActiveAndEnabled : c.gameObject.activeInHierarchy);
+        static void Safe(System.Action a)
+        {
+            try
+            {
+                a();
+            }
+            catch (System.Exception x)
+            {
+                Debug.LogException(x);
+            }
+        }
     }
 }
 

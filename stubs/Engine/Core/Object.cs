@@ -13,12 +13,12 @@ namespace UnityEngine
         static int ids;
         [NonSerialized] internal int id = ++ids;
         [NonSerialized] internal bool destroyed;
-        string nm;
+        string objectName;
 
         public string name
         {
-            get => this is Component c ? c.gameObject.name : nm;
-            set { if (this is Component c) c.gameObject.name = value; else nm = value; }
+            get => this is Component c ? c.gameObject.name : objectName;
+            set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
         }
 
         public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -47,7 +47,11 @@ namespace UnityEngine
                         foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                             if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Map(f.GetValue(c), map, out object v)) f.SetValue(kv.Value, v);
             Transform tr = root.transform;
-            if (place) { tr.localPosition = position; tr.rotation = rotation; }
+            if (place)
+            {
+                tr.localPosition = position;
+                tr.rotation = rotation;
+            }
             else tr.localPosition = src.transform.position;
             Engine.RefreshTree(root);
             return (T)map[original];
@@ -55,17 +59,20 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject g, Dictionary<Object, Object> map)
         {
-            var n = new GameObject(g.name, false) { tag = g.tag, layer = g.layer, act = g.act };
+            var n = new GameObject(g.name, false) { tag = g.tag, selfActive = g.selfActive };
             map[g] = n;
             foreach (Component c in g.comps)
             {
                 var k = (Component)Activator.CreateInstance(c.GetType(), true);
-                k.go = n; n.comps.Add(k); map[c] = k;
+                k.go = n;
+                n.comps.Add(k);
+                map[c] = k;
             }
-            foreach (Transform ch in g.transform.kids)
+            foreach (Transform ch in g.transform.children)
             {
                 Transform k = Clone(ch.gameObject, map).transform;
-                k.p = n.transform; n.transform.kids.Add(k);
+                k.parentTransform = n.transform;
+                n.transform.children.Add(k);
             }
             return n;
         }
@@ -76,15 +83,19 @@ namespace UnityEngine
             switch (v)
             {
                 case null: case string _: return true;
-                case Object o: r = map.TryGetValue(o, out Object m) ? m : o; return true;
+                case Object o:
+                    r = map.TryGetValue(o, out Object m) ? m : o;
+                    return true;
                 case Array a when a.Rank == 1:
                     Array b = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) if (Map(a.GetValue(i), map, out object e)) b.SetValue(e, i);
-                    r = b; return true;
+                    r = b;
+                    return true;
                 case IList l when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
                     var n = (IList)Activator.CreateInstance(v.GetType());
                     foreach (object e in l) n.Add(Map(e, map, out object x) ? x : null);
-                    r = n; return true;
+                    r = n;
+                    return true;
                 default: return v.GetType().IsValueType;
             }
         }
@@ -93,7 +104,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => (target as GameObject ?? ((Component)target).gameObject).keep = true;
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object =>
+        internal static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.comps.Prepend<Object>(g)).OfType<T>().ToArray();
     }
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
     // by Save and at the end of any frame that changed it (Unity writes them when the player quits).
     public static class PlayerPrefs
     {
-        static SortedDictionary<string, object> d;
+        static SortedDictionary<string, object> entries;
         static string file;
         static bool dirty;
 
@@ -24,35 +24,35 @@ namespace UnityEngine
                 return string.IsNullOrEmpty(dir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "cafe-game") : dir;
             }
         }
-        static SortedDictionary<string, object> D
+        static SortedDictionary<string, object> Entries
         {
             get
             {
-                if (d != null) return d;
+                if (entries != null) return entries;
                 file = Path.Combine(Folder, "prefs.json");
-                d = new SortedDictionary<string, object>(StringComparer.Ordinal);
+                entries = new SortedDictionary<string, object>(StringComparer.Ordinal);
                 if (File.Exists(file))
                     foreach (JProperty p in JObject.Parse(File.ReadAllText(file)).Properties())
-                        d[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
-                return d;
+                        entries[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+                return entries;
             }
         }
-        static void Set(string key, object value) { D[key] = value; dirty = true; }
+        static void Set(string key, object value) { Entries[key] = value; dirty = true; }
 
-        public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key, int defaultValue = 0) => Entries.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Entries.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static void DeleteAll() { D.Clear(); dirty = true; }
-        public static void Save()
+        public static void DeleteAll() { Entries.Clear(); dirty = true; }
+        internal static void Save()
         {
-            if (d == null) return;
+            if (entries == null) return;
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, JsonConvert.SerializeObject(d, Formatting.Indented));
+            File.WriteAllText(file, JsonConvert.SerializeObject(entries, Formatting.Indented));
             dirty = false;
         }
         internal static void Flush() { if (dirty) Save(); }
-        internal static void Drop() { d = null; dirty = false; }
+        internal static void Drop() { entries = null; dirty = false; }
     }
 
     public static partial class Debug

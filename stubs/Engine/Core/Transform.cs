@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public partial class Transform : Component, IEnumerable
     {
-        [NonSerialized] internal Transform p;
-        [NonSerialized] internal List<Transform> kids = new List<Transform>();
+        [NonSerialized] internal Transform parentTransform;
+        [NonSerialized] internal List<Transform> children = new List<Transform>();
         internal Transform() { }
 
         public Vector3 localPosition { get; set; }
@@ -17,8 +17,8 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Vector3 position
         {
-            get => p == null ? localPosition : p.position + localPosition;
-            set => localPosition = p == null ? value : value - p.position;
+            get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
+            set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
         public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { set => eulerAngles = value; }
@@ -29,42 +29,42 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg);
         }
 
-        public Transform parent => p;
+        public Transform parent => parentTransform;
         public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (ReferenceEquals(parent, p)) return;
+            if (ReferenceEquals(parent, parentTransform)) return;
             Vector3 w = position;
-            p?.kids.Remove(this);
-            p = parent;
-            parent?.kids.Add(this);
+            parentTransform?.children.Remove(this);
+            parentTransform = parent;
+            parent?.children.Add(this);
             if (worldPositionStays) position = w;
             Engine.RefreshTree(gameObject);
         }
 
-        public int childCount => kids.Count;
-        public Transform GetChild(int index) => kids[index];
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
         public Transform Find(string n)
         {
             Transform t = this;
-            foreach (string s in n.Split('/')) if ((t = t.kids.Find(k => k.name == s)) == null) break;
+            foreach (string s in n.Split('/')) if ((t = t.children.Find(k => k.name == s)) == null) break;
             return t;
         }
         public Transform FindChild(string n) => Find(n);
-        public int GetSiblingIndex() => p == null ? 0 : p.kids.IndexOf(this);
+        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
-            if (p == null) return;
-            p.kids.Remove(this);
-            p.kids.Insert(Math.Clamp(index, 0, p.kids.Count), this);
+            if (parentTransform == null) return;
+            parentTransform.children.Remove(this);
+            parentTransform.children.Insert(Math.Clamp(index, 0, parentTransform.children.Count), this);
         }
-        public IEnumerator GetEnumerator() { for (int i = 0; i < kids.Count; i++) yield return kids[i]; }
+        public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
         internal void Take(Transform o)
         {
-            p = o.p; kids = o.kids; localPosition = o.localPosition; localScale = o.localScale; rotation = o.rotation;
-            if (p != null) p.kids[p.kids.IndexOf(o)] = this;
-            foreach (Transform k in kids) k.p = this;
+            parentTransform = o.parentTransform; children = o.children; localPosition = o.localPosition; localScale = o.localScale; rotation = o.rotation;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(o)] = this;
+            foreach (Transform k in children) k.parentTransform = this;
             o.destroyed = true;
         }
     }
