@@ -34,14 +34,12 @@ namespace Host
 		static C UIButton<C>(string n, Transform p, bool a = true) where C : ButtonController
 		{
 			C c = Make.Button<C>(n, p, a);
-			c.gameObject.AddComponent<RectTransform>();
 			c._buttonSound = n.StartsWith("Close") ? ButtonController.ButtonSoundType.close : ButtonController.ButtonSoundType.open;
 			return c;
 		}
-		static Button Btn(string n, Transform p, bool a = true) { Button b = UIComp<Button>(n, p, a); b.gameObject.AddComponent<Image>(); return b; }
 		static void Close(string n, GameObject panel) => UIButton<EasyCloseButtonController>(n, panel.transform).panelToClose = panel;
 
-		// Gives every unset public field holding a Text, Image, slider, scrollbar, button, anchor or
+		// Gives every unset public field holding a Text, Image, slider, scrollbar, anchor or
 		// panel a blank object named after it, under p (a GameObject carries a Text when texts is set).
 		// With labels, each text sits under a label made from its field's name, so a report reads.
 		static void Fill(Component c, Transform p, bool texts = false, bool labels = false)
@@ -57,7 +55,6 @@ namespace Host
 					: t == typeof(Image) ? UIComp<Image>(f.Name, p)
 					: t == typeof(Slider) ? UIComp<Slider>(f.Name, p)
 					: t == typeof(Scrollbar) ? UIComp<Scrollbar>(f.Name, p)
-					: t == typeof(Button) ? Btn(f.Name, p)
 					: t == typeof(Transform) || t == typeof(RectTransform) ? RectAt(f.Name, p)
 					: (object)null;
 				if (v is Text x && t == typeof(GameObject)) v = x.gameObject;
@@ -69,7 +66,7 @@ namespace Host
 		{
 			GameObject cam = Make.Obj("Main Camera");
 			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>().orthographicSize = 5;
+			cam.AddComponent<Camera>();
 			cam.AddComponent<CameraHandler>();
 			cam.transform.position = new Vector3(0, 0, -10);
 			GameObject events = Make.Obj("EventSystem");
@@ -106,9 +103,8 @@ namespace Host
 			input.enableBounds = true;
 
 			GameObject canvas = UIObject("Canvas", null);
-			tb.MAIN_CANVAS = canvas.AddComponent<Canvas>();
+			canvas.AddComponent<Canvas>();
 			canvas.AddComponent<GraphicRaycaster>();
-			canvas.AddComponent<CanvasScaler>();
 			ui = canvas.transform;
 			spare = UIObject("Unused", ui, false).transform;
 
@@ -124,7 +120,6 @@ namespace Host
 			info.yearIndicator2 = UIObject("Q2", info.TURN_MAIN.transform, false);
 			info.yearIndicator3 = UIObject("Q3", info.TURN_MAIN.transform, false);
 			info.yearIndicator4 = UIObject("Q4", info.TURN_MAIN.transform, false);
-			info.yearIndicatorShadow = UIObject("yearIndicatorShadow", info.TURN_MAIN.transform);
 			info.CASH_PANEL_MAIN = UIObject("CASH_PANEL_MAIN", info.transform);
 			// The money text starts at the manager's placeholder amount, so it always parses.
 			info.cashAmtText = info.moneyObj = UITextObject("Cash", info.CASH_PANEL_MAIN.transform);
@@ -133,7 +128,6 @@ namespace Host
 			UIButton<SummaryButtonController>("QuarterSummaryButton", info.CASH_PANEL_MAIN.transform);
 			mpm.actionBtn = UIButton<ActionButtonController>("ActionBtn", ui).gameObject;
 			mpm.actionBtn.AddComponent<Animator>();
-			mpm.executeBtn = UIButton<ExecuteButtonController>("ExecuteButton", ui, false).gameObject;
 			// The info button opens the detail pages; the tutorial knows it as SummaryBtn.
 			mpm.summaryBtn = UIButton<DetailsButtonController>("SummaryBtn", ui).gameObject;
 			mpm.summaryBtn.AddComponent<Animator>();

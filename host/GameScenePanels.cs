@@ -49,7 +49,6 @@ namespace Host
 			am.MAIN_CARD_PREFAB = Prefab(card.gameObject);
 			ActionTitleObj title = UIComp<ActionTitleObj>("ActionTitle", null);
 			title.ACTION_TITLE_TEXT = UITextObject("Title", title.transform);
-			title.ACTION_INFO_BTN = UIObject("ACTION_INFO_BTN", title.transform);
 			am.ACTION_TITLE_PREFAB = Prefab(title.gameObject);
 			ActionCostsObj costs = UIComp<ActionCostsObj>("ActionCosts", null);
 			costs.ACTION_COSTS_TEXT = UITextObject("Cost", costs.transform);
@@ -98,7 +97,6 @@ namespace Host
 			DetailPanelObj page = ms.gameObject.AddComponent<DetailPanelObj>();
 			page.stage1 = page.stage2 = true;
 			tb.MARKET_SHARE_PANEL_MANAGER = ms;
-			mpm.marketSharePanel = ms.gameObject;
 			ms.HEADER_TEXT = UITextObject("HEADER_TEXT", ms.transform);
 			PieChartPanelManager pie = UIComp<PieChartPanelManager>("PieChartPanelManager", ui);
 			pie.marketSharePieParent = UIObject("Pies", ms.transform);
@@ -124,8 +122,6 @@ namespace Host
 			ChangeDetailCatButtonController fwd = UIButton<ChangeDetailCatButtonController>("FwdBtn", dp.transform), back = UIButton<ChangeDetailCatButtonController>("BackBtn", dp.transform);
 			fwd.fwd = 1;
 			back.fwd = -1;
-			dp.fwdChangeCategoryBtn = fwd.gameObject;
-			dp.backChangeCategoryBtn = back.gameObject;
 			UIButton<BackButtonController>("CloseDetailsButton", box.transform);
 		}
 
@@ -261,7 +257,6 @@ namespace Host
 			dm.BOARD_BOX = UIObject("BoardBox", m, false);
 			BoardBoxObj board = dm.BOARD_BOX.AddComponent<BoardBoxObj>();
 			tb.BOARD_BOX_OBJ = board;
-			board.BOARD_BOX_CONTAINER = dm.BOARD_BOX;
 			board.BOARD_HEADER_TEXT = UIText("BoardHeader", dm.BOARD_BOX.transform);
 			dm.BOARD_TEXT = UIText("BoardText", dm.BOARD_BOX.transform);
 			dm.CLOSE_EVERYTHING_BUTTON = UIButton<CloseAllDialougueButtonController>("CloseAllDialougueButton", m, false).gameObject;
@@ -270,7 +265,6 @@ namespace Host
 			// pictures, one child per dialogue id, M0002 takes a copy of the market share page.
 			dm.LESSON_MAIN_OBJ = UIObject("LessonBox", ui, false);
 			Transform l = dm.LESSON_MAIN_OBJ.transform;
-			dm.lessonBox = UIObject("lessonBox", l);
 			dm.LESSON_BOX_HEADER_TITLE_TEXT_OBJ = UITextObject("LessonHeader", l);
 			dm.lessonText = UITextObject("LessonText", l);
 			dm.lessonBtnText = UITextObject("LessonButtonText", UIButton<LessonButtonController>("LessonButton", l).transform);
@@ -324,9 +318,7 @@ namespace Host
 			h._titleHeader = UIText("Title", h.transform);
 			h.LINEPARENT = RectAt("Chart", h.transform);
 			h.LINEPARENT.sizeDelta = new Vector2(800, 300);
-			h.GRIDTRANSFORM = RectAt("Grid", h.transform);
 			HistDataDotButtonController dot = UIButton<HistDataDotButtonController>("HistDataDot", null);
-			dot.gameObject.AddComponent<HistDataDotObj>();
 			h.POINT_IMG_PREFAB = Prefab(dot.gameObject);
 			h.LINE_IMG_PREFAB = Prefab(UIComp<Image>("Line", null).gameObject);
 			h.DATA_INFO_BUBBLE_PREFAB = UIObject("DataInfoBubble", h.transform, false);
@@ -397,7 +389,6 @@ namespace Host
 
 			ResearchCounterHandler rc = UIComp<ResearchCounterHandler>("ResearchCounter", ui, false);
 			tb.RESEARCH_COUNTER_HANDLER = rc;
-			mpm.researchCounter = rc.gameObject;
 			rc.RESEARCH_ELEMENT_PARENT = UIObject("Turns", rc.transform);
 			rc.RESEARCH_START_PREFAB = Pip("ResearchStart");
 			rc.RESEARCH_ELEMENT_PREFAB = Pip("ResearchTurn");
@@ -409,9 +400,9 @@ namespace Host
 			Transform w = wl.transform;
 			wl.WIN_GAME_PANEL = UIObject("WinGamePanel", w, false);
 			UIButton<WinGameContinueButtonController>("WinGameContinueButton", wl.WIN_GAME_PANEL.transform).winGamePanel = wl.WIN_GAME_PANEL;
-			mpm.loseGamePanel = wl.LOSE_GAME_PANEL = UIObject("LoseGamePanel", w, false);
-			UIButton<GameOverQuitButtonController>("GameOverQuitButton", wl.LOSE_GAME_PANEL.transform);
-			UIButton<GameOverTryAgainButtonController>("GameOverTryAgainButton", wl.LOSE_GAME_PANEL.transform);
+			mpm.loseGamePanel = UIObject("LoseGamePanel", w, false);
+			UIButton<GameOverQuitButtonController>("GameOverQuitButton", mpm.loseGamePanel.transform);
+			UIButton<GameOverTryAgainButtonController>("GameOverTryAgainButton", mpm.loseGamePanel.transform);
 			wl.WIN_GAME_PANEL_STAGE2 = UIObject("WinGamePanel2", w, false);
 			UIButton<WinGameContinueButtonController>("WinGameContinueButton2", wl.WIN_GAME_PANEL_STAGE2.transform).winGamePanel = wl.WIN_GAME_PANEL_STAGE2;
 			wl.LOSE_GAME_PANEL_STAGE2 = UIObject("LoseGamePanel2", w, false);
@@ -427,7 +418,6 @@ namespace Host
 			s.CATEGORY = UIText("Category", s.transform);
 			s.FIGURE = UIText("Figure", s.transform);
 			s.gameObject.AddComponent<Animator>();
-			s.gameObject.AddComponent<CanvasGroup>();
 			s.gameObject.AddComponent<SalesRowClipEnd>();
 			return Prefab(s.gameObject);
 		}
@@ -488,7 +478,6 @@ namespace Host
 			sm.musicScrollBar.value = 1;
 			sm.musicScrollBar.onValueChanged.AddListener(v => sm.changeMusicVol());
 			sm.canvas = ui.gameObject;
-			sm.blackTransBgs = new GameObject[0];
 			UIButton<ScreenShotButtonController>("ScreenShotButton", p);
 			UIButton<OpenUrlButtonController>("OpenUrlButton", p).URL = "https://game.learning-portal.example";
 
@@ -566,7 +555,7 @@ namespace Host
 			VBarObj vb = UIComp<VBarObj>("VBar", null);
 			Fill(vb, vb.transform);
 			ch.VBAR_PREFAB = ch.VBAR_PREFAB_INVERT = Prefab(vb.gameObject);
-			ch.BAR_TEXT = ch.LEGEND_TEXT = Prefab(UIComp<Text>("ChartText", null).gameObject);
+			ch.BAR_TEXT = Prefab(UIComp<Text>("ChartText", null).gameObject);
 			LegendObj lg = UIComp<LegendObj>("ChartLegend", null);
 			lg.gameObject.AddComponent<Image>();
 			Fill(lg, lg.transform);

@@ -99,8 +99,6 @@ namespace Host
 				cn.CAFE_NAME_BG = Make.Obj("NameBoard", cn.transform, false);
 				cn.CAFE_NAME_BG.AddComponent<Animator>();
 				cn.CAFE_NAME_TEXT_MESH = Make.Obj("Name", cn.CAFE_NAME_BG.transform).AddComponent<TextMesh>();
-				cn.UPWARD_GLOW = Make.Obj("UpwardGlow", cn.transform);
-				cn.cafeID = i;
 				stores.CAFE_NAME_OBJS[i] = cn;
 			}
 			stores.STAGE2_ADDITIONAL_STORES = new[] { WorldObject("Stage2Store1", town, -8, 0, false), WorldObject("Stage2Store2", town, 8, 0, false) };
@@ -142,7 +140,6 @@ namespace Host
 			dust.AddComponent<CharacterParticleChildSpriteSorter>();
 			cm.dustParticlesPrefab = Prefab(dust);
 			GameObject coin = Make.Obj("Coin");
-			coin.AddComponent<SpriteRenderer>();
 			coin.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
 			coin.AddComponent<CoinObj>();
 			coins.COIN_PREFAB = Prefab(coin);
@@ -162,20 +159,12 @@ namespace Host
 			cars.CAR_PARENT = WorldObject("Cars", town);
 			cars.carPoolSize = 6;
 			cars.CAR_PREFABS = new[] { Prefab(Walker<CarObj>("Car")) };
-			cars.STORE_LIST_OBJ = cm.STORE_LIST_OBJ;
 			RedLightTriggerManager lights = Make.Obj("RedLightTriggerManager").AddComponent<RedLightTriggerManager>();
 			lights.CIV_NODES_PARENT = civNodes.gameObject;
 			lights.CAR_NODES_PARENT = carNodes.gameObject;
 
 			// What the settings switch in the town.
-			settings.buildings = WorldObject("Buildings", town).transform;
-			settings.trees = WorldObject("Trees", town).transform;
-			settings.backgroundTownMap = WorldObject("Map", town).transform;
-			settings.farms = cm.FARM_LIST_OBJ[0].transform;
-			settings.researchFacilities = cm.RESEARCH_LIST_OBJ[0].transform;
-			settings.civilianGameObjects = settings.randomCivilianParent = cm.CIVILIAN_PARENT.transform;
-			settings.carGameObjects = cars.CAR_PARENT.transform;
-			settings.waterBody = WorldObject("Water", town).transform;
+			settings.randomCivilianParent = cm.CIVILIAN_PARENT.transform;
 			settings.buildingColliders = WorldObject("BuildingColliders", town);
 			settings.buildingShadows = WorldObject("BuildingShadows", town);
 			settings.treeShadows = WorldObject("TreeShadows", town);

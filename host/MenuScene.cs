@@ -29,9 +29,6 @@ namespace Host
 			option.NO_CONNECTION_NOTE_BOX = Engine.AsPrefab(note);
 
 			LogInManager login = Make.Comp<LogInManager>("LogInManager");
-			GameObject title = Make.Obj("PATH_TO_MONOPOLY_TITLE_TEXT", canvas);
-			main.PATH_TO_MONOPOLY_TITLE_TEXT = title;
-			login.TITLE_TEXT_ANIMATOR = title.AddComponent<Animator>();
 
 			// Login interface, all of it hidden by a guest sign-in or the bypass.
 			Transform panel = Make.Obj("LoginPanel", canvas).transform;
@@ -66,9 +63,8 @@ namespace Host
 			GameObject startGame = Make.Obj("START_GAME_BTN", canvas, false);
 			login.START_GAME_BTN = startGame;
 			StartGameButtonController start = Make.Button<StartGameButtonController>("StartButton", startGame.transform);
-			start.selectStageObj = Make.Obj("StageSelect", startGame.transform);
-			Make.Button<StageSelectButtonController>("Stage1Button", start.selectStageObj.transform).stage = 1;
-			Make.Button<StageSelectButtonController>("Stage2Button", start.selectStageObj.transform).stage = 2;
+			Make.Button<StageSelectButtonController>("Stage1Button", startGame.transform).stage = 1;
+			Make.Button<StageSelectButtonController>("Stage2Button", startGame.transform).stage = 2;
 			start._loadingSplash = Make.Obj("LoadingSplash", canvas, false);
 
 			// Terms: the tick and the confirm button start in step (tick hidden, confirm not pressable).

@@ -89,7 +89,6 @@ namespace UnityEngine
                 if (mi == null) Debug.LogError("Trying to Invoke method: " + t.m.GetType().Name + "." + t.n + " couldn't be called.");
                 else Call(t.m, mi);
             }
-            Send(ms, Msg.LateUpdate);
             while (doomed.Count > 0)
             {
                 Object[] d = doomed.ToArray();
@@ -142,7 +141,7 @@ namespace UnityEngine
                     .FirstOrDefault(x => x.Name == n && x.GetParameters().Length == argc);
             return methods[(t, n, argc)] = m;
         }
-        internal enum Msg { Awake, OnEnable, OnDisable, Start, Update, LateUpdate, OnDestroy }
+        internal enum Msg { Awake, OnEnable, OnDisable, Start, Update, OnDestroy }
         static readonly Dictionary<Type, MethodInfo[]> messages = new Dictionary<Type, MethodInfo[]>();
         static object Message(MonoBehaviour m, Msg i)
         {

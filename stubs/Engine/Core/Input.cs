@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended }
+    public enum TouchPhase { Began, Moved, Ended }
     public enum KeyCode { UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public struct Touch
@@ -16,7 +16,7 @@ namespace UnityEngine
     public static partial class Input
     {
         static bool down, was;
-        static Vector2 pos, last;
+        static Vector2 pos;
         static GameObject over, press;
         static Touch touch;
 
@@ -37,7 +37,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             down = was = false;
-            pos = last = Vector2.zero;
+            pos = Vector2.zero;
             over = press = null;
             touch = default;
             touchCount = 0;
@@ -48,12 +48,10 @@ namespace UnityEngine
         {
             touchCount = down || was ? 1 : 0;
             touch.position = pos;
-            touch.phase = !was ? TouchPhase.Began : !down ? TouchPhase.Ended
-                : pos.x != last.x || pos.y != last.y ? TouchPhase.Moved : TouchPhase.Stationary;
+            touch.phase = !was ? TouchPhase.Began : !down ? TouchPhase.Ended : TouchPhase.Moved;
             bool began = down && !was, ended = was && !down;
             was = down;
-            last = pos;
-            var data = new PointerEventData(null);
+            var data = new PointerEventData();
             if (began)
             {
                 press = null;
@@ -87,10 +85,7 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
 
-    public class PointerEventData
-    {
-        public PointerEventData(EventSystem eventSystem) { }
-    }
+    public class PointerEventData { }
 
     public class EventSystem : UIBehaviour
     {

@@ -33,7 +33,7 @@ namespace UnityEngine
                 entries = new SortedDictionary<string, object>(StringComparer.Ordinal);
                 if (File.Exists(file))
                     foreach (JProperty p in JObject.Parse(File.ReadAllText(file)).Properties())
-                        entries[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+                        entries[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : (object)(string)p.Value;
                 return entries;
             }
         }
