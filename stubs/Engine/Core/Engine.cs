@@ -20,7 +20,12 @@ namespace UnityEngine
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal static readonly List<Coroutine> running = new List<Coroutine>();
         internal static readonly List<Timer> timers = new List<Timer>();
-        internal class Timer { internal MonoBehaviour m; internal string n; internal double due; }
+        internal class Timer
+        {
+            internal MonoBehaviour m;
+            internal string n;
+            internal double due;
+        }
         internal static int frame;
         internal static double now;
         static bool building;
