@@ -10,6 +10,14 @@ namespace Game.Tests
 	{
 		static SimVar Sim { get { return SimManager.selfRef.var; } }
 
+		// Into the game as a guest, the boards closed, the cafe left unnamed, up to the tutorial's first step.
+		static void UpToTheTutorial()
+		{
+			Play.IntoGame();
+			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "click InputPanelButton",
+				"wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton");
+		}
+
 		[Fact]
 		public void OpeningBoardsCloseIntoTheCafeNameBox()
 		{
@@ -45,9 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void TutorialStepsAdvanceOnTheirButtons()
 		{
-			Play.IntoGame();
-			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "click InputPanelButton",
-				"wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton");
+			UpToTheTutorial();
 			Assert.Contains("Tap the Action button to see the cards you can play.", Play.Lines("wait 2", "show"));
 			Assert.Contains("Tap the Info button", Play.Lines("click ActionBtn", "click CloseActionPanelButton", "wait 1", "show"));
 			Assert.Contains("Use the arrows to page through the details.", Play.Lines("click SummaryBtn", "wait 1", "show"));
@@ -213,9 +219,8 @@ namespace Game.Tests
 		[Fact]
 		public void TurningTheTutorialOffInSettingsStopsTheStepsToCome()
 		{
-			Play.IntoGame();
-			Play.Lines("wait 2", "click CloseAllDialougueButton", "wait 1", "click InputPanelButton", "wait 2", "click InputPanelButton",
-				"wait 4", "click CloseAllDialougueButton", "wait 3", "click CloseAllDialougueButton", "wait 2");
+			UpToTheTutorial();
+			Play.Lines("wait 2");
 			Assert.Contains("Tutorial assistant is now out of job :(", Play.Lines("click SettingsButton", "click TutorialModeCheckbox", "click SettingsButton", "show"));
 			string next = Play.Lines("click ActionBtn", "click CloseActionPanelButton", "wait 3", "show");
 			Assert.DoesNotContain("Tap the Info button", next);
