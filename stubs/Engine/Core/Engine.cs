@@ -105,7 +105,7 @@ namespace UnityEngine
             if (next >= 0) Load(next);
         }
 
-        static void Safe(Action a)
+        internal static void Safe(Action a)
         {
             try
             {

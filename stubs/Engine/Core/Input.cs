@@ -57,26 +57,15 @@ namespace UnityEngine
                 press = null;
                 for (Transform t = Over ? over.transform : null; t != null && press == null; t = t.parent)
                     foreach (Component c in t.gameObject.comps) if (c is IPointerDownHandler && CanReceive(c)) press = t.gameObject;
-                if (press != null) foreach (Component c in press.comps.ToArray()) if (c is IPointerDownHandler h && CanReceive(c)) Safe(() => h.OnPointerDown(data));
+                if (press != null) foreach (Component c in press.comps.ToArray()) if (c is IPointerDownHandler h && CanReceive(c)) Engine.Safe(() => h.OnPointerDown(data));
             }
             else if (ended && press != null)
             {
-                foreach (Component c in press.comps.ToArray()) if (c is IPointerUpHandler h && CanReceive(c)) Safe(() => h.OnPointerUp(data));
+                foreach (Component c in press.comps.ToArray()) if (c is IPointerUpHandler h && CanReceive(c)) Engine.Safe(() => h.OnPointerUp(data));
                 press = null;
             }
         }
         static bool CanReceive(Component c) => !c.destroyed && (c is Behaviour b ? b.isActiveAndEnabled : c.gameObject.activeInHierarchy);
-        static void Safe(System.Action a)
-        {
-            try
-            {
-                a();
-            }
-            catch (System.Exception x)
-            {
-                Debug.LogException(x);
-            }
-        }
     }
 }
 
