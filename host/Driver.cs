@@ -49,7 +49,13 @@ namespace Host
 
 		static void Frames(int n, bool pressed, GameObject over)
 		{
-			Frames(n, pressed, over, over != null ? (Vector2)over.transform.position : new Vector2(Screen.width / 2, Screen.height / 2));
+			Frames(n, pressed, over, PointerAt(over));
+		}
+
+		// Over a button, its position; over nothing, the screen centre.
+		static Vector2 PointerAt(GameObject over)
+		{
+			return over != null ? (Vector2)over.transform.position : new Vector2(Screen.width / 2, Screen.height / 2);
 		}
 
 		static void Frames(int n, bool pressed, GameObject over, Vector2 pos)
@@ -147,7 +153,7 @@ namespace Host
 				if (button == null) return Say("nothing pressable named \"" + name + "\" here");
 				go = button.gameObject;
 			}
-			Vector2 from = go != null ? (Vector2)go.transform.position : new Vector2(Screen.width / 2, Screen.height / 2);
+			Vector2 from = PointerAt(go);
 			for (int i = 0; i <= 10; i++) Frames(1, true, go, from + new Vector2(dx, dy) * (i / 10f));
 			Frames(1, false, go, from + new Vector2(dx, dy));
 			Frames(2, false, null);
