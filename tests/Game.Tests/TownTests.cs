@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -9,13 +10,6 @@ namespace Game.Tests
 	// Screenshot, web page, panning and coin taps, the living town, music and sounds.
 	public class TownTests
 	{
-		// Where a world point is on the screen (1080 pixels high, the camera 10 units high).
-		static string Screen(Vector3 p)
-		{
-			Vector3 c = Camera.main.transform.position;
-			return FormattableString.Invariant($"{(p.x - c.x) * 108 + 960} {(p.y - c.y) * 108 + 540}");
-		}
-
 		[Fact]
 		public void ScreenShotButtonTakesAScreenshot()
 		{
@@ -47,7 +41,8 @@ namespace Game.Tests
 			GameObject coin = CoinManager.selfRef.getCoin(0);
 			Play.Lines("tap 100 1000", "wait 1.1");
 			Assert.Equal(coins, CoinManager.selfRef.getCoinCount());
-			Play.Lines("tap " + Screen(coin.transform.position), "wait 1.1");
+			// The first coin that show lists is the first the manager holds.
+			Play.Lines("tap " + Regex.Match(Play.Lines("show"), @"\(coin at (\d+ \d+)\)").Groups[1].Value, "wait 1.1");
 			Assert.Equal(coins - 1, CoinManager.selfRef.getCoinCount());
 			Assert.True(coin == null);
 
