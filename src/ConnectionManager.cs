@@ -178,9 +178,8 @@ public class ConnectionManager
 			text = data[Constants.keyToken].ToString();
 		}
 		OptionManager.setToken(text);
-		// This cast throws if the error key is absent, even though OnLogIn lets that case through
-		// as success.
-		bool flag = (bool)data[Constants.keyError];
+		// An absent error key counts as no error, as OnLogIn takes it.
+		bool flag = data[Constants.keyError] != null && (bool)data[Constants.keyError];
 		if (!flag)
 		{
 			if (data[Constants.keyStatus] != null)

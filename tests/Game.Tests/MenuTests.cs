@@ -65,6 +65,41 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ALogInAnswerWithNoErrorKeyIsTakenAsSuccess()
+		{
+			// A portal that leaves out "error", which the login's answer check lets through as no error.
+			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			free.Start();
+			string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+			free.Stop();
+			using (System.Net.HttpListener server = new System.Net.HttpListener())
+			{
+				server.Prefixes.Add(url);
+				server.Start();
+				server.BeginGetContext(r =>
+				{
+					System.Net.HttpListenerResponse res = server.EndGetContext(r).Response;
+					byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"status\": 1, \"message\": \"Welcome\", \"token\": \"t1\"}");
+					res.OutputStream.Write(body, 0, body.Length);
+					res.Close();
+				}, null);
+				Play.Fresh();
+				System.Environment.SetEnvironmentVariable("PORTAL_URL", url);
+				try
+				{
+					Play.Lines("wait 3");
+					string ok = Play.LogIn();
+					Assert.Contains("Success!", ok);
+					Assert.Contains("[TOSCheckbox]", ok);
+				}
+				finally
+				{
+					System.Environment.SetEnvironmentVariable("PORTAL_URL", null);
+				}
+			}
+		}
+
+		[Fact]
 		public void TermsConfirmOnlyAfterTickingThenTheStartButton()
 		{
 			Play.Fresh();
