@@ -188,12 +188,13 @@ namespace Analytics
 			
 			// Store action ID
 			obj._actionPerTurnLogId = new List <string> (_actionPerTurnLog);
-			// Convert action ID to action name and store in obj
+			// Convert each logged action ID to its action name and store in obj, index for index
+			foreach(string id in _actionPerTurnLog)
 			foreach(string key in ActionsManager.selfRef.var._allCardsList.Keys)
 			{
 				ActionPropertiesMonoB actionProp = ActionsManager.selfRef.var._allCardsList[key].GetComponent<ActionPropertiesMonoB>();
 				
-				if (_actionPerTurnLog.Contains(actionProp.actionId))
+				if (actionProp.actionId == id)
 				{
 					obj._actionPerTurnLogName.Add (actionProp.actionName);
 				}
@@ -276,9 +277,8 @@ namespace Analytics
 
             // Logging turn number when red flag was performed
             int turn = SimManager.selfRef.var._turnNum;
-            // The turn number is the key. A second red flag in the same turn makes Add throw
-            // ArgumentException.
-            _redFlagsTurnNum.Add(turn, actionId);
+            // The turn number is the key; a second red flag in the same turn takes its place.
+            _redFlagsTurnNum[turn] = actionId;
         }
 
         // Update Actions per Turn Tracker
