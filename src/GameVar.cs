@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public struct GameVar {
 	public long money, cashAtStartOfYear;
-	public int totalSupplyOutput, individualDemand, totalDemand, price;
+	public int individualSupplyOutput, totalSupplyOutput, individualDemand, totalDemand, price;
 	public int individualLabour, totalLabour, costPerLabour, individualMaxLabour, totalMaxLabour;
 	public int store, upkeepPerStore, consumerHappiness;
 	public int labourUpkeep, storeUpkeep, actionCosts, totalCosts, revenue, profit, turnNum;

@@ -142,9 +142,7 @@ public class SimManager : MonoBehaviour
         {
             var._previousData.money = var._money;
             var._previousData.cashAtStartOfYear = var._cashAtStartOfYear;
-            // This first statement assigns _individualSupplyOutput to itself, so the previous
-            // individual supply is not stored here.
-            var._individualSupplyOutput = var._individualSupplyOutput; var._previousData.totalSupplyOutput = var._totalSupplyOutput;
+            var._previousData.individualSupplyOutput = var._individualSupplyOutput; var._previousData.totalSupplyOutput = var._totalSupplyOutput;
             var._previousData.individualDemand = var._individualDemand; var._previousData.totalDemand = var._totalDemand;
             storePreviousCompeteDemandList(ref var._previousData.competeDemandList, ref var._competeDemandList);
 
