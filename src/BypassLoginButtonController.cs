@@ -39,11 +39,12 @@ public class BypassLoginButtonController : ButtonController
             durationHeldDownButton += Time.deltaTime;
         }
 
-        // Stays true while the button is held past two seconds, so bypassLogin runs again every
-        // frame until the button is released.
+        // Runs once a press; the held time starts again only with the next press.
         if (durationHeldDownButton >= 2f)
         {
             bypassLogin();
+            holdingDownButton = false;
+            durationHeldDownButton = 0f;
         }
     }
     #endregion
