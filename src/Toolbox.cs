@@ -269,12 +269,12 @@ public class Toolbox : MonoBehaviour {
 		HISTORICAL_PANEL_MANAGER.startUp();
 
 
-		GameSettingsManager.isContinue = false;
 		if (GameSettingsManager.isContinue)
 		{
 			loadData();
 			loadData2();
 		}
+		GameSettingsManager.isContinue = false;
 
 		// Reports the game start only after every manager and panel has been set up, tagged with
 		// the username chosen above.
