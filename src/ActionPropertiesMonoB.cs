@@ -308,7 +308,8 @@ public class ActionPropertiesMonoB : MonoBehaviour
 				mapStrToDisableFunc(funcname);
 			}
 
-			pList.Add(funcParm);
+			if (pList.Count < afuncList.Count)
+				pList.Add(funcParm);
 		}
 		print(str);
 		print("END LIST COUNT  " + afuncList.Count);
@@ -435,7 +436,7 @@ public class ActionPropertiesMonoB : MonoBehaviour
 		int costPerStore = int.Parse(parm[0]);
 
 		int gCost = costPerStore * SimManager.selfRef.var._store;
-		long newMoney = SimManager.selfRef.var._money - gCost;
+		long newMoney = SimManager.selfRef.var._money - gCost - additionalCost;
 		if (newMoney < 0)
 			return false;
 
@@ -468,7 +469,7 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	{	
 
 		if (SimManager.selfRef.var._totalLabour> 1) 
-		return false;
+		return true;
 
 		_unuseableAckStr = "Current Labour is not at 1!";
 
