@@ -466,32 +466,32 @@ public class ActionsManager : MonoBehaviour
     {
         string id = string.Empty;
 
-        if (id.Equals("Do Nothing")) { id = "0000"; }
-        else if (id.Equals("Hire")) { id = "0001"; }
-        else if (id.Equals("Expand Store")) { id = "0002"; }
-        else if (id.Equals("Open New Store")) { id = "0003"; }
-        else if (id.Equals("Fire")) { id = "0004"; }
-        else if (id.Equals("Research")) { id = "0005"; }
-        else if (id.Equals("Buzzer Self Served Tech")) { id = "0006"; }
-        else if (id.Equals("Automated Instant Coffee Machine")) { id = "0007"; }
-        else if (id.Equals("Patented Taurine Infused Coffee Beans")) { id = "0008"; }
-        else if (id.Equals("Flyers")) { id = "0009"; }
-        else if (id.Equals("Price Reduction")) { id = "0010"; }
-        else if (id.Equals("TV Ads")) { id = "0011"; }
-        else if (id.Equals("Negotiate")) { id = "0012"; }
-        else if (id.Equals("Reduce Cost Of Coffee Beans 1")) { id = "0013"; }
-        else if (id.Equals("Reduce Cost Of Coffee Beans 2")) { id = "0014"; }
-        else if (id.Equals("Reduce Cost Of Coffee Beans 3")) { id = "0015"; }
-        else if (id.Equals("Sign Exclusive Coffee Beans Supply")) { id = "0016"; }
-        else if (id.Equals("Survey on Population Demographic")) { id = "0017"; }
-        else if (id.Equals("Survey on Consumption Behavior")) { id = "0018"; }
-        else if (id.Equals("Survey on Customer Statistics")) { id = "0019"; }
-        else if (id.Equals("Price Haggling")) { id = "0020"; }
-        else if (id.Equals("Aunctioning of Limited Edition Coffee")) { id = "0021"; }
-        else if (id.Equals("Buy 1 get 1 Free")) { id = "0022"; }
-        else if (id.Equals("Loyalty Card Program")) { id = "0023"; }
-        else if (id.Equals("Peak and Off-Peak Hour Price")) { id = "0024"; }
-        else if (id.Equals("Student Pricing")) { id = "0025"; }
+        if (actionName.Equals("Do Nothing")) { id = "0000"; }
+        else if (actionName.Equals("Hire")) { id = "0001"; }
+        else if (actionName.Equals("Expand Store")) { id = "0002"; }
+        else if (actionName.Equals("Open New Store")) { id = "0003"; }
+        else if (actionName.Equals("Fire")) { id = "0004"; }
+        else if (actionName.Equals("Research")) { id = "0005"; }
+        else if (actionName.Equals("Buzzer Self Served Tech")) { id = "0006"; }
+        else if (actionName.Equals("Automated Instant Coffee Machine")) { id = "0007"; }
+        else if (actionName.Equals("Patented Taurine Infused Coffee Beans")) { id = "0008"; }
+        else if (actionName.Equals("Flyers")) { id = "0009"; }
+        else if (actionName.Equals("Price Reduction")) { id = "0010"; }
+        else if (actionName.Equals("TV Ads")) { id = "0011"; }
+        else if (actionName.Equals("Negotiate")) { id = "0012"; }
+        else if (actionName.Equals("Reduce Cost Of Coffee Beans 1")) { id = "0013"; }
+        else if (actionName.Equals("Reduce Cost Of Coffee Beans 2")) { id = "0014"; }
+        else if (actionName.Equals("Reduce Cost Of Coffee Beans 3")) { id = "0015"; }
+        else if (actionName.Equals("Sign Exclusive Coffee Beans Supply")) { id = "0016"; }
+        else if (actionName.Equals("Survey on Population Demographic")) { id = "0017"; }
+        else if (actionName.Equals("Survey on Consumption Behavior")) { id = "0018"; }
+        else if (actionName.Equals("Survey on Customer Statistics")) { id = "0019"; }
+        else if (actionName.Equals("Price Haggling")) { id = "0020"; }
+        else if (actionName.Equals("Aunctioning of Limited Edition Coffee")) { id = "0021"; }
+        else if (actionName.Equals("Buy 1 get 1 Free")) { id = "0022"; }
+        else if (actionName.Equals("Loyalty Card Program")) { id = "0023"; }
+        else if (actionName.Equals("Peak and Off-Peak Hour Price")) { id = "0024"; }
+        else if (actionName.Equals("Student Pricing")) { id = "0025"; }
 
 
         return "CARDBTN" + id;

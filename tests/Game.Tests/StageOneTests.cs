@@ -77,6 +77,7 @@ namespace Game.Tests
 			Assert.Contains("Hire one more barista for each store.\n1000\n[ConfirmActionButton]", hire);
 			Assert.Contains("[CardStackButton]\n  Hire", hire);
 			Assert.Equal("Hire", ActionsManager.selfRef.getSelectedCardName());
+			Assert.Equal("CARDBTN0001", ActionsManager.selfRef.getSelectedCardList()[0].GetComponent<CardButtonController>().buttonId);
 			Assert.DoesNotContain("[CardStackButton]", Play.Lines("click CardStackButton", "show"));
 			Assert.Empty(ActionsManager.selfRef.getSelectedCardList());
 
