@@ -166,13 +166,14 @@ public class ButtonController : MonoBehaviour{
     }
 
     /// <summary>
-    /// Adds closeTutorial and finishAchieveCloseTut back in, so the next release of the same button
-    /// stops the tutorial again and also reports the close step. Each further release adds another
-    /// copy of finishAchieveCloseTut.
+    /// Removes itself and adds closeTutorial and finishAchieveCloseTut back in, so the next release
+    /// of the same button, which closes the list, stops the tutorial once more and reports the close
+    /// step.
     /// </summary>
     private void finishAchieveTut()
     {
         EventDirectorManager.selfRef.finishedAchieveTut();
+        OnUpEvent -= finishAchieveTut;
         OnUpEvent += closeTutorial;
         OnUpEvent += finishAchieveCloseTut;
     }

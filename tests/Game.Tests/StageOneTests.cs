@@ -69,6 +69,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheTrophyClosingItsOwnListIsTheCloseStepAndOpeningItAgainLeavesTheLastStep()
+		{
+			UpToTheTutorial();
+			Play.Lines("wait 2", "click ActionBtn", "click CloseActionPanelButton", "wait 1", "click SummaryBtn", "wait 1", "click FwdBtn",
+				"click CloseDetailsButton", "wait 1", "click AchievementPanelBtn", "wait 1");
+			Assert.Contains("You are ready. Pick a card", Play.Lines("click AchievementPanelBtn", "wait 1", "show"));
+			Assert.Contains("You are ready. Pick a card", Play.Lines("click AchievementPanelBtn", "wait 1", "show"));
+			Assert.True(TutorialManager.selfRef.isInTutorial);
+		}
+
+		[Fact]
 		public void ChoosingACardShowsItsInfoAndUnselects()
 		{
 			Play.Opening();
