@@ -90,7 +90,7 @@ public class FeedbackObj : MonoBehaviour {
                     currActionId = actName;
                     actionWrongTimes = assessment;
                     // This path does not call objIsDoneWithFeedback itself; the step stays open
-                    // until hintIsDone is called.
+                    // until hintIsDone is called (at once where no hint dialogue opens).
                     Invoke("openHintIfNeedI", duration);
                 }
             }
@@ -161,6 +161,8 @@ public class FeedbackObj : MonoBehaviour {
             }else if (nam.Equals("Increase Price in Finance Dist")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("increPriceWrong");
+                }else {
+                    hintIsDone();
                 }
             }
         }

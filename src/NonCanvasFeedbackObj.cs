@@ -25,9 +25,8 @@ public class NonCanvasFeedbackObj : MonoBehaviour {
 			if (nextUnopenStore != null) {
 				nextUnopenStore.GetComponent<StoreObj>().setActiveAfterDelay(actionDelay);
 				nextUnopenStore.GetComponent<StoreObj>().startUp();
+				storeObj = nextUnopenStore;
 			}
-			// If no unopened store exists this is null and the camera lines below fail on it.
-			storeObj = nextUnopenStore;
 		}  else if (feedbackType == FeedbackObj.FeedbackType.hire) {
             // Hire, research and negotiate need a child named "Pos1", used as both camera target
             // and spawn point.

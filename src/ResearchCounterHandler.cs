@@ -46,8 +46,8 @@ public class ResearchCounterHandler : MonoBehaviour {
     }
 
     public static void initResearchCounter() {
-        _selfRef.gameObject.SetActive(true);
         updateCounterText();
+        _selfRef.gameObject.SetActive(true);
     }
 
     public static void finaliseResearchCounter() {
