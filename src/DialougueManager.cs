@@ -366,9 +366,9 @@ public class DialougueManager : MonoBehaviour
                 currId = id;
                 break;
             case 'Y':// year summary
-                startUpEOYBox(id);
                 currSeqIx = 0;
                 currId = id;
+                startUpEOYBox(id);
                 break;
             case 'N': // input box
                 startUpInputBox(id);
@@ -1143,8 +1143,6 @@ public class DialougueManager : MonoBehaviour
                 {
                     closeLessonAsset();
                     endLessonBox();
-                    // currSeqIx and currId are assigned by openDialougue only after this returns,
-                    // so this advance works on the previous dialogue's sequence.
                     continueLesson();
                     return;
                 }

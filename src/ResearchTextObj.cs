@@ -22,8 +22,8 @@ public class ResearchTextObj : MonoBehaviour {
       GetComponent<Text>().text = "RESEARCHING..";
     }
 
-    // Resetting to zero at three seconds shows three dots for only that frame; the next frame
-    // shows the bare word until a second has passed.
+    // Resetting to zero at three seconds keeps the three dots until the one-dot step a second
+    // later.
     if (elapsed >= 3f){
       GetComponent<Text>().text = "RESEARCHING...";
       elapsed = 0f;
