@@ -234,7 +234,9 @@ public class HistoricalPanelManager : MonoBehaviour
 		
 		
 		
-		int count = _dataList.Count - MAX_NUM_OF_PTS;
+		// _dataList holds just the points shown, which can be one more than MAX_NUM_OF_PTS, so the
+		// scale covers every one of them.
+		int count = 0;
 		
 		for(int i = (_dataList.Count-1); i>= count; i--)
 		{

@@ -256,13 +256,22 @@ namespace Game.Tests
 		[Fact]
 		public void OnceTheChartScrollsEachDotKeepsItsOwnQuartersCashAndLabel()
 		{
-			// Three years doing nothing, 2000 a quarter: nine dots fit, the last is the cash after Year 3 Q4.
+			// Three years doing nothing, 2000 a quarter: nine dots fit, the last is the cash after Year 3 Q4. Year 1 Q4,
+			// the oldest of the nine, ends with 300000 more, beyond the chart's 200000 bound: it sets the scale, so its
+			// dot stands at the top edge (half the chart's 300 high) and not above it.
 			Play.Opening();
-			Play.Quarters(Enumerable.Repeat("Do Nothing", 11).ToArray());
+			Play.Quarters("Do Nothing", "Do Nothing", "Do Nothing");
+			Sim._money += 300000;
+			Play.Quarters("Do Nothing");
+			Sim._money -= 300000;
+			Play.Quarters(Enumerable.Repeat("Do Nothing", 7).ToArray());
 			Play.Report("Do Nothing");
 			string chart = Play.Lines("click CloseQuarterPanelButton", "wait 6", "show");
 			Assert.Equal(9, chart.Split('\n').Count(l => l == "[HistDataDot(Clone)]"));
 			Assert.Contains("Year 3\nQ4\n39000", Play.Lines("click HistDataDot(Clone)#9", "show"));
+			HistDataDotObj oldest = HistoricalPanelManager.selfRef.LINEPARENT.GetComponentInChildren<HistDataDotObj>();
+			Assert.Equal("Year 1\nQ4 323000", oldest.quarterYear + " " + oldest.money);
+			Assert.Equal(150f, oldest.GetComponent<RectTransform>().anchoredPosition.y);
 			Assert.Equal("", Play.Exceptions);
 		}
 
