@@ -60,6 +60,9 @@ public class PieChartPanelManager : MonoBehaviour {
 
       pieName.Add (eachName);
       count++;
+      if (count >= pieList.Count) {
+        break;
+      }
     }
 
     // If no child was named "PieMe", "me" is appended after the competitors, one past the last
@@ -124,6 +127,8 @@ public class PieChartPanelManager : MonoBehaviour {
         percent = 0f;
         percentInt = 0;
         pieList[i].gameObject.SetActive (false);
+      } else {
+        pieList[i].gameObject.SetActive (true);
       }
 
       // Slice 0 keeps its editor fill, so it acts as the full background circle.

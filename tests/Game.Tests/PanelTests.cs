@@ -74,6 +74,11 @@ namespace Game.Tests
 			Assert.Contains(shares, Play.Lines("click FwdBtn", "show"));
 			Assert.Contains("2/4\n6000", Play.Lines("click FwdBtn", "show"));
 			Assert.Contains(shares, Play.Lines("click BackBtn", "show"));
+			// A rival selling nothing has no slice, and has it again once it sells.
+			Sim._competeDemandList["Daily Grind"] = 0;
+			Assert.Contains("27%\n41%\n32%\nBean There", Play.Lines("click FwdBtn", "click FwdBtn", "show"));
+			Sim._competeDemandList["Daily Grind"] = 5000;
+			Assert.Contains(shares, Play.Lines("click FwdBtn", "click FwdBtn", "show"));
 			Assert.DoesNotContain("[FwdBtn]", Play.Lines("click CloseDetailsButton", "show"));
 			Assert.Equal("", Play.Exceptions);
 		}
