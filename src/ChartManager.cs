@@ -176,16 +176,16 @@ public class ChartManager : MonoBehaviour {
 
     /// <summary>
     /// Lerps over about one second of game time and then snaps to the target. It does nothing when
-    /// prevAmount is not below targetAmount.
+    /// prevAmount is not below targetAmount, and ends once its pie is destroyed.
     /// </summary>
     IEnumerator animateChart(Image chartImage, float prevAmount, float targetAmount) {
         float lerpTimer = 0f;
-        while(prevAmount < targetAmount && lerpTimer < 1f) {
+        while(prevAmount < targetAmount && lerpTimer < 1f && chartImage != null) {
             chartImage.fillAmount = Mathf.Lerp(prevAmount, targetAmount, lerpTimer);
             lerpTimer += Time.deltaTime;
             yield return new WaitForSeconds(Time.deltaTime);
         }
-        if(prevAmount < targetAmount) { chartImage.fillAmount = targetAmount; }
+        if(prevAmount < targetAmount && chartImage != null) { chartImage.fillAmount = targetAmount; }
     }
 
     IEnumerator animateChart(Slider chartSlider, float prevAmount, float targetAmount) {
@@ -202,9 +202,6 @@ public class ChartManager : MonoBehaviour {
     /// Destroys the pie chart object BASED ON THE ID.
     /// </summary>
     public void destroyPieChart(int id) {
-        // This stops every running animation on this component, including those of other charts,
-        // which stay at their current fill.
-        StopAllCoroutines();
         List<PieObj> pieList = GetPieList(id);
         _activePieList.Remove(id);
 
@@ -274,8 +271,8 @@ public class ChartManager : MonoBehaviour {
                 h.SLIDER.value = 1f;
                 h.FILL_IMG.color = HIDDENCOLOR;
                 h.CATEGORY_AMOUNT.text = "?";
-                h.key = key;
             }
+            h.key = key;
 
             counter++;
 
@@ -458,7 +455,7 @@ public class ChartManager : MonoBehaviour {
                 // 0.05 = 0.114.
                 float toFill = (float)data[key] / totalAmount + intersectionAmt;
                 if(prevValue[counter] != 0) {
-                    v.SLIDER.value = (float)data[key] / totalAmount;
+                    v.SLIDER.value = toFill;
                 } else {
                     v.SLIDER.value = 0f;
                     StartCoroutine(animateChart(v.SLIDER, prevValue[counter], toFill));
