@@ -85,8 +85,7 @@ public class MainPanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts openPanel calls minus closePanel calls and is not clamped, so closing a panel that
-    /// was never opened takes it below zero until closeAllPanels resets it.
+    /// Counts the panels open: opening one already open or closing one not open leaves it as it is.
     /// </summary>
     private static int _numOfOpenPanels = 0;
     public static int numOfOpenPanels
@@ -268,9 +267,8 @@ public class MainPanelManager : MonoBehaviour
 
     /// <summary>
     /// Satisfaction is 0 to 100 and the face index is (happiness - happinessRange) * faces /
-    /// happinessRange. With 5 faces and a range of 20, happiness 60 gives ceil(40 * 0.25) = 10,
-    /// which is beyond the sprite array; the face coroutines clamp only the end index they move
-    /// towards.
+    /// happinessRange, kept within the sprite array: with 5 faces and a range of 20, happiness 60
+    /// gives ceil(40 * 0.25) = 10, which takes the last face.
     /// </summary>
     public float happinessRange;
     private float animFrameScale;
@@ -278,6 +276,7 @@ public class MainPanelManager : MonoBehaviour
     public Image currentFace;
     private static Image _currentFace;
     private static int currentFaceIx;
+    private static Coroutine _barEffect, _faceEffect;
 
     public static DemographicManager.DistrictName currDemoPanelDistrict;
 
@@ -310,9 +309,10 @@ public class MainPanelManager : MonoBehaviour
         // a happinessRange of zero would make the scale infinite.
         animFrameScale = happinessFaces.Length / happinessRange;
 
-        currentFaceIx =
+        currentFaceIx = Mathf.Clamp(
             Mathf.CeilToInt(
-                (SimManager.selfRef.var._consumerHappiness - happinessRange) * animFrameScale);
+                (SimManager.selfRef.var._consumerHappiness - happinessRange) * animFrameScale),
+            0, happinessFaces.Length - 1);
     }
 
     public static void updateHappinessRating()
@@ -321,24 +321,21 @@ public class MainPanelManager : MonoBehaviour
         // of 0.01.
         float newValue = SimManager.selfRef.var._consumerHappiness * 0.01f;
 
+        // The runs of an earlier update are stopped, so they do not go on beside the new ones.
+        if (_barEffect != null) selfRef.StopCoroutine(_barEffect);
+        if (_faceEffect != null) selfRef.StopCoroutine(_faceEffect);
+
         // A fall or an unchanged value plays the reduction animation, and only a rise plays the
         // addition one.
         if (_happinessBarForeground.value >= newValue)
         {
-            // StopCoroutine is handed a new iterator, not the one that was started, so earlier
-            // runs are not stopped and can keep going at the same time as the new ones.
-            selfRef.StopCoroutine(selfRef.barReductionEffect(newValue));
-            selfRef.StopCoroutine(selfRef.faceReductionEffect(newValue));
-            selfRef.StartCoroutine(selfRef.barReductionEffect(newValue));
-            selfRef.StartCoroutine(selfRef.faceReductionEffect(newValue));
+            _barEffect = selfRef.StartCoroutine(selfRef.barReductionEffect(newValue));
+            _faceEffect = selfRef.StartCoroutine(selfRef.faceReductionEffect(newValue));
         }
         else
         {
-            selfRef.StopCoroutine(selfRef.barAdditionEffect(newValue));
-            selfRef.StopCoroutine(selfRef.faceAdditionEffect(newValue));
-
-            selfRef.StartCoroutine(selfRef.barAdditionEffect(newValue));
-            selfRef.StartCoroutine(selfRef.faceAdditionEffect(newValue));
+            _barEffect = selfRef.StartCoroutine(selfRef.barAdditionEffect(newValue));
+            _faceEffect = selfRef.StartCoroutine(selfRef.faceAdditionEffect(newValue));
         }
     }
 
@@ -739,17 +736,17 @@ public class MainPanelManager : MonoBehaviour
             closeAllPanels();
         }
         panelList[pt].openPanel();
+        if (!isPanelOpen[pt])
+            ++_numOfOpenPanels;
         isPanelOpen[pt] = true;
-
-        ++_numOfOpenPanels;
     }
 
     protected static void closePanel(PanelType pt)
     {
         panelList[pt].closePanel();
+        if (isPanelOpen[pt])
+            --_numOfOpenPanels;
         isPanelOpen[pt] = false;
-
-        --_numOfOpenPanels;
     }
 
     public static void hideInfoPanel()

@@ -42,6 +42,7 @@ namespace UnityEngine
         }
         public void StopCoroutine(IEnumerator routine) => Stop(c => c.root == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.name == methodName);
+        public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
         public void StopAllCoroutines() => Stop(c => true);
         void Stop(Predicate<Coroutine> p) { foreach (Coroutine c in Engine.running) if (ReferenceEquals(c.owner, this) && p(c)) c.done = true; }
     }
