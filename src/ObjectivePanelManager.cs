@@ -113,8 +113,7 @@ public class ObjectivePanelManager : MonoBehaviour {
   }
 
   /// <summary>
-  /// Stage 2 has a single main objective; the expanded sub-goal items are hidden, while the
-  /// drop-down items are left untouched.
+  /// Stage 2 has a single main objective; the sub-goal items, expanded and drop-down, are hidden.
   /// </summary>
   public void startUpGame2(){
     string maxProfitId = ObjectiveManager.MaximumProfitsId;
@@ -125,6 +124,9 @@ public class ObjectivePanelManager : MonoBehaviour {
     MARKETSHAREOBJ_EXP.gameObject.SetActive (false);
     PATENTOBJ_EXP.gameObject.SetActive (false);
     SUPPLYMONO_EXP.gameObject.SetActive (false);
+    MARKETSHAREOBJ_DD.gameObject.SetActive (false);
+    PATENTOBJ_DD.gameObject.SetActive (false);
+    SUPPLYMONO_DD.gameObject.SetActive (false);
 
     OBJ_PANEL_HEADER.text = "ACHIEVE MAXIMUM PROFITS";
     OBJ_PANEL_SUB_HEADER.text = "You can achieve maximum profits by achieving 1 million coins.";
