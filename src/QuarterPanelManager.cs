@@ -7,18 +7,11 @@ using UnityEngine.UI;
 /// </summary>
 public class QuarterPanelManager : MonoBehaviour {
   private static QuarterPanelManager _selfRef;
-  /// <summary>
-  /// Awake assigns only the private field, so this public static field is never set by the code
-  /// here.
-  /// </summary>
-  public static QuarterPanelManager selfRef;
+  public static QuarterPanelManager selfRef { get { return _selfRef; } }
 
   //start business info
   public Text CAFE_NAME;
   public Text SUM_DATE;
-  /// <summary>
-  /// Declared but never substituted into SUM_DATE here.
-  /// </summary>
   private static string SUM_DATE_STR= "For the Quarter Ending [D]";
   public Text PRODUCT_PRICE;
   public Text QUANTITY_DEMANDED;
@@ -59,6 +52,7 @@ public class QuarterPanelManager : MonoBehaviour {
   void OnEnable(){
     //start calculate values
     CAFE_NAME.text = SimManager.selfRef.var._cafeName;
+    SUM_DATE.text = SUM_DATE_STR.Replace ("[D]", getEndDate () + (SimManager.selfRef.year + SimManager.selfRef.var._defaultYear));
 
     int price = SimManager.selfRef.var._price;
     PRODUCT_PRICE.text = string.Empty + price;
