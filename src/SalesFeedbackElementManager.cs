@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows wages, store costs and the played action as rows, one per interval, and slides the anchor
-/// down one grid cell per row.
+/// Shows wages, store costs and the played action as rows, one per interval, each deducted from the
+/// money display as it shows, and slides the anchor down one grid cell per row.
 /// </summary>
 public class SalesFeedbackElementManager : MonoBehaviour {
     private static SalesFeedbackElementManager _selfRef;
@@ -57,6 +57,12 @@ public class SalesFeedbackElementManager : MonoBehaviour {
         costArray = new int[] { _labourCost, _storeCost, _actionCost };
         nameArray = new string[] { "Wages", "Store Costs", _actionName };
 
+        // The rows of the round before go before this round's are made.
+        if (salesElementPrefabs != null) {
+            foreach (GameObject row in salesElementPrefabs) {
+                Destroy(row);
+            }
+        }
         salesElementPrefabs = new GameObject[costArray.Length];
         for (int i = 0; i < costArray.Length; i++) {
             GameObject instance = Instantiate(SALES_FEEDBACK_ELEMENT_PREFAB);
@@ -78,7 +84,7 @@ public class SalesFeedbackElementManager : MonoBehaviour {
     }
 
     private void continueSalesFeedback() {
-        MainPanelManager.addMoneyInfoPanel(costArray[currentRow]);
+        MainPanelManager.addMoneyInfoPanel(-costArray[currentRow]);
         moveDown();
         currentRow++;
         // Three rows are always queued, so the finish runs interval + finalDelay after the third
