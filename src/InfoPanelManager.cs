@@ -196,6 +196,8 @@ public class InfoPanelManager : PanelManager
 	public void addMoneyToAmt(long amt)
 	{
 		long actualPrevMoney = parseMoneyStringToInt();
+		// The target is kept, as updateMoney keeps it, for an addMoney during this tween.
+		_actualMoney = amt;
 		
 		// reset last tween
 		if(_currTweenId != _initCurrTweenId)
