@@ -68,8 +68,9 @@ public class SummaryPanelManager : PanelManager {
 
 			GameObject newAmtObj = go;
 			// Counts the new-value cell up or down from the old value to the new one over one
-			// second; the lambda captures newAmtObj because go is reassigned below.
-			LeanTween.value(this.gameObject, int.Parse(kvp.Value[0]), int.Parse(kvp.Value[1]), 1f)
+			// second; the lambda captures newAmtObj because go is reassigned below. The tween is the
+			// cell's, so it ends when a reopening destroys the cell.
+			LeanTween.value(newAmtObj, int.Parse(kvp.Value[0]), int.Parse(kvp.Value[1]), 1f)
 				.setOnUpdate( (float val) => {
 					int v = (int)val;
 					string s = "" + v;
@@ -85,7 +86,7 @@ public class SummaryPanelManager : PanelManager {
 			Text txt = go.GetComponent<Text>();
 			txt.text = "" + inc;
 
-			LeanTween.value(this.gameObject, 0f, (float)inc, 1f)
+			LeanTween.value(go, 0f, (float)inc, 1f)
 				.setOnUpdate( (float val) => {
 					int v = (int)val;
 					string s = "" + v;
