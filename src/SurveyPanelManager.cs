@@ -369,15 +369,15 @@ public class SurveyPanelManager : MonoBehaviour {
 		bool sNotHid = ChartManager.selfRef.getVBarWithoutHidden(index3, seniorAgeHiddenList);
 		int index4 = 0;
 		// Builds the legend from the first bar chart that still has visible entries; if none do,
-		// it falls back to the youth chart.
+		// it falls back to the youth chart. Its keys are time slots, hidden as that chart hides them.
 		if(yNotHid) {
-			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, ageToHide);
+			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, youthAgeHiddenList);
 		} else if( aNotHid) {
-			index4 = ChartManager.selfRef.makeLegend(index2, TIMEAGECONSUMP_LEGEND_R, ageToHide);
+			index4 = ChartManager.selfRef.makeLegend(index2, TIMEAGECONSUMP_LEGEND_R, adultAgeHiddenList);
 		} else if( sNotHid) {
-			index4 = ChartManager.selfRef.makeLegend(index3, TIMEAGECONSUMP_LEGEND_R, ageToHide);
+			index4 = ChartManager.selfRef.makeLegend(index3, TIMEAGECONSUMP_LEGEND_R, seniorAgeHiddenList);
 		} else {
-			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, ageToHide);
+			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, youthAgeHiddenList);
 		}
 		_activeLegend.Add(index4);
 	}
