@@ -222,7 +222,7 @@ public class AchievementPanelManager : MonoBehaviour {
 				}
 			}else if(achieveObj.achieveStatus == AchievementObj.AchieveStat.reduceAndComplete){
 				// A completed achievement moves to the complete dictionary from whichever one held
-				// it, taking its name if it was locked.
+				// it, taking its name and losing its lock if it was locked.
 				_toComplete.Add(achieveObj);
 				
 				//check if its in item dict or not
@@ -236,6 +236,9 @@ public class AchievementPanelManager : MonoBehaviour {
 					go = _lockedDict[achieveObj.id];
 					_lockedDict.Remove(achieveObj.id);
 					go.GetComponent<AchievementPanelItem>().NAMETEXT.text = AchievementManager.selfRef.getAchievementObj(achieveObj.id).desc;
+					go.GetComponent<AchievementPanelItem>().GREYOUT_BACKING.SetActive(false);
+					go.GetComponent<AchievementPanelItem>().LOCKIMG.SetActive(false);
+					go.GetComponent<UIButtonHandler>().enabled = true;
 				}
 				
 				
@@ -369,9 +372,9 @@ public class AchievementPanelManager : MonoBehaviour {
 			
 			int valNow = achieveObj.maxCount - achieveObj.count;
 			
-			// Later reveals set only text, so the fill bar keeps the value left by the first
-			// reveal.
 			ACHIEVEMENT_REVEAL_COUNT_TEXT.text = valNow+"/"+achieveObj.maxCount;
+			
+			LeanTween.value(this.gameObject,0,((float)(valNow))/((float)(achieveObj.maxCount)),0.9f).setOnUpdate(val => ACHIEVEMENT_REVEAL_FILL.value = val);
 		}
 	}
 
