@@ -44,7 +44,7 @@ public class SettingsManager : MonoBehaviour {
 	bool[] defaultSettings = new bool[2];
 
 	void Start () {
-		// The frame cap is set only in builds; the battery toggles divide and multiply this value.
+		// The frame cap is set only in builds; ultra battery saving divides and multiplies this value.
 		if (!Application.isEditor) {
 			Application.targetFrameRate = 30;
 		}
@@ -124,8 +124,9 @@ public class SettingsManager : MonoBehaviour {
 		if (buildingColliders.activeSelf == _batterySaving) toggleColliders();
 		if (renderCivilianShadows == _batterySaving) toggleCivilianShadows();
 
+	    // Ultra battery saving keeps its rate, the cap of 30 divided by 6, instead of dividing it again.
 	    if (_ultraBatterySaving) {
-	    	Application.targetFrameRate /= 6;
+	    	Application.targetFrameRate = 30 / 6;
 	    }
 	}
 

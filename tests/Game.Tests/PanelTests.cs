@@ -120,6 +120,8 @@ namespace Game.Tests
 			Assert.Equal("Raycasting Canvas Cheats BuildingShadows CivilianShadows TutorialMode", Ticks(reset));
 			Assert.Contains("Reset successful", reset);
 			Assert.True(sm.buildingColliders.activeSelf && TutorialManager.selfRef.enableTutorials);
+			// Battery saving went off while ultra battery saving was on, then ultra went off: 30 frames a second again.
+			Assert.Equal(30, Application.targetFrameRate);
 
 			// Without raycasting no press reaches the canvas; without the canvas nothing on it shows.
 			Assert.Contains("can't be reached", Play.Lines("click RaycastingCheckbox", "click CanvasCheckbox"));
