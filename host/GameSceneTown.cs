@@ -129,11 +129,19 @@ namespace Host
 			cm.CIVILIAN_POOL = WorldObject("CivilianPool", town);
 			cm.CIVILIAN_PARENT = WorldObject("Civilians", town);
 			cm.civilianPoolSize = 12;
-			GameObject civ = Walker<CivilianObj>("Civilian");
-			GameObject body = civ.transform.GetChild(0).gameObject;
-			body.GetComponent<CivilianObj>().shadow = Make.Obj("Shadow", body.transform);
-			body.GetComponent<CivilianObj>().shadow.AddComponent<SpriteRenderer>();
-			cm.CIVILIAN_PREFABS = cm.BARISTA_PREFABS = new[] { Prefab(civ) };
+			// The townsfolk; the researcher walks only to the lab (CIVILIAN_WORLD_EXCLUDE), the working male also negotiates.
+			cm.CIVILIAN_PREFABS = Array.ConvertAll(new[] { "Civilian", "Researcher", "WorkingMale" }, n =>
+			{
+				GameObject civ = Walker<CivilianObj>(n);
+				GameObject body = civ.transform.GetChild(0).gameObject;
+				body.GetComponent<CivilianObj>().shadow = Make.Obj("Shadow", body.transform);
+				body.GetComponent<CivilianObj>().shadow.AddComponent<SpriteRenderer>();
+				return Prefab(civ);
+			});
+			cm.BARISTA_PREFABS = new[] { cm.CIVILIAN_PREFABS[0] };
+			cm.researcherIx = 1;
+			cm.workingMaleIx = 2;
+			cm.CIVILIAN_WORLD_EXCLUDE = new[] { cm.researcherIx };
 			GameObject dust = Make.Obj("Dust");
 			dust.AddComponent<ParticleSystem>();
 			dust.AddComponent<MeshRenderer>();

@@ -192,7 +192,7 @@ public class CivilianManager : MonoBehaviour
 		return CIVILIAN_PREFABS[num];
 	}
 	/// <summary>
-	/// With exclusions, index 0 is tried first and then random indices until one is not excluded.
+	/// With exclusions, random indices are drawn until one is not excluded.
 	/// If every prefab index is excluded this never returns.
 	/// </summary>
 	private GameObject getRandCivPrefabExclude()
@@ -201,7 +201,7 @@ public class CivilianManager : MonoBehaviour
 		{
 			return getRandCivPrefab();
 		}
-		int num = 0;
+		int num = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
 		while (GameUtil.ArrayContains(CIVILIAN_WORLD_EXCLUDE, num) >= 0)
 		{
 			num = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
@@ -60,6 +61,8 @@ namespace Game.Tests
 			Play.Opening();
 			Transform civilians = GameObject.Find("Civilians").transform, cars = GameObject.Find("Cars").transform;
 			Assert.Equal(12, civilians.childCount);
+			// Any townsperson but the one CIVILIAN_WORLD_EXCLUDE keeps out walks the town, not only the first.
+			Assert.Equal("Civilian(Clone) WorkingMale(Clone)", string.Join(" ", civilians.Cast<Transform>().Select(c => c.name).Distinct().OrderBy(n => n)));
 			Assert.Equal(6, cars.childCount);
 			Vector3 civilian = civilians.GetChild(0).position, car = cars.GetChild(0).position;
 			Play.Lines("wait 1");
