@@ -47,9 +47,9 @@ public class CarObj : MonoBehaviour {
 
 
 		Vector3 dirView = dir;
-		// Collapses each axis to -1 or +1 for the animator; an axis of exactly 0 gives NaN (0/0).
-		dirView.x = dirView.x / Mathf.Abs (dirView.x);
-		dirView.y = dirView.y / Mathf.Abs (dirView.y);
+		// Collapses each axis to -1 or +1 for the animator; an axis of exactly 0 stays 0.
+		if (dirView.x != 0) dirView.x = dirView.x / Mathf.Abs (dirView.x);
+		if (dirView.y != 0) dirView.y = dirView.y / Mathf.Abs (dirView.y);
 		animator.SetFloat ("VerticalMove", dirView.y);
 		animator.SetFloat ("HorizontalMove", dirView.x);
 		

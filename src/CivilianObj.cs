@@ -71,9 +71,9 @@ public class CivilianObj : MonoBehaviour {
 		mainT.position += dir * speed * Time.deltaTime;
 
 		Vector3 dirView = dir;
-		// Same sign trick as CarObj: -1 or +1 per axis, NaN when the axis is exactly 0.
-		dirView.x = dirView.x / Mathf.Abs (dirView.x);
-		dirView.y = dirView.y / Mathf.Abs (dirView.y);
+		// Same sign trick as CarObj: -1 or +1 per axis, 0 when the axis is exactly 0.
+		if (dirView.x != 0) dirView.x = dirView.x / Mathf.Abs (dirView.x);
+		if (dirView.y != 0) dirView.y = dirView.y / Mathf.Abs (dirView.y);
 		animator.SetFloat ("VerticalMove", dirView.y);
 		animator.SetFloat ("HorizontalMove", dirView.x);
 		

@@ -56,7 +56,8 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; hash = Hash(stateName); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { if (stateNameHash != hash) state = null; hash = stateNameHash; }
         public void SetTrigger(string name) { }
-        public void SetFloat(string name, float value) { }
+        public readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>(); // the parameters set
+        public void SetFloat(string name, float value) { floats[name] = value; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { fullPathHash = hash };
     }
 

@@ -108,6 +108,8 @@ namespace Game.Tests
 				foreach (Transform c in cars)
 				{
 					Assert.True(OffLinks("CarNodes", c.position) < 0.2f, c.position.ToString());
+					// On a straight road one way is 0: the animator's facing is -1, 0 or 1, never NaN.
+					Assert.DoesNotContain(c.GetComponentInChildren<Animator>().floats.Values, float.IsNaN);
 					carLeft |= c.position.x > 8.5f && Mathf.Abs(c.position.y - exit.y) < 0.2f;
 				}
 			}
