@@ -73,7 +73,8 @@ public class CoinManager : MonoBehaviour
 	}
 	public void collectedCoin(GameObject coin)
 	{
-		if (this._coinList.Count <= 0)
+		// A coin already in flight was collected before: tapped again, or reached by the auto-collect.
+		if (this._coinList.Count <= 0 || LeanTween.isTweening(coin))
 		{
 			return;
 		}
@@ -91,12 +92,13 @@ public class CoinManager : MonoBehaviour
 			break;
 		}
 		int num2;
-		// Each coin takes an even share of what is left, and the last coin takes the remainder, so
-		// the shares add up to the full amount. For example, 100 over 3 coins gives 33, then 33,
-		// then 34.
-		if (_coinList.Count > 1)
+		// Each coin takes an even share of what is left over the coins not yet in flight, and the
+		// last coin takes the remainder, so the shares add up to the full amount. For example, 100
+		// over 3 coins gives 33, then 33, then 34.
+		int notInFlight = _coinList.FindAll(c => !LeanTween.isTweening(c)).Count;
+		if (notInFlight > 1)
 		{
-			num2 = (int)((float)_amtToCollect / (float)_coinList.Count);
+			num2 = (int)((float)_amtToCollect / (float)notInFlight);
 			_amtToCollect -= num2;
 		}
 		else
@@ -106,8 +108,7 @@ public class CoinManager : MonoBehaviour
 		Vector2 vector = new Vector2((float)Screen.width, (float)Screen.height);
 		Vector3 position = InputManager.selfRef.screenToGameWorldPt(vector);
 		LeanTween.moveX(coin, position.x, 1f);
-		// The coin stays in the list until its tween ends, so shares computed meanwhile still
-		// count coins already in flight.
+		// The coin stays in the list until its tween ends; shares computed meanwhile leave it out.
 		LeanTween.moveY(coin, position.y, 1f).setOnComplete(delegate
 		{
 			_coinList.Remove(coin);
@@ -128,7 +129,7 @@ public class CoinManager : MonoBehaviour
 	private void collectAllCoins()
 	{
 		// collectedCoin does not remove from the list right away, so indexing forward visits each
-		// coin once.
+		// coin once; those already in flight are skipped there.
 		for (int i = 0; i < _coinList.Count; i++)
 		{
 			collectedCoin(_coinList[i]);

@@ -32,10 +32,9 @@ public class CoinObj : MonoBehaviour {
 		}
 		
 
-		// Per-frame steps use deltaTime from the enable frame, so the coin's speed follows that
-		// frame's length.
-		currHVect = Vector3.right * speed * Time.deltaTime;
-		currVVect = Vector3.up * verticalSpeed * Time.deltaTime;
+		// Velocities per second; each frame moves the coin by its own deltaTime.
+		currHVect = Vector3.right * speed;
+		currVVect = Vector3.up * verticalSpeed;
 
 		currMaxHeight = Random.Range (minHeight, maxHeight);
 		currMaxDrop = Random.Range (minDrop, maxDrop);
@@ -52,7 +51,7 @@ public class CoinObj : MonoBehaviour {
 				currMaxDrop-= verticalSpeed*Time.deltaTime;
 			}
 
-			transform.position += currHVect + currVVect;
+			transform.position += (currHVect + currVVect) * Time.deltaTime;
 
 			// dropping stops the velocity flipping back up on later frames.
 			if (currMaxHeight <= 0 && dropping==false) {

@@ -73,6 +73,7 @@ public static class LeanTween
     }
 
     public static bool isTweening(int uniqueId) => tweens.Exists(d => d.id == uniqueId);
+    public static bool isTweening(GameObject gameObject) => tweens.Exists(d => d.go == gameObject);
     public static void cancel(int uniqueId) => tweens.RemoveAll(d => d.id == uniqueId);
 
     static void Tick()
