@@ -107,14 +107,14 @@ public class StoreManager : MonoBehaviour
     }
     public void loadData()
     {
-        // GetInt returns 0 when the key was never saved, so a fresh game shows the level 0 model.
-        int lvl = PlayerPrefs.GetInt(PrefConst._mainStoreLvlPref);
+        // A level never saved counts as 1, as in StoreObj.Awake.
+        int lvl = PlayerPrefs.GetInt(PrefConst._mainStoreLvlPref, 1);
         StoreObj store = STORES[0].GetComponent<StoreObj>();
         STORES[0].GetComponent<StoreObj>().storeLvl = lvl;
 
-        // Exactly one of the level models 0 to 2 stays active; a saved level outside 0 to 2 hides
+        // Exactly one of the level models 1 to 3 stays active; a saved level outside 1 to 3 hides
         // all three.
-        for (int i = 0; i < 3; i++)
+        for (int i = 1; i <= 3; i++)
         {
             if (lvl == i)
             {

@@ -48,9 +48,10 @@ public class StoreObj : MonoBehaviour {
 		int currentLevel = storeLvl;
 		getTransitionCafe(currentLevel, currentLevel + 1).SetActive(true);
 		if (currentLevel > 1) {
-			// From level 2 the previous transition model (1 to 2) is the one on screen, so it is
-			// hidden instead of the level model.
+			// From level 2 the previous transition model (1 to 2) is the one on screen after an
+			// expansion, the level model after a load; both are hidden.
 			getTransitionCafe(currentLevel - 1, currentLevel).SetActive(false);
+			getLvlCafe(currentLevel).SetActive(false);
 		}
 		else {
 			getLvlCafe(1).SetActive(false);
