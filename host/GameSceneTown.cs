@@ -88,6 +88,8 @@ namespace Host
 				GameObject edge = Make.Obj("CafeEdge", s.transform);
 				stores.CAFE_EDGE_PARTICLES[i] = edge.AddComponent<ParticleSystem>();
 				edge.AddComponent<MeshRenderer>();
+				// The level 3 model last: stage 2 shows a store's last child (StoreManager.Initialize).
+				s.transform.Find("Starbux3CONST").SetSiblingIndex(s.transform.childCount - 1);
 			}
 			for (int i = 0; i < 4; i++)
 			{

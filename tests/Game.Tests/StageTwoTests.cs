@@ -42,6 +42,7 @@ namespace Game.Tests
 			Assert.Contains("Stage 2: you are now the only cafe in town.", Play.Lines("wait 2", "show"));
 			Assert.Contains("Watch the happiness bar.", Play.PopUps());
 			Assert.Equal(2, Sim._stage);
+			Assert.True(StoreManager.selfRef.STORES[0].transform.Find("Starbux3CONST").gameObject.activeSelf);
 			Assert.Equal(100, Sim._consumerHappiness);
 			string town = Play.Lines("click ActionBtn", "show");
 			Assert.Contains("\n100%\n[DemographicButton]", town);
