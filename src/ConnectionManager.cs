@@ -33,11 +33,11 @@ public class ConnectionManager
 		username = username.Trim();
 		password = password.Trim();
 		LogInManager.selfRef.setUserToAuth(username);
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogin), HTTPMethods.Post, OnLogIn);
-		hTTPRequest.AddField(Constants.keyUserId, username);
-		hTTPRequest.AddField(Constants.keyPassword, password);
-		hTTPRequest.AddField(Constants.keyCourseId, courseId);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogin), HTTPMethods.Post, OnLogIn);
+		request.AddField(Constants.keyUserId, username);
+		request.AddField(Constants.keyPassword, password);
+		request.AddField(Constants.keyCourseId, courseId);
+		request.Send();
 		return 0;
 	}
 	public void testConnections(string url)
@@ -69,13 +69,13 @@ public class ConnectionManager
 		{
 			return;
 		}
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlData), HTTPMethods.Post, OnSendRedFlag);
-		hTTPRequest.AddField(Constants.keyUserId, username);
-		hTTPRequest.AddField(Constants.keyQnIndex, qnNum);
-		hTTPRequest.AddField(Constants.keyQnIsCorrect, isCorrect);
-		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
-		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlData), HTTPMethods.Post, OnSendRedFlag);
+		request.AddField(Constants.keyUserId, username);
+		request.AddField(Constants.keyQnIndex, qnNum);
+		request.AddField(Constants.keyQnIsCorrect, isCorrect);
+		request.AddField(Constants.keyCourseId, Constants.courseId);
+		request.AddField(Constants.keyToken, OptionManager.token);
+		request.Send();
 	}
 	/// <summary>
 	/// Unlike sendRedFlag, this does not check the login flag, only guest mode and the token.
@@ -94,12 +94,12 @@ public class ConnectionManager
 		{
 			return;
 		}
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlGameStat), HTTPMethods.Post, OnGameStat);
-		hTTPRequest.AddField(Constants.keyUserId, username);
-		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
-		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
-		hTTPRequest.AddField(Constants.keyStatus, status);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlGameStat), HTTPMethods.Post, OnGameStat);
+		request.AddField(Constants.keyUserId, username);
+		request.AddField(Constants.keyCourseId, Constants.courseId);
+		request.AddField(Constants.keyToken, OptionManager.token);
+		request.AddField(Constants.keyStatus, status);
+		request.Send();
 	}
 	public void sendLogUserData(string username, string actionStr, string achieveStr)
 	{
@@ -115,13 +115,13 @@ public class ConnectionManager
 		{
 			return;
 		}
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogUserData), HTTPMethods.Post, OnSendLogUserData);
-		hTTPRequest.AddField(Constants.keyUserId, username);
-		hTTPRequest.AddField(Constants.keyCourseId, Constants.courseId);
-		hTTPRequest.AddField(Constants.keyToken, OptionManager.token);
-		hTTPRequest.AddField(Constants.keyActionPerTurn, actionStr);
-		hTTPRequest.AddField(Constants.keyAchieveStr, achieveStr);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(Constants.urlBase + Constants.urlLogUserData), HTTPMethods.Post, OnSendLogUserData);
+		request.AddField(Constants.keyUserId, username);
+		request.AddField(Constants.keyCourseId, Constants.courseId);
+		request.AddField(Constants.keyToken, OptionManager.token);
+		request.AddField(Constants.keyActionPerTurn, actionStr);
+		request.AddField(Constants.keyAchieveStr, achieveStr);
+		request.Send();
 	}
 	public void testConnectionsNoPing(string url, Hashtable data)
 	{
@@ -134,16 +134,16 @@ public class ConnectionManager
 		case HTTPRequestStates.Finished:
 			if (res != null && res.Data != null && res.DataAsText != null)
 			{
-				Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
+				Hashtable answer = (Hashtable)JSON.JsonDecode(res.DataAsText);
 				// A response with no error key counts as success. Any other value under that key
 				// must be a bool or the cast throws.
-				if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+				if (answer[Constants.keyError] == null || !(bool)answer[Constants.keyError])
 				{
-					OnLogInSuccess(hashtable);
+					OnLogInSuccess(answer);
 				}
 				else
 				{
-					OnLogInFail(hashtable);
+					OnLogInFail(answer);
 				}
 			}
 			else
@@ -172,30 +172,30 @@ public class ConnectionManager
 		// Logged-in is set and the token stored before the status is read, so status 2, 3 or
 		// others still leave the session marked logged in.
 		GameSettingsManager.setIsLoggedIn(true);
-		string text = string.Empty;
+		string token = string.Empty;
 		if (data[Constants.keyToken] != null)
 		{
-			text = data[Constants.keyToken].ToString();
+			token = data[Constants.keyToken].ToString();
 		}
-		OptionManager.setToken(text);
+		OptionManager.setToken(token);
 		// An absent error key counts as no error, as OnLogIn takes it.
-		bool flag = data[Constants.keyError] != null && (bool)data[Constants.keyError];
-		if (!flag)
+		bool hasError = data[Constants.keyError] != null && (bool)data[Constants.keyError];
+		if (!hasError)
 		{
 			if (data[Constants.keyStatus] != null)
 			{
 				// Status 1 means success, 2 means wrong credentials and 3 means no course. Any
 				// other value goes to the locked-course handler.
-				int num = (int)data[Constants.keyStatus];
-				if (num == 1)
+				int status = (int)data[Constants.keyStatus];
+				if (status == 1)
 				{
 					LogInManager.selfRef.logInSuccess(string.Empty);
 				}
-				else if (num == 2)
+				else if (status == 2)
 				{
 					LogInManager.selfRef.wrongUserPass((string)data[Constants.keyMessage]);
 				}
-				else if (num == 3)
+				else if (status == 3)
 				{
 					LogInManager.selfRef.dontHaveCourse((string)data[Constants.keyMessage]);
 				}
@@ -229,14 +229,14 @@ public class ConnectionManager
 			case HTTPRequestStates.Finished:
 				if (res != null && res.Data != null && res.DataAsText != null)
 				{
-					Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
-					if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+					Hashtable answer = (Hashtable)JSON.JsonDecode(res.DataAsText);
+					if (answer[Constants.keyError] == null || !(bool)answer[Constants.keyError])
 					{
-						OnSendRedFlagSuccess(hashtable);
+						OnSendRedFlagSuccess(answer);
 					}
 					else
 					{
-						OnSendRedFlagFail(hashtable);
+						OnSendRedFlagFail(answer);
 					}
 				}
 				else
@@ -263,14 +263,14 @@ public class ConnectionManager
 		case HTTPRequestStates.Finished:
 			if (res != null && res.Data != null && res.DataAsText != null)
 			{
-				Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
-				if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+				Hashtable answer = (Hashtable)JSON.JsonDecode(res.DataAsText);
+				if (answer[Constants.keyError] == null || !(bool)answer[Constants.keyError])
 				{
-					OnGameStatSuccess(hashtable);
+					OnGameStatSuccess(answer);
 				}
 				else
 				{
-					OnGameStatFail(hashtable);
+					OnGameStatFail(answer);
 				}
 			}
 			else
@@ -296,14 +296,14 @@ public class ConnectionManager
 			case HTTPRequestStates.Finished:
 				if (res != null && res.Data != null && res.DataAsText != null)
 				{
-					Hashtable hashtable = (Hashtable)JSON.JsonDecode(res.DataAsText);
-					if (hashtable[Constants.keyError] == null || !(bool)hashtable[Constants.keyError])
+					Hashtable answer = (Hashtable)JSON.JsonDecode(res.DataAsText);
+					if (answer[Constants.keyError] == null || !(bool)answer[Constants.keyError])
 					{
-						OnSendLogUserDataSuccess(hashtable);
+						OnSendLogUserDataSuccess(answer);
 					}
 					else
 					{
-						OnSendLogUserDataFail(hashtable);
+						OnSendLogUserDataFail(answer);
 					}
 				}
 				else
