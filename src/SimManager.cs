@@ -73,9 +73,9 @@ public class SimManager : MonoBehaviour
             // quarter 4, not quarter 0.
             get
             {
-                int res = var._turnNum % 4;
-                if (res == 0) res = 4;
-                return res;
+                int quarter = var._turnNum % 4;
+                if (quarter == 0) quarter = 4;
+                return quarter;
             }
         }
 
@@ -90,12 +90,11 @@ public class SimManager : MonoBehaviour
             // clamped to 0.
             get
             {
-                float tempf = var._turnNum / 4f;
-                int tempi = (int)tempf;
-                float tempchk = tempi;
+                float years = var._turnNum / 4f;
+                int wholeYears = (int)years;
                 int res;
-                if (tempf > tempchk) res = tempi;
-                else res = tempi - 1;
+                if (years > wholeYears) res = wholeYears;
+                else res = wholeYears - 1;
                 if (res < 0) res = 0;
                 return res;
             }
@@ -122,9 +121,9 @@ public class SimManager : MonoBehaviour
             // An index past the start of the history is clamped to the first entry, so asking for
             // more turns back than are stored returns the oldest record. An empty list still
             // throws.
-            int test = var._previousTurnData.Count - 1 - turnsAgo;
-            if (test < 0) test = 0;
-            return var._previousTurnData[test];
+            int index = var._previousTurnData.Count - 1 - turnsAgo;
+            if (index < 0) index = 0;
+            return var._previousTurnData[index];
         }
 
         private void savePreviousData()
@@ -196,9 +195,9 @@ public class SimManager : MonoBehaviour
         {
             // Same clamping as getDataFrom: a request too far back returns the first logged year.
             // An empty list throws.
-            int test = var._yearlyProfit.Count - 1 - turnsAgo;
-            if (test < 0) test = 0;
-            return var._yearlyProfit[test];
+            int index = var._yearlyProfit.Count - 1 - turnsAgo;
+            if (index < 0) index = 0;
+            return var._yearlyProfit[index];
         }
 
         /// <summary>
@@ -252,24 +251,21 @@ public class SimManager : MonoBehaviour
             var._totalSupplyOutput = var._individualSupplyOutput * StoreManager.selfRef.getStoreCount();
 
 
-            // The names here are crossed: supplyVariance holds the change in demand and
-            // demandVariance holds the change in supply. The flags below set _demandIncreased and
-            // _supplyIncreased by these values as they stand.
-            int supplyVariance = var._totalDemand - var._previousData.totalDemand;
-            int demandVariance = var._totalSupplyOutput - var._previousData.totalSupplyOutput;
+            int demandVariance = var._totalDemand - var._previousData.totalDemand;
+            int supplyVariance = var._totalSupplyOutput - var._previousData.totalSupplyOutput;
             int maxVariance = 0;
 
             //Which one is bigger?
-            if (supplyVariance > 0) var._demandIncreased = true;
-            if (demandVariance > 0) var._supplyIncreased = true;
+            if (demandVariance > 0) var._demandIncreased = true;
+            if (supplyVariance > 0) var._supplyIncreased = true;
 
-            if (supplyVariance > demandVariance)
+            if (demandVariance > supplyVariance)
             {
-                maxVariance = supplyVariance;
+                maxVariance = demandVariance;
             }
             else
             {
-                maxVariance = demandVariance;
+                maxVariance = supplyVariance;
             }
 
             int randomSelect = UnityEngine.Random.Range(0, var._competitorsKey.Count);
@@ -905,12 +901,12 @@ public class SimManager : MonoBehaviour
 
         void EXE3()
         {
-            float lkspeed = 0.4f;
-            Vector2 moveto = StoreManager.selfRef.getStore(0).transform.position;
-            LeanTween.moveX(Camera.main.gameObject, moveto.x, lkspeed);
-            LeanTween.moveY(Camera.main.gameObject, moveto.y, lkspeed);
+            float panDuration = 0.4f;
+            Vector2 firstStorePosition = StoreManager.selfRef.getStore(0).transform.position;
+            LeanTween.moveX(Camera.main.gameObject, firstStorePosition.x, panDuration);
+            LeanTween.moveY(Camera.main.gameObject, firstStorePosition.y, panDuration);
 
-            Invoke("EXE3After", lkspeed);
+            Invoke("EXE3After", panDuration);
         }
         void EXE3After()
         {
@@ -1117,8 +1113,8 @@ public class SimManager : MonoBehaviour
                 case 1:
                     if (yearQuarter == 4)
                     {
-                        int marketsharepp = var.getMarketSharePercentage;
-                        float cost = ((float)(var._totalCosts)) / ((float)(var._totalSupplyOutput));
+                        int marketSharePercentage = var.getMarketSharePercentage;
+                        float cost = (float)var._totalCosts / var._totalSupplyOutput;
                         string maxProfit = string.Empty;
                         if (cost == var._price)
                         {
@@ -1133,7 +1129,7 @@ public class SimManager : MonoBehaviour
                             maxProfit = "supernormal";
                         }
                         bool playStraightAway = false;
-                        DialougueManager.yearSummaryDiagrams(marketsharepp, maxProfit, playStraightAway);
+                        DialougueManager.yearSummaryDiagrams(marketSharePercentage, maxProfit, playStraightAway);
                     }
                     else
                     {
