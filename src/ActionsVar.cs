@@ -72,22 +72,22 @@ public class ActionsVar{
 	/// repeats survive a save.
 	/// </summary>
 	private List<string> formatAvailableCardListForSaving(){
-		List<string> ls = new List<string>();
+		List<string> names = new List<string>();
 		for(int i = 0; i < _availableCardList.Count; i++){
 			string name = _availableCardList[i].GetComponent<ActionPropertiesMonoB>().actionName;
-			ls.Add(name);
+			names.Add(name);
 		}
-		return ls;
+		return names;
 	}
 
 	private List<string> formatActionLogListForSaving(){
-		List<string> ls = new List<string>();
+		List<string> names = new List<string>();
 
 		for(int i = 0; i < _actionLog.Count; i++){
-			ls.Add(_actionLog[i].actionName);
+			names.Add(_actionLog[i].actionName);
 		}
 
-		return ls;
+		return names;
 	}
 
 	public void loadData(){
@@ -108,33 +108,33 @@ public class ActionsVar{
 	}
 
 	private List<ActionPropertiesMonoB> formatActionLogListForLoading(){
-		string str = PlayerPrefs.GetString(PrefConst._actionLogPref);
-		// With no saved key the empty string deserializes to null and ls.Count throws.
-		List<string> ls =  JsonConvert.DeserializeObject<List<string>>(str);
-		List<ActionPropertiesMonoB> returnLs = new List<ActionPropertiesMonoB>();
+		string json = PlayerPrefs.GetString(PrefConst._actionLogPref);
+		// With no saved key the empty string deserializes to null and names.Count throws.
+		List<string> names =  JsonConvert.DeserializeObject<List<string>>(json);
+		List<ActionPropertiesMonoB> actionLog = new List<ActionPropertiesMonoB>();
 
-		for(int i = 0; i < ls.Count; i++){
+		for(int i = 0; i < names.Count; i++){
 			// Every logged name must be a key in _allCardsList; a renamed or removed card throws
 			// KeyNotFoundException. Repeated names give repeated references to the same component.
-			ActionPropertiesMonoB script = _allCardsList[ls[i]].GetComponent<ActionPropertiesMonoB>();
-			returnLs.Add(script);
+			ActionPropertiesMonoB card = _allCardsList[names[i]].GetComponent<ActionPropertiesMonoB>();
+			actionLog.Add(card);
 		}
 
-		return returnLs;
+		return actionLog;
 	}
 
 	private List<GameObject> formatAvailableCardListForLoading(){
-		string str = PlayerPrefs.GetString(PrefConst._availableCardListPref);
-		List<string> ls =  JsonConvert.DeserializeObject<List<string>>(str);
-		List<GameObject> returnLs = new List<GameObject>();
+		string json = PlayerPrefs.GetString(PrefConst._availableCardListPref);
+		List<string> names =  JsonConvert.DeserializeObject<List<string>>(json);
+		List<GameObject> cards = new List<GameObject>();
 
-		for(int i = 0; i < ls.Count; i++){
+		for(int i = 0; i < names.Count; i++){
 			// Returns the shared card object from _allCardsList, not a new instance, so the same
 			// card can appear more than once.
-			GameObject obj = _allCardsList[ls[i]];
-			returnLs.Add(obj);
+			GameObject card = _allCardsList[names[i]];
+			cards.Add(card);
 		}
 
-		return returnLs;
+		return cards;
 	}
 }
