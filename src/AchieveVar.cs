@@ -36,8 +36,8 @@ public class AchieveVar{
 			string id = _achievementSavedList[i].getId();
 			// Throws KeyNotFoundException if a saved entry's id is not in _allAchievementList;
 			// each entry copies its object's state before the list is serialized.
-			AchievementObj obj = _allAchievementList[id];
-			_achievementSavedList[i].saveData(obj);
+			AchievementObj achievement = _allAchievementList[id];
+			_achievementSavedList[i].saveData(achievement);
 		}
 
 		PlayerPrefs.SetString(PrefConst._achievementSavedListPref, JsonConvert.SerializeObject(_achievementSavedList));
@@ -55,11 +55,11 @@ public class AchieveVar{
 			string id = _achievementSavedList[i].getId();
 			// The indexer throws on an id that is no longer registered, so a removed achievement
 			// breaks loading of an older save.
-			AchievementObj obj = _allAchievementList[id];
+			AchievementObj achievement = _allAchievementList[id];
 			
-			// obj is passed by ref, but only the local variable can be reassigned; the dictionary
-			// entry is not replaced by that.
-			_achievementSavedList[i].loadData(ref obj);
+			// achievement is passed by ref, but only the local variable can be reassigned; the
+			// dictionary entry is not replaced by that.
+			_achievementSavedList[i].loadData(ref achievement);
 		}
 	}
 }
