@@ -114,21 +114,21 @@ public class SimVar {
     /// zero or negative competitor entries are skipped.
     /// </summary>
     public int getTotalMarketShare() {
-        int temp = 0;
+        int total = 0;
         if (_totalDemand > _totalSupplyOutput){
-            temp += _totalDemand;
+            total += _totalDemand;
         } else {
-            temp += _totalSupplyOutput;
+            total += _totalSupplyOutput;
         }
         // Throws if _competeDemandList is null, so it must be set first, as initDefaultValues
         // does.
         foreach (string key in _competeDemandList.Keys) {
             if (_competeDemandList[key] > 0)
             {
-                temp += _competeDemandList[key];
+                total += _competeDemandList[key];
             }
         }
-        return temp;
+        return total;
     }
 
     public int getMarketShare
@@ -254,20 +254,20 @@ public class SimVar {
         while (!isNull) {
             string dataString = string.Empty;
             try {
-                string deCom = "competeDemand" + i;
+                string column = "competeDemand" + i;
                 // A missing key returns null from the JObject indexer, and ToString on it throws.
                 // That exception is what ends the loop.
-                dataString = item[deCom].ToString();
+                dataString = item[column].ToString();
             } catch (System.NullReferenceException) {
                 isNull = true;
                 break;
             }
 
-            var data = dataString.Split('#');
+            var parts = dataString.Split('#');
             // A value with no '#' throws IndexOutOfRangeException, and a repeated name makes Add
             // throw ArgumentException.
-            int dataInt = int.Parse(data[1]);
-            _defaultCompeteDemand.Add(data[0], dataInt);
+            int demand = int.Parse(parts[1]);
+            _defaultCompeteDemand.Add(parts[0], demand);
             i++;
         }
     }
