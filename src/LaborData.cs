@@ -34,13 +34,13 @@ public class LaborData {
 	/// </summary>
 	private static void getDataFromDataSheet() {
 		JObject gameData = DatasheetManager.getGameData();
-		JArray array = (JArray)gameData["Labor Data"];
-		foreach (JObject content in array.Children<JObject>()) {
-			int labor = int.Parse(content["labor"].ToString());
-			int supp1 = int.Parse(content["output1"].ToString());
-			int supp2 = int.Parse(content["output2"].ToString());
-			output1.Add(labor, supp1);
-			output2.Add(labor, supp2);
+		JArray rows = (JArray)gameData["Labor Data"];
+		foreach (JObject row in rows.Children<JObject>()) {
+			int labor = int.Parse(row["labor"].ToString());
+			int supply1 = int.Parse(row["output1"].ToString());
+			int supply2 = int.Parse(row["output2"].ToString());
+			output1.Add(labor, supply1);
+			output2.Add(labor, supply2);
 		}	
 
 	}
@@ -65,18 +65,18 @@ public class LaborData {
 	/// least once. A labour value that is not in the sheet throws KeyNotFoundException.
 	/// </summary>
 	public static int getSupply(int lab) {
-		int cardcount = 0;
+		int buzzerUseCount = 0;
 		
 		try {
 			// Only a null reference is caught; a card that is missing from the count dictionary
 			// still throws.
-			cardcount = ActionsManager.selfRef.var._cardUseCount["Buzzer Self Served Tech"];
+			buzzerUseCount = ActionsManager.selfRef.var._cardUseCount["Buzzer Self Served Tech"];
 		}
 		catch(System.NullReferenceException) {
 		
 		}
 
-		if (cardcount <= 0) {
+		if (buzzerUseCount <= 0) {
 			return output1[lab];
 		}
 		
