@@ -153,19 +153,19 @@ namespace Analytics
         /// </summary>
         public void recordAndStoreData()
 		{
-			AnalyticsObj obj = new AnalyticsObj ();
+			AnalyticsObj record = new AnalyticsObj ();
 			
-			// Convert AnalyticsManager member variables to AnalyticsObj member variables and store in obj
-			obj._gameProgressStatus = _gameProgressStatus;
+			// Convert AnalyticsManager member variables to AnalyticsObj member variables and store in record
+			record._gameProgressStatus = _gameProgressStatus;
 			// Store achievementID
-			obj._achievementCompletionId = new List <string> (_achievementCompletion);
-			// Convert achievementID to achievement name and store in obj
+			record._achievementCompletionId = new List <string> (_achievementCompletion);
+			// Convert achievementID to achievement name and store in record
             for (int i = 0; i < _achievementCompletion.Count; i++)
             {
                 // Every recorded achievement ID must exist in the achievement list, or the indexer
                 // throws KeyNotFoundException.
-                AchievementObj aobj = AchievementManager.selfRef.var._allAchievementList[_achievementCompletion[i]];
-                obj._achievementCompletionName.Add (aobj.desc);
+                AchievementObj achievement = AchievementManager.selfRef.var._allAchievementList[_achievementCompletion[i]];
+                record._achievementCompletionName.Add (achievement.desc);
 			}
 			
 			// The IDs and counts go into two parallel lists, so index i in one matches index i in
@@ -174,21 +174,21 @@ namespace Analytics
 			{
 				int value = _redFlagsCount[key];
 				
-				obj._redFlagsId.Add (key); // Store redflag ID
-				obj._redFlagsCount.Add (value);
+				record._redFlagsId.Add (key); // Store redflag ID
+				record._redFlagsCount.Add (value);
 			}
 			
 			foreach(int key in _redFlagsTurnNum.Keys)
 			{
 				string value = _redFlagsTurnNum[key];
 				
-				obj._redFlagsTurnId.Add (value); // Store action ID of redflag
-				obj._redFlagsTurnNum.Add (key);
+				record._redFlagsTurnId.Add (value); // Store action ID of redflag
+				record._redFlagsTurnNum.Add (key);
 			}
 			
 			// Store action ID
-			obj._actionPerTurnLogId = new List <string> (_actionPerTurnLog);
-			// Convert each logged action ID to its action name and store in obj, index for index
+			record._actionPerTurnLogId = new List <string> (_actionPerTurnLog);
+			// Convert each logged action ID to its action name and store in record, index for index
 			foreach(string id in _actionPerTurnLog)
 			foreach(string key in ActionsManager.selfRef.var._allCardsList.Keys)
 			{
@@ -196,29 +196,29 @@ namespace Analytics
 				
 				if (actionProp.actionId == id)
 				{
-					obj._actionPerTurnLogName.Add (actionProp.actionName);
+					record._actionPerTurnLogName.Add (actionProp.actionName);
 				}
 			}
 			
 			// Convert _buttonUsedCounterTrack to list for storage
-			obj._buttonCountId = new List <string> (_buttonUsedCounterTrack.Keys);
-		    for (int i = 0; i < obj._buttonCountId.Count; i++)
+			record._buttonCountId = new List <string> (_buttonUsedCounterTrack.Keys);
+		    for (int i = 0; i < record._buttonCountId.Count; i++)
 			{
-				string buttonID = obj._buttonCountId[i];
+				string buttonID = record._buttonCountId[i];
 				// Only the number of clicks is stored. The individual timestamps are not written.
 				int count = _buttonUsedCounterTrack[buttonID].Count;
 				
-				obj._buttonCount.Add (count);
+				record._buttonCount.Add (count);
 			}
 			
-			obj._sessionStart = _sessionStart;
-			obj._sessionEnd = _sessionEnd;
+			record._sessionStart = _sessionStart;
+			record._sessionEnd = _sessionEnd;
 			
             // write to file
 			XmlSerializer serializer = new XmlSerializer(typeof(AnalyticsObj));
 			FileStream file = File.Create(Application.persistentDataPath + "/" + "data.gd");
 
-			serializer.Serialize(file, obj);
+			serializer.Serialize(file, record);
 			file.Close();
 		}
         
@@ -308,9 +308,9 @@ namespace Analytics
             }
             else
             {
-                List<float> tempTimeStamp = new List<float>();
-                tempTimeStamp.Add(timer);
-                _buttonUsedCounterTrack.Add(id, tempTimeStamp);
+                List<float> timeStamps = new List<float>();
+                timeStamps.Add(timer);
+                _buttonUsedCounterTrack.Add(id, timeStamps);
             }
         }
 
