@@ -15,12 +15,12 @@ public class DevPanel2 : MonoBehaviour {
 	void OnEnable () {
 		// Children are gathered into a list first so the grid parent's transform is not walked
 		// while its children are being destroyed.
-		List<GameObject> temp = new List<GameObject>();
-		foreach (Transform obj in GRID_PARENT.transform) {
-			temp.Add(obj.gameObject);
+		List<GameObject> children = new List<GameObject>();
+		foreach (Transform childTransform in GRID_PARENT.transform) {
+			children.Add(childTransform.gameObject);
 		}
-		for (int i = temp.Count -1; i >= 0; i--) {
-			Destroy(temp[i]);
+		for (int i = children.Count -1; i >= 0; i--) {
+			Destroy(children[i]);
 		}
 
 		List<DemographicObj> demoList = DemographicManager.selfRef.demoList;
