@@ -15,9 +15,9 @@ public class SpriteSplashHandler : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Color c = SPRITE_RENDERER.color;
-		c.a = 0;
-		SPRITE_RENDERER.color = c;	
+		Color color = SPRITE_RENDERER.color;
+		color.a = 0;
+		SPRITE_RENDERER.color = color;	
 
 		// The fade-in waits 0.1 s, runs 0.4 s, holds 1.6 s, then fades out over 0.6 s, so the
 		// sprite is clear again at 2.7 s, just before the 3 s scene switch.
@@ -37,25 +37,25 @@ public class SpriteSplashHandler : MonoBehaviour
 
 	IEnumerator tweenSplash(float time) {
 		yield return new WaitForSeconds (time);
-		Color c = SPRITE_RENDERER.color;
-		Color ct = c;
-		ct.a = 1;
-		LTDescr desc = LeanTween.value (gameObject, c, ct, 0.4f);
-		desc.setOnUpdate ((Color val) => {
+		Color from = SPRITE_RENDERER.color;
+		Color to = from;
+		to.a = 1;
+		LTDescr tween = LeanTween.value (gameObject, from, to, 0.4f);
+		tween.setOnUpdate ((Color val) => {
 			SPRITE_RENDERER.color = val;
 		});
-		desc.setOnComplete (() => {
+		tween.setOnComplete (() => {
 			StartCoroutine( tweenBackSplash (1.6f));
 		});
 	}
 
 	IEnumerator tweenBackSplash(float time) {
 		yield return new WaitForSeconds (time);
-		Color c = SPRITE_RENDERER.color;
-		Color ct = c;
-		ct.a = 0;
-		LTDescr desc = LeanTween.value (gameObject, c, ct, 0.6f);
-		desc.setOnUpdate ((Color val) => {
+		Color from = SPRITE_RENDERER.color;
+		Color to = from;
+		to.a = 0;
+		LTDescr tween = LeanTween.value (gameObject, from, to, 0.6f);
+		tween.setOnUpdate ((Color val) => {
 			SPRITE_RENDERER.color = val;
 		});
 	}
