@@ -8,18 +8,17 @@ using UnityEngine;
 public class DatasheetManager : MonoBehaviour
 {
 	public TextAsset gamedata;
-	private static JObject jobj;
+	private static JObject parsedGameData;
 	public DatasheetManager()
 	{
 	}
 	public static JObject getGameData()
 	{
-		return jobj;
+		return parsedGameData;
 	}
 	private void init()
 	{
-		JObject value = JObject.Parse(gamedata.ToString());
-		DatasheetManager.jobj = value;
+		parsedGameData = JObject.Parse(gamedata.ToString());
 	}
 	public void Initialize()
 	{
