@@ -72,7 +72,7 @@ public class Toolbox : MonoBehaviour {
 
 	private SalesFeedbackManager2 _salesFeedbackManager2;
 
-	private SalesFeedbackElementManager _salesFeedbacklementManager;
+	private SalesFeedbackElementManager _salesFeedbackElementManager;
 
 	private StoreManager _storeManager;
 
@@ -201,7 +201,7 @@ public class Toolbox : MonoBehaviour {
 
 		_salesFeedbackManager2 = GetComponent<SalesFeedbackManager2>();
 
-		_salesFeedbacklementManager = GetComponent<SalesFeedbackElementManager> ();
+		_salesFeedbackElementManager = GetComponent<SalesFeedbackElementManager> ();
 
 		_storeManager = GetComponent<StoreManager> ();
 
@@ -258,7 +258,7 @@ public class Toolbox : MonoBehaviour {
 		_coinManager.Initialize();
 		_salesFeedbackManager.Initialize();
 		_salesFeedbackManager2.Initialize();
-		_salesFeedbacklementManager.Initialize();
+		_salesFeedbackElementManager.Initialize();
 		_storeManager.Initialize();
 		_objectiveManager.Initialize();
 		_tutorialManager2.Initialize();
@@ -272,7 +272,7 @@ public class Toolbox : MonoBehaviour {
 		if (GameSettingsManager.isContinue)
 		{
 			loadData();
-			loadData2();
+			loadStoreData();
 		}
 		GameSettingsManager.isContinue = false;
 
@@ -326,7 +326,7 @@ public class Toolbox : MonoBehaviour {
 	/// <summary>
 	/// Stores are reopened before their saved data is loaded onto them.
 	/// </summary>
-	private void loadData2()
+	private void loadStoreData()
 	{
 		StoreManager.selfRef.reOpenStoresOnLoadGame();
 		StoreManager.selfRef.loadData();
