@@ -9,7 +9,7 @@ public class FPS : MonoBehaviour {
 	private float _accum = 0; 	// FPS accumulated over the interval
 	private int _frames = 0; 	// Frames drawn over the interval
 	private float _timeleft; 	// Left time for current interval
-	private Text _textMesh;
+	private Text _fpsText;
 
 	public Text fpsRangeText;
 
@@ -17,7 +17,7 @@ public class FPS : MonoBehaviour {
 		DontDestroyOnLoad(this);
 
 		Application.targetFrameRate = 60;
-		_textMesh = this.transform.GetComponent<Text>();
+		_fpsText = this.transform.GetComponent<Text>();
 		_timeleft = updateInterval;
 	}
 
@@ -31,17 +31,16 @@ public class FPS : MonoBehaviour {
 		if (_timeleft <= 0.0) {
 			// display two fractional digits (f2 format)
 			float fps = _accum / _frames;
-			string format = string.Format("{0:F2}", fps);
-			_textMesh.text = format;
+			_fpsText.text = string.Format("{0:F2}", fps);
 
 			if (fps > 30) {
-				_textMesh.color = new Color(1, 0, 1);
+				_fpsText.color = new Color(1, 0, 1);
 			}
 			else if (fps > 10) {
-				_textMesh.color = new Color(1, 1, 0);
+				_fpsText.color = new Color(1, 1, 0);
 			}
 			else {
-				_textMesh.color = new Color(1, 0, 0);
+				_fpsText.color = new Color(1, 0, 0);
 			}
 
 			if (fps < minFPS) minFPS = fps;
