@@ -16,15 +16,15 @@ public static class GameUtil {
 		return count;
 	}
 
-	public static void activateAndTweenScaleX(GameObject g) {
-		Vector3 scale = g.transform.localScale;
+	public static void activateAndTweenScaleX(GameObject target) {
+		Vector3 scale = target.transform.localScale;
 		// Starts narrow at defaultStartScale so the bounce tween has somewhere to grow from.
 		scale.x = defaultStartScale;
-		g.transform.localScale = scale;
+		target.transform.localScale = scale;
 
-		g.SetActive(true);
+		target.SetActive(true);
 
-		LeanTween.scaleX(g, 1f, 0.6f).setEase(LeanTweenType.easeOutBounce);
+		LeanTween.scaleX(target, 1f, 0.6f).setEase(LeanTweenType.easeOutBounce);
 	}
 
 	/// <summary>
