@@ -17,11 +17,11 @@ public class GameOverQuitButtonController : ButtonController
         };
 		btnHandler.OnUp += delegate {
 			// Stages other than 1 and 2 do nothing on release.
-			if(SimManager.selfRef.@var._stage == 1)
+			if(SimManager.selfRef.var._stage == 1)
 			{
 				SimManager.endOfStage1();
 			}
-			else if(SimManager.selfRef.@var._stage == 2)
+			else if(SimManager.selfRef.var._stage == 2)
 			{
 				SimManager.endOfStage2();
 			}

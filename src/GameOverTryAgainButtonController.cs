@@ -18,11 +18,11 @@ public class GameOverTryAgainButtonController : ButtonController
         };
 		btnHandler.OnUp += delegate {
 			// Stages other than 1 and 2 do nothing on release.
-			if(SimManager.selfRef.@var._stage == 1)
+			if(SimManager.selfRef.var._stage == 1)
 			{
 				SimManager.endOfStage1Cont();
 			}
-			else if(SimManager.selfRef.@var._stage == 2)
+			else if(SimManager.selfRef.var._stage == 2)
 			{
 				SimManager.endOfStage2Cont();
 			}
