@@ -517,17 +517,17 @@ public class SimManager : MonoBehaviour
         ///     1 for not met the money 
         ///     2 for not met the supply 
         ///     3 for not met the requirements (e.g. research)</returns>
-        public int checkIfMeetRequirement(ActionPropertiesMonoB aprop)
+        public int checkIfMeetRequirement(ActionPropertiesMonoB card)
         {
             // The requirements are checked in order: money, then labour, then the card's own rule,
             // and the first failure decides the code. Playing a card needs one more unit of labour
             // than is in use, within the maximum.
-            long financeCheck = var._money - aprop.moneyCost;
+            long financeCheck = var._money - card.moneyCost;
 
             int totalLabourCheck = 1 + var._totalLabour;
             if (financeCheck < 0) { return 1; }
             else if (totalLabourCheck > var._totalMaxLabour) { return 2; }
-            else if (!aprop.checkRequirement())
+            else if (!card.checkRequirement())
             {
                 return 3;
             }
