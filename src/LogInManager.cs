@@ -57,10 +57,10 @@ public class LogInManager : MonoBehaviour
 		_userToAuth = user;
 	}
 	
-	void openResponsePanel(string res)
+	void openResponsePanel(string message)
 	{
 		RESPONSE_PANEL.SetActive(true);
-		RESPONSE_TEXT.text = res;
+		RESPONSE_TEXT.text = message;
 	}
 	
 	public void closeResponsePanel()
