@@ -27,8 +27,8 @@ public class OptionManager : MonoBehaviour {
 
     #region Functional
 
-    public static void setToken(string tok) {
-        _token = tok;
+    public static void setToken(string newToken) {
+        _token = newToken;
     }
 
     // Use this for initialization
