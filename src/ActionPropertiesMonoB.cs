@@ -109,7 +109,7 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	{
 		for(int i = 0; i < effectList.Count; i++)
 		{
-			bool eff12 = effectList[i](effectParmList[i]);
+			effectList[i](effectParmList[i]);
 		}
 	}
 
@@ -129,9 +129,9 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	{
 		for(int i = 0; i < requireList.Count; i++)
 		{
-			bool isReqmd = requireList[i](requireParmList[i]);
+			bool isMet = requireList[i](requireParmList[i]);
 
-			if (!isReqmd)
+			if (!isMet)
 				return false;
 		}
 		return true;
@@ -142,8 +142,8 @@ public class ActionPropertiesMonoB : MonoBehaviour
 		checkingCost = isChkCost;
 		for(int i = 0; i < costList.Count; i++)
 		{
-			bool isReqmd = costList[i](costParmList[i]);
-			if (!isReqmd)
+			bool hasEnough = costList[i](costParmList[i]);
+			if (!hasEnough)
 				return false;
 		}
 		return true;
@@ -152,13 +152,13 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	protected virtual void setInitCost()
 	{
 		initCost = true;
-		var crntCostmd = checkingCost;
+		var wasCheckingCost = checkingCost;
 		checkingCost = true;
 		for(int i = 0; i < costList.Count; i++)
 		{
-			bool isReqmd = costList[i](costParmList[i]);
+			costList[i](costParmList[i]);
 		}
-		checkingCost = crntCostmd;
+		checkingCost = wasCheckingCost;
 		initCost = false;
 
 	}
@@ -256,21 +256,21 @@ public class ActionPropertiesMonoB : MonoBehaviour
 
 		for (int i = 0; i < funcs.Length; i ++)
 		{
-			string f = funcs[i];
+			string funcStr = funcs[i];
 
 
-			string[] parmStr = f.Split(new Char[] {':'} );
-			print(parmStr[0]);
-			string funcname = parmStr[0];
+			string[] nameAndParms = funcStr.Split(new Char[] {':'} );
+			print(nameAndParms[0]);
+			string funcname = nameAndParms[0];
 
 
 			string [] funcParm;
 
 			//parm str can only exist if this format has :
-			if (parmStr.Length > 1)
+			if (nameAndParms.Length > 1)
 			{
-				print(parmStr[1]);
-				string pstr = parmStr[1];
+				print(nameAndParms[1]);
+				string pstr = nameAndParms[1];
 
 
 
@@ -347,9 +347,9 @@ public class ActionPropertiesMonoB : MonoBehaviour
 		string actionNameToCompare = parm[0];
 		int timesNeeded = int.Parse(parm[1]);
 
-		int timesRequired = ActionsManager.selfRef.var._cardUseCount[actionNameToCompare];
+		int timesUsed = ActionsManager.selfRef.var._cardUseCount[actionNameToCompare];
 
-		if (timesRequired >= timesNeeded)
+		if (timesUsed >= timesNeeded)
 			return true;
 
 		return false;
@@ -360,11 +360,11 @@ public class ActionPropertiesMonoB : MonoBehaviour
 		string actionNameToCompare = parm[0];
 		int timesNeeded = int.Parse(parm[1]);
 
-		int timesRequired;
+		int timesResearched;
 
-		if (ActionsManager.selfRef.var._timesResearched.TryGetValue(actionNameToCompare, out timesRequired))
+		if (ActionsManager.selfRef.var._timesResearched.TryGetValue(actionNameToCompare, out timesResearched))
 		{
-			if (timesRequired >= timesNeeded)
+			if (timesResearched >= timesNeeded)
 				return true;
 			return false;
 		}
@@ -677,12 +677,12 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	private bool IncreCust(string[] parm)
 	{	
 		int customerAdded = int.Parse(parm[0]);
-		string facVal = parm[1];
-		string ageRng = parm[2];
-		string gender = parm[3];
+		string age = parm[1];
+		string dist = parm[2];
+		string time = parm[3];
 
 		DemographicObj targetDemoObj = 
-			DemographicManager.selfRef.getDemoObj(facVal, ageRng, gender);
+			DemographicManager.selfRef.getDemoObj(age, dist, time);
 		
 		targetDemoObj.customers += customerAdded;
 		return true;
@@ -691,28 +691,28 @@ public class ActionPropertiesMonoB : MonoBehaviour
 
 	private bool IncreLoyalty(string[] parm)
 	{	
-		int customerAdded = int.Parse(parm[0]);
+		int loyaltyAdded = int.Parse(parm[0]);
 
-		string val = parm[1];
-		string ageRng = parm[2];
-		string gender = parm[3];
+		string age = parm[1];
+		string dist = parm[2];
+		string time = parm[3];
 
 		DemographicObj targetDemoObj = 
-			DemographicManager.selfRef.getDemoObj(val, ageRng, gender);
+			DemographicManager.selfRef.getDemoObj(age, dist, time);
 		
-		targetDemoObj.loyalty += customerAdded;
+		targetDemoObj.loyalty += loyaltyAdded;
 		return true;
 	}
 
 	private bool SetPrice(string[] parm)
 	{	
 		int priceset = int.Parse(parm[0]);
-		string val = parm[1];
-		string ageRng = parm[2];
-		string gender = parm[3];
+		string age = parm[1];
+		string dist = parm[2];
+		string time = parm[3];
 
 		DemographicObj targetDemoObj = 
-			DemographicManager.selfRef.getDemoObj(val, ageRng, gender);
+			DemographicManager.selfRef.getDemoObj(age, dist, time);
 		
 		targetDemoObj.price = priceset;
 		return true;
@@ -720,17 +720,17 @@ public class ActionPropertiesMonoB : MonoBehaviour
 
 	private bool UnlockRandDegreeCard(string[] parm)
 	{	
-		int optn = int.Parse(parm[0]);
-		int degOpt = int.Parse(parm[1]);
-		ActionsManager.selfRef.takeRandDCards(optn, degOpt);
+		int degree = int.Parse(parm[0]);
+		int numOfCards = int.Parse(parm[1]);
+		ActionsManager.selfRef.takeRandDCards(degree, numOfCards);
 
 		return true;
 	}
 
 	private bool RevealSurvey(string[] parm)
 	{
-		int idx = int.Parse(parm[0]);
-		DemographicManager.selfRef.revealSurvey(idx);
+		int numToReveal = int.Parse(parm[0]);
+		DemographicManager.selfRef.revealSurvey(numToReveal);
 		DemographicManager.selfRef.prepareSurvey();
 		return true;
 	}
@@ -738,54 +738,54 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	private bool DurationEffect(string[] parm)
 	{	
 		//for dcards with effects that lasts for a period of time
-		string effect = parm[0];
-		string val = parm[1];
-		string ageRng = parm[2];
-		string gender = parm[3];
-		int numweeks = int.Parse(parm[4]);
-		int mag = int.Parse(parm[5]);
-		string cName = parm[6];
+		string age = parm[0];
+		string dist = parm[1];
+		string time = parm[2];
+		string catToChange = parm[3];
+		int value = int.Parse(parm[4]);
+		int duration = int.Parse(parm[5]);
+		string effectName = parm[6];
 
 		DemographicManager.selfRef.
-			addDurationEffect(effect, val, ageRng, gender, numweeks, mag, cName);
+			addDurationEffect(age, dist, time, catToChange, value, duration, effectName);
 
 		return true;
 	}
 
 	private bool DurationAfterEffect(string[] parm)
 	{	
-		string effect = parm[0];
-		string val = parm[1];
-		string ageRng = parm[2];
-		string gender = parm[3];
-		int mag = int.Parse(parm[4]);
-		string cName = parm[5];
+		string age = parm[0];
+		string dist = parm[1];
+		string time = parm[2];
+		string catToChange = parm[3];
+		int value = int.Parse(parm[4]);
+		string effectName = parm[5];
 
 		DemographicManager.selfRef.
-			addDurationAfterEffect(effect, val, ageRng, gender, mag, cName);
+			addDurationAfterEffect(age, dist, time, catToChange, value, effectName);
 
 		return true;
 	}
 
 	private bool DurationHappy(string[] parm)
 	{	
-		int mag = int.Parse(parm[0]);
-		int numweeks = int.Parse(parm[1]);
-		string cName = parm[2];
+		int value = int.Parse(parm[0]);
+		int duration = int.Parse(parm[1]);
+		string effectName = parm[2];
 
 		DemographicManager.selfRef.
-			addDurationHappy(mag, numweeks, cName);
+			addDurationHappy(value, duration, effectName);
 
 		return true;
 	}
 
 	private bool DurationAfterHappy(string[] parm)
 	{	
-		int mag = int.Parse(parm[0]);
-		string cName = parm[1];
+		int value = int.Parse(parm[0]);
+		string effectName = parm[1];
 
 		DemographicManager.selfRef.
-			addDurationHappyAfterEffect(mag, cName);
+			addDurationHappyAfterEffect(value, effectName);
 
 		return true;
 
@@ -796,8 +796,8 @@ public class ActionPropertiesMonoB : MonoBehaviour
 	{	
 		int maxCt = int.Parse(parm[0]);
 
-		int testint = ActionsManager.selfRef.var._cardUseCount[actionName];
-		if (testint >= maxCt)
+		int timesUsed = ActionsManager.selfRef.var._cardUseCount[actionName];
+		if (timesUsed >= maxCt)
 			return true;
 
 		return false;
