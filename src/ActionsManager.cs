@@ -115,40 +115,40 @@ public class ActionsManager : MonoBehaviour
         // unlocked).
         for (int i = 0; i < _degree1Cards.Count; i++)
         {
-            string temp = _degree1Cards[i];
-            if (!_lockedD1Cards.Contains(temp))
+            string cardName = _degree1Cards[i];
+            if (!_lockedD1Cards.Contains(cardName))
             {
-                isDCardUnlockedList.Add(temp, true);
+                isDCardUnlockedList.Add(cardName, true);
             }
             else
             {
-                isDCardUnlockedList.Add(temp, false);
+                isDCardUnlockedList.Add(cardName, false);
             }
         }
 
         for (int i = 0; i < _degree2Cards.Count; i++)
         {
-            string temp = _degree2Cards[i];
-            if (!_lockedD2Cards.Contains(temp))
+            string cardName = _degree2Cards[i];
+            if (!_lockedD2Cards.Contains(cardName))
             {
-                isDCardUnlockedList.Add(temp, true);
+                isDCardUnlockedList.Add(cardName, true);
             }
             else
             {
-                isDCardUnlockedList.Add(temp, false);
+                isDCardUnlockedList.Add(cardName, false);
             }
         }
 
         for (int i = 0; i < _degree3Cards.Count; i++)
         {
-            string temp = _degree3Cards[i];
-            if (!_lockedD3Cards.Contains(temp))
+            string cardName = _degree3Cards[i];
+            if (!_lockedD3Cards.Contains(cardName))
             {
-                isDCardUnlockedList.Add(temp, true);
+                isDCardUnlockedList.Add(cardName, true);
             }
             else
             {
-                isDCardUnlockedList.Add(temp, false);
+                isDCardUnlockedList.Add(cardName, false);
             }
         }
      
@@ -161,51 +161,51 @@ public class ActionsManager : MonoBehaviour
     /// </summary>
     public List<string> takeRandDCards(int degree, int numOfCards)
     {
-        List<string> curr; List<string> curr2;
+        List<string> lockedCards; List<string> unlockedCards;
         if (degree == 1)
         {
-            curr = _lockedD1Cards;
-            curr2 = _unlockedD1Cards;
+            lockedCards = _lockedD1Cards;
+            unlockedCards = _unlockedD1Cards;
         }
         else if (degree == 2)
         {
-            curr = _lockedD2Cards;
-            curr2 = _unlockedD2Cards;
+            lockedCards = _lockedD2Cards;
+            unlockedCards = _unlockedD2Cards;
         }
         else
         {
-            curr = _lockedD3Cards;
-            curr2 = _unlockedD3Cards;
+            lockedCards = _lockedD3Cards;
+            unlockedCards = _unlockedD3Cards;
         }
 
-        List<string> ret = new List<string>();
+        List<string> picked = new List<string>();
 
         // Capping i at the locked count keeps the retry loop finite: a card not yet picked always
         // remains. For example, asking for 5 degree-1 cards when 2 are locked returns those 2.
-        for (int i = 0; i < numOfCards && i < curr.Count; i++)
+        for (int i = 0; i < numOfCards && i < lockedCards.Count; i++)
         {
-            string temp = string.Empty;
+            string card = string.Empty;
             do
             {
-                int randIx = UnityEngine.Random.Range(0, curr.Count);
-                temp = curr[randIx];
-            } while (ret.Contains(temp));
+                int randIx = UnityEngine.Random.Range(0, lockedCards.Count);
+                card = lockedCards[randIx];
+            } while (picked.Contains(card));
 
-            ret.Add(temp);
+            picked.Add(card);
         }
 
         // Cards leave the locked list only after all are picked, so the random draw works over a
         // fixed list.
-        for (int i = 0; i < ret.Count; i++)
+        for (int i = 0; i < picked.Count; i++)
         {
-            curr.Remove(ret[i]);
+            lockedCards.Remove(picked[i]);
 
             //also add to list to say it has been unlock
-            curr2.Add(ret[i]);
-            isDCardUnlockedList[ret[i]] = true;
+            unlockedCards.Add(picked[i]);
+            isDCardUnlockedList[picked[i]] = true;
         }
 
-        return ret;
+        return picked;
     }
 
     //RESEARCH STUFF
@@ -233,8 +233,8 @@ public class ActionsManager : MonoBehaviour
     public bool checkIfCardIsInResearch(string aname)
     {
         int duration;
-        bool ret = _var._researchCardsInEffect.TryGetValue(aname, out duration);
-        if (ret)
+        bool isInResearch = _var._researchCardsInEffect.TryGetValue(aname, out duration);
+        if (isInResearch)
         {
             return true;
         }
@@ -284,8 +284,8 @@ public class ActionsManager : MonoBehaviour
     private void addTimesResearched(string id)
     {
         int timesResearched;
-        bool ret = _var._timesResearched.TryGetValue(id, out timesResearched);
-        if (ret)
+        bool found = _var._timesResearched.TryGetValue(id, out timesResearched);
+        if (found)
         {
             _var._timesResearched[id]++;
         }
@@ -502,18 +502,18 @@ public class ActionsManager : MonoBehaviour
         JObject datasheet = DatasheetManager.getGameData();
 
         JArray actionList = (JArray)datasheet["Action Data"];
-        foreach (JObject temp in actionList.Children<JObject>())
+        foreach (JObject row in actionList.Children<JObject>())
         {
             // One card GameObject per row of the action sheet, with background, image, title and
             // cost built as children.
             GameObject newCard = Instantiate(MAIN_CARD_PREFAB);
             ActionPropertiesMonoB propTemp = newCard.GetComponent<ActionPropertiesMonoB>();
-            propTemp.initAction(temp);
+            propTemp.initAction(row);
 
             newCard.name = (propTemp.actionName + " Card");
 
-            CardButtonController cardTemp = newCard.GetComponent<CardButtonController>();
-            cardTemp.buttonId = getButtonID(propTemp.actionName);
+            CardButtonController cardButton = newCard.GetComponent<CardButtonController>();
+            cardButton.buttonId = getButtonID(propTemp.actionName);
 
             
             GameObject cardBG = null;
@@ -615,8 +615,8 @@ public class ActionsManager : MonoBehaviour
         }
 
         // Points are only deducted after all checks pass, so a rejected card costs nothing.
-        int temp = _var._actionCountLeft - count;
-        if (temp < 0)
+        int countLeft = _var._actionCountLeft - count;
+        if (countLeft < 0)
         {
             MainPanelManager.openAckUnuseable("You have used up your action points!");
             return 91; //error code for not enough action points to do more action
@@ -643,7 +643,7 @@ public class ActionsManager : MonoBehaviour
             return 1234; //the assumed error code for not enough money
         }
 
-        _var._actionCountLeft = temp;
+        _var._actionCountLeft = countLeft;
         _var._selectedCardList.Add(card);
         addToActionStack(card);
 
@@ -734,14 +734,14 @@ public class ActionsManager : MonoBehaviour
     {
         foreach (KeyValuePair<string, GameObject> pair in _var._allCardsList)
         {
-            GameObject temp = pair.Value;
+            GameObject card = pair.Value;
 
-            bool unlock = temp.GetComponent<ActionPropertiesMonoB>().checkUnlock();
+            bool unlock = card.GetComponent<ActionPropertiesMonoB>().checkUnlock();
 
             if (unlock)
             {
-                temp.GetComponent<ActionPropertiesMonoB>().alreadyAdded = true;
-                _var._availableCardList.Add(temp);
+                card.GetComponent<ActionPropertiesMonoB>().alreadyAdded = true;
+                _var._availableCardList.Add(card);
             }
         }
     }
@@ -765,10 +765,10 @@ public class ActionsManager : MonoBehaviour
         List<GameObject> remove = new List<GameObject>();
         for (int i = 0; i < _var._availableCardList.Count; i++)
         {
-            ActionPropertiesMonoB temp = _var._availableCardList[i].GetComponent<ActionPropertiesMonoB>();
-            if (temp.checkDisable())
+            ActionPropertiesMonoB props = _var._availableCardList[i].GetComponent<ActionPropertiesMonoB>();
+            if (props.checkDisable())
             {
-                remove.Add(temp.gameObject);
+                remove.Add(props.gameObject);
             }
         }
 
@@ -804,22 +804,22 @@ public class ActionsManager : MonoBehaviour
     {
         foreach (KeyValuePair<string, GameObject> pair in _var._allCardsList)
         {
-            GameObject temp = pair.Value;
+            GameObject card = pair.Value;
 
             // alreadyAdded keeps a card from being added to the available and new lists more than
             // once.
-            if (temp.GetComponent<ActionPropertiesMonoB>().alreadyAdded)
+            if (card.GetComponent<ActionPropertiesMonoB>().alreadyAdded)
             {
                 continue;
             }
 
-            bool unlock = temp.GetComponent<ActionPropertiesMonoB>().checkUnlock();
+            bool unlock = card.GetComponent<ActionPropertiesMonoB>().checkUnlock();
 
             if (unlock)
             {
-                temp.GetComponent<ActionPropertiesMonoB>().alreadyAdded = true;
-                _var._availableCardList.Add(temp);
-                _var._newCardList.Add(temp);
+                card.GetComponent<ActionPropertiesMonoB>().alreadyAdded = true;
+                _var._availableCardList.Add(card);
+                _var._newCardList.Add(card);
             }
         }
     }
@@ -828,20 +828,20 @@ public class ActionsManager : MonoBehaviour
     {
         for (int i = 0; i < _var._availableCardList.Count; i++)
         {
-            GameObject temp = _var._availableCardList[i];
+            GameObject card = _var._availableCardList[i];
 
             // Cards already disabled are skipped so none is added to the disable list twice.
-            if (temp.GetComponent<ActionPropertiesMonoB>().alreadyDisabled)
+            if (card.GetComponent<ActionPropertiesMonoB>().alreadyDisabled)
             {
                 continue;
             }
 
-            bool unlock = temp.GetComponent<ActionPropertiesMonoB>().checkDisable();
+            bool disable = card.GetComponent<ActionPropertiesMonoB>().checkDisable();
 
-            if (unlock)
+            if (disable)
             {
-                temp.GetComponent<ActionPropertiesMonoB>().disableCard();
-                _var._disableCardList.Add(temp);
+                card.GetComponent<ActionPropertiesMonoB>().disableCard();
+                _var._disableCardList.Add(card);
             }
         }
     }
@@ -856,12 +856,12 @@ public class ActionsManager : MonoBehaviour
     {
         for (int i = 0; i < _var._disableCardList.Count; i++)
         {
-            GameObject temp = _var._disableCardList[i];
+            GameObject card = _var._disableCardList[i];
             // Only cards still marked disabled are hidden; the list is then cleared for the next
             // turn.
-            if (temp.GetComponent<ActionPropertiesMonoB>().alreadyDisabled)
+            if (card.GetComponent<ActionPropertiesMonoB>().alreadyDisabled)
             {
-                temp.SetActive(false);
+                card.SetActive(false);
             }
         }
 
@@ -884,8 +884,8 @@ public class ActionsManager : MonoBehaviour
     {
         for (int i = 0; i < _var._newCardList.Count; i++)
         {
-            ActionPropertiesMonoB temp = _var._newCardList[i].GetComponent<ActionPropertiesMonoB>();
-            if (temp.actionName.Equals(name))
+            ActionPropertiesMonoB props = _var._newCardList[i].GetComponent<ActionPropertiesMonoB>();
+            if (props.actionName.Equals(name))
             {
                 return true;
             }
@@ -899,8 +899,8 @@ public class ActionsManager : MonoBehaviour
     {
         for (int i = 0; i < _var._disableCardList.Count; i++)
         {
-            ActionPropertiesMonoB temp = _var._disableCardList[i].GetComponent<ActionPropertiesMonoB>();
-            if (temp.actionName.Equals(name))
+            ActionPropertiesMonoB props = _var._disableCardList[i].GetComponent<ActionPropertiesMonoB>();
+            if (props.actionName.Equals(name))
             {
                 return true;
             }
