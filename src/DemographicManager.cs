@@ -392,22 +392,22 @@ public class DemographicManager : MonoBehaviour {
 
 	private string getRandTimeHidKeys(ref List<string> hidList){
 		
-		List<string> thumbList = new List<string>() ;
+		List<string> timeList = new List<string>() ;
 		
 		if (hidList.Contains(_timeNonPeakKey)){
-			thumbList.Add(_timeNonPeakKey);
+			timeList.Add(_timeNonPeakKey);
 		}
 		
 		if (hidList.Contains(_timePeakKey)){
-			thumbList.Add(_timePeakKey);
+			timeList.Add(_timePeakKey);
 		}
 		
-		if (thumbList.Count == 0){
+		if (timeList.Count == 0){
 			return string.Empty ;
 		}
-		int ix = UnityEngine.Random.Range(0,thumbList.Count) ;
+		int ix = UnityEngine.Random.Range(0,timeList.Count) ;
 		
-		return thumbList[ix] ;
+		return timeList[ix] ;
 	}
 
 	// HIDDEN DEMO FOR SURVEY CALCULATION
@@ -421,15 +421,15 @@ public class DemographicManager : MonoBehaviour {
 		ageKeyList.Add(_ageAdultKey);
 		ageKeyList.Add(_ageSeniorKey);
 
-		List<string> thumbKeyList = new List<string> ();
-		thumbKeyList.Add(_timePeakKey);
-		thumbKeyList.Add(_timeNonPeakKey);
+		List<string> timeKeyList = new List<string> ();
+		timeKeyList.Add(_timePeakKey);
+		timeKeyList.Add(_timeNonPeakKey);
 
 		_hidAgePopCust = new List<string>(ageKeyList) ;
 		_hidAgeConsumpLoyal = new List<string>(ageKeyList) ;
 
 		_ageToHide = new List<string>(ageKeyList) ; // survey
-		_hidAgeTimeConsump = new List<string>(thumbKeyList) ;
+		_hidAgeTimeConsump = new List<string>(timeKeyList) ;
 	}
 
 	public bool isEverySurveyRevealed(){
@@ -809,11 +809,11 @@ public class DemographicManager : MonoBehaviour {
 		int peakCustomerCount    = 0 ;
 
 		for (int i = 0 ; i < demoList.Count ; i++){
-			DemographicObj obj = demoList[i];
-			if (obj.time == keyNonPeak){
-				nonPeakCustomerCount += obj.customers ;
-			}else if (obj.time == keyPeak){
-				peakCustomerCount += obj.customers ;
+			DemographicObj currObj = demoList[i];
+			if (currObj.time == keyNonPeak){
+				nonPeakCustomerCount += currObj.customers ;
+			}else if (currObj.time == keyPeak){
+				peakCustomerCount += currObj.customers ;
 			}
 		}
 		_timeConsumer.Add(keyNonPeak,nonPeakCustomerCount);
@@ -834,13 +834,13 @@ public class DemographicManager : MonoBehaviour {
 		int seniorCount = 0 ;
 
 		for (int i = 0 ; i < demoList.Count ; i++){
-			DemographicObj obj = demoList[i];
-			if (obj.ageGroup == keyYouth){
-				youthCount += obj.population ;
-			}else if (obj.ageGroup == keyAdult){
-				adultCount += obj.population ;
-			}else if (obj.ageGroup == keySenior){
-				seniorCount += obj.population ;
+			DemographicObj currObj = demoList[i];
+			if (currObj.ageGroup == keyYouth){
+				youthCount += currObj.population ;
+			}else if (currObj.ageGroup == keyAdult){
+				adultCount += currObj.population ;
+			}else if (currObj.ageGroup == keySenior){
+				seniorCount += currObj.population ;
 			}
 		}
 
@@ -863,13 +863,13 @@ public class DemographicManager : MonoBehaviour {
 		int seniorCount = 0 ;
 
 		for (int i = 0 ; i < demoList.Count ; i++){
-			DemographicObj obj = demoList[i];
-			if (obj.ageGroup == keyYouth){
-				youthCount += obj.coffeeSold ;
-			}else if (obj.ageGroup == keyAdult){
-				adultCount += obj.coffeeSold ;
-			}else if (obj.ageGroup == keySenior){
-				seniorCount += obj.coffeeSold ;
+			DemographicObj currObj = demoList[i];
+			if (currObj.ageGroup == keyYouth){
+				youthCount += currObj.coffeeSold ;
+			}else if (currObj.ageGroup == keyAdult){
+				adultCount += currObj.coffeeSold ;
+			}else if (currObj.ageGroup == keySenior){
+				seniorCount += currObj.coffeeSold ;
 			}
 		}
 
@@ -892,13 +892,13 @@ public class DemographicManager : MonoBehaviour {
 		int residentialCount = 0 ;
 
 		for (int i = 0 ; i < demoList.Count ; i++){
-			DemographicObj obj = demoList[i];
-			if (obj.district == keyFinance){
-				financeCount += obj.population ;
-			}else if (obj.district == keyRetail){
-				retailCount += obj.population ;
-			}else if (obj.district == keyResidential){
-				residentialCount += obj.population ;
+			DemographicObj currObj = demoList[i];
+			if (currObj.district == keyFinance){
+				financeCount += currObj.population ;
+			}else if (currObj.district == keyRetail){
+				retailCount += currObj.population ;
+			}else if (currObj.district == keyResidential){
+				residentialCount += currObj.population ;
 			}
 		}
 
@@ -921,13 +921,13 @@ public class DemographicManager : MonoBehaviour {
 		int residentialCount = 0 ;
 
 		for (int i = 0 ; i < demoList.Count ; i++){
-			DemographicObj obj = demoList[i];
-			if (obj.district == keyFinance){
-				financeCount += obj.coffeeSold ;
-			}else if (obj.district == keyRetail){
-				retailCount += obj.coffeeSold ;
-			}else if (obj.district == keyResidential){
-				residentialCount += obj.coffeeSold ;
+			DemographicObj currObj = demoList[i];
+			if (currObj.district == keyFinance){
+				financeCount += currObj.coffeeSold ;
+			}else if (currObj.district == keyRetail){
+				retailCount += currObj.coffeeSold ;
+			}else if (currObj.district == keyResidential){
+				residentialCount += currObj.coffeeSold ;
 			}
 		}
 
@@ -948,8 +948,8 @@ public class DemographicManager : MonoBehaviour {
 		demoList = new List<DemographicObj>(); 
 		JObject gameData = DatasheetManager.getGameData() ;
 		JArray demoArr = (JArray) gameData["Scenario Data"] ;
-		foreach (JObject demoObjs in demoArr.Children<JObject>()){
-			DemographicObj currDemo = new DemographicObj(demoObjs);
+		foreach (JObject row in demoArr.Children<JObject>()){
+			DemographicObj currDemo = new DemographicObj(row);
 			demoList.Add(currDemo) ;
 		}
 
@@ -967,7 +967,7 @@ public class DemographicManager : MonoBehaviour {
 		}
 	}
 
-	public DemographicObj getDemoObj(string age, string dist , string thumb) {
+	public DemographicObj getDemoObj(string age, string dist , string time) {
 
 		for (int i = 0; i < demoList.Count; i++) {
 			DemographicObj currDemo = demoList [i];
@@ -978,7 +978,7 @@ public class DemographicManager : MonoBehaviour {
 			if (!dist.Equals (string.Empty) && !dist.Equals (currDemo.district)) {
 				continue;
 			}
-			if (!thumb.Equals (string.Empty) && !thumb.Equals (currDemo.time)) {
+			if (!time.Equals (string.Empty) && !time.Equals (currDemo.time)) {
 				continue;
 			}
 			
