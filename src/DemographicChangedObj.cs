@@ -28,15 +28,15 @@ public class DemographicChangedObj {
 	public int _orgHappiness, _changedHappiness, _deltaHappiness, _currentHappiness;
 
 	//Setting the the unchanged demographic value
-	public DemographicChangedObj(DemographicObj obj){
-		_serialNum = obj.serialNum;
-		_ageGroup = obj.ageGroup;
-		_district = obj.district;
-		_time = obj.time;
-		_orgLoyalty = obj.loyalty;
-		_orgCustomers = obj.customers;
-		_orgPopulation = obj.population;
-		_orgPrice = obj.price;
+	public DemographicChangedObj(DemographicObj demo){
+		_serialNum = demo.serialNum;
+		_ageGroup = demo.ageGroup;
+		_district = demo.district;
+		_time = demo.time;
+		_orgLoyalty = demo.loyalty;
+		_orgCustomers = demo.customers;
+		_orgPopulation = demo.population;
+		_orgPrice = demo.price;
 	}
 
 	//the same as the one above except it is used when the effect effect happiness instead of demographic
@@ -46,11 +46,11 @@ public class DemographicChangedObj {
 	}
 
 	//Setting the value of loyalty, customers population and price.
-	public void setChanged(DemographicObj obj){
-		_changedLoyalty = obj.loyalty;
-		_changedCustomers = obj.customers;
-		_changedPopulation = obj.population;
-		_changedPrice = obj.price;
+	public void setChanged(DemographicObj demo){
+		_changedLoyalty = demo.loyalty;
+		_changedCustomers = demo.customers;
+		_changedPopulation = demo.population;
+		_changedPrice = demo.price;
 
 	}
 
@@ -78,11 +78,11 @@ public class DemographicChangedObj {
 		_deltaHappiness = _orgHappiness - _changedHappiness;
 	}
 
-	public void setCurrent(DemographicObj obj){
-		_currentLoyalty = obj.loyalty;
-		_currentCustomers = obj.customers;
-		_currentPopulation = obj.population;
-		_currentPrice = obj.price;
+	public void setCurrent(DemographicObj demo){
+		_currentLoyalty = demo.loyalty;
+		_currentCustomers = demo.customers;
+		_currentPopulation = demo.population;
+		_currentPrice = demo.price;
 	}
 
 	public void setCurrent(int happy){
@@ -90,11 +90,11 @@ public class DemographicChangedObj {
 	}
 
 	//Remove the effect of the demographic change based on the change in value (i.e. how much difference was there)
-	public void removeEffect(ref DemographicObj obj){
-		obj.loyalty = obj.loyalty + _deltaLoyalty;
-		obj.customers = obj.customers + _deltaCustomers;
-		obj.population = obj.population + _deltaPopulation;
-		obj.price = obj.price + _deltaPrice;
+	public void removeEffect(ref DemographicObj demo){
+		demo.loyalty = demo.loyalty + _deltaLoyalty;
+		demo.customers = demo.customers + _deltaCustomers;
+		demo.population = demo.population + _deltaPopulation;
+		demo.price = demo.price + _deltaPrice;
 	}
 
 	//same as above but for happiness
