@@ -48,23 +48,23 @@ public class DisableAckPanelManager : MonoBehaviour
 		DISABLE_CARD_ACK_MAIN_OBJ.SetActive(true);
 		DISABLE_CARD_CARD_NAME_TEXT.text = props.actionName;
 		
-		GameObject c = (GameObject)GameObject.Instantiate(ActionsManager.selfRef.var._allCardsList[props.actionName]);
+		GameObject cardCopy = GameObject.Instantiate(ActionsManager.selfRef.var._allCardsList[props.actionName]);
 		
 		// Both sprites are swapped on the new copy, so the prefab in _allCardsList keeps its
 		// normal look.
-		c.GetComponent<ActionAssetObj>().actionBGObj.GetComponent<Image>().sprite = 
+		cardCopy.GetComponent<ActionAssetObj>().actionBGObj.GetComponent<Image>().sprite = 
 			ActionSpriteCache.selfRef.getDisabledResourceBGSprite();
-		c.GetComponent<ActionAssetObj>().actionImgObj.GetComponent<Image>().sprite =
-			ActionSpriteCache.selfRef.getDisabledSprite(c.GetComponent<ActionPropertiesMonoB>().actionName);
+		cardCopy.GetComponent<ActionAssetObj>().actionImgObj.GetComponent<Image>().sprite =
+			ActionSpriteCache.selfRef.getDisabledSprite(cardCopy.GetComponent<ActionPropertiesMonoB>().actionName);
 		
 		// worldPositionStays false keeps the prefab's local layout under the anchor, and the next
 		// line centres it.
-		c.transform.SetParent(DISABLE_CARD_ANCHOR_POS_OBJ.transform, false);
-		c.transform.localPosition = Vector3.zero;
-		c.GetComponent<Image>().SetNativeSize();
+		cardCopy.transform.SetParent(DISABLE_CARD_ANCHOR_POS_OBJ.transform, false);
+		cardCopy.transform.localPosition = Vector3.zero;
+		cardCopy.GetComponent<Image>().SetNativeSize();
 		
 		// Kept so OnDisable can remove the copy.
-		card = c;
+		card = cardCopy;
 	}
 	
 	public void startUp()

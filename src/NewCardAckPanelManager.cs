@@ -69,23 +69,21 @@ public class NewCardAckPanelManager : MonoBehaviour
 		RESEARCH_COMPLETE_PANEL.SetActive(false);
 		NEW_CARD_ACK_PANEL.SetActive(true);
 		
-		string temp = props.actionName;
-		
 		// Name shown in upper case.
-		selfRef.NEW_CARD_CARD_NAME_TEXT.text = temp.ToUpper();
+		selfRef.NEW_CARD_CARD_NAME_TEXT.text = props.actionName.ToUpper();
 		selfRef.NEW_CARD_ACK_TEXT.text = "IS NOW\nAVAILABLE!";
 		
-		GameObject c = (GameObject)GameObject.Instantiate(ActionsManager.selfRef.var._allCardsList[props.actionName]);
-		c.transform.SetParent(NEW_CARD_ANCHOR_POS_OBJ.transform, false);
-		c.transform.localPosition = Vector3.zero;
-		c.GetComponent<Image>().SetNativeSize();
+		GameObject cardCopy = GameObject.Instantiate(ActionsManager.selfRef.var._allCardsList[props.actionName]);
+		cardCopy.transform.SetParent(NEW_CARD_ANCHOR_POS_OBJ.transform, false);
+		cardCopy.transform.localPosition = Vector3.zero;
+		cardCopy.GetComponent<Image>().SetNativeSize();
 		
 		// Turns off the button scripts on the copy so the displayed card cannot be used as a
 		// button.
-		c.GetComponent<UIButtonHandler>().enabled = false;
-		c.GetComponent<CardButtonController>().enabled = false;
+		cardCopy.GetComponent<UIButtonHandler>().enabled = false;
+		cardCopy.GetComponent<CardButtonController>().enabled = false;
 		
-		card = c;
+		card = cardCopy;
 	}
 	
 	public void startUp()
