@@ -53,14 +53,14 @@ public class ResearchCounterHandler : MonoBehaviour {
     public static void finaliseResearchCounter() {
         // Clears blocks only once all research is used up and the counter is showing.
         if (_selfRef.gameObject.activeSelf && researchLeft <= 0) {
-            var allchil = new List<GameObject>();
+            var children = new List<GameObject>();
             foreach (Transform child in _selfRef.RESEARCH_ELEMENT_PARENT.transform) {
-                allchil.Add(child.gameObject);
+                children.Add(child.gameObject);
             }
             // Destroy is deferred to the end of the frame; children are copied first so the live
             // transform list is not walked while it changes.
-            for (int i = allchil.Count - 1; i >= 0; i--) {
-                Destroy(allchil[i]);
+            for (int i = children.Count - 1; i >= 0; i--) {
+                Destroy(children[i]);
             }
             _selfRef.elementList.Clear();
 
@@ -89,21 +89,21 @@ public class ResearchCounterHandler : MonoBehaviour {
 				//create all the prefabs needed including the start and end sprite
 				for (int i = 0; i < count; i++) {
 					//instantiate
-					GameObject eHolder;
+					GameObject prefab;
 					// The end test comes first, so when count is 1 the single block uses the end
 					// prefab.
 					if (i == count - 1)
-						eHolder = _selfRef.RESEARCH_END_PREFAB;
+						prefab = _selfRef.RESEARCH_END_PREFAB;
 					else if (i == 0)
-						eHolder = _selfRef.RESEARCH_START_PREFAB;
+						prefab = _selfRef.RESEARCH_START_PREFAB;
 					else
-						eHolder = _selfRef.RESEARCH_ELEMENT_PREFAB;
+						prefab = _selfRef.RESEARCH_ELEMENT_PREFAB;
 
-					var holder = (GameObject)GameObject.Instantiate(eHolder);
-					holder.transform.SetParent(_selfRef.RESEARCH_ELEMENT_PARENT.transform, false);
-                    _selfRef.elementList.Add(holder);
+					var element = GameObject.Instantiate(prefab);
+					element.transform.SetParent(_selfRef.RESEARCH_ELEMENT_PARENT.transform, false);
+                    _selfRef.elementList.Add(element);
 
-                    var img = holder.transform.GetChild(0).GetComponent<Image>();
+                    var img = element.transform.GetChild(0).GetComponent<Image>();
                     img.fillAmount = 0;
 				}
 				return;
@@ -112,9 +112,9 @@ public class ResearchCounterHandler : MonoBehaviour {
         if (_selfRef.gameObject.activeSelf) {
             // Blocks spent since the last call. For example, with max 5, left 5 and count 3,
             // blocks 0 and 1 fill.
-            int countPrev = researchLeft - count;
+            int spentCount = researchLeft - count;
             int startIx = maxResearch - researchLeft;
-            for (int i = startIx; i < startIx + countPrev; i++) {
+            for (int i = startIx; i < startIx + spentCount; i++) {
                 var img = _selfRef.elementList[i].transform.GetChild(0).GetComponent<Image>();
                 LeanTween.value(img.gameObject,0,1,0.6f).setOnUpdate((float val) => {
                     img.fillAmount = val;
