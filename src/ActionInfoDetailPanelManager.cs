@@ -41,8 +41,8 @@ public class ActionInfoDetailPanelManager : MonoBehaviour {
 	/// Expects the card to carry ActionPropertiesMonoB; the category string picks the background,
 	/// falling back to the research one.
 	/// </summary>
-	public void openActionInfoPanel(GameObject c){
-		ActionPropertiesMonoB actionProp = c.GetComponent<ActionPropertiesMonoB>();
+	public void openActionInfoPanel(GameObject cardObj){
+		ActionPropertiesMonoB actionProp = cardObj.GetComponent<ActionPropertiesMonoB>();
 
 		//to dictate which background image based on type of actions    
 		if(actionProp.categoryStr.Equals("Resource")){
