@@ -195,7 +195,6 @@ public class DialougueManager : MonoBehaviour
     public void contDlog( DialougueBox dBox, bool animate = true )
     {
         List<DialougueObj> currObjList = dialougueList[ dBox.currDlogId ];
-        int ind = dBox.index;
         int newInd = ++dBox.currDlogIx;
 
         TutorialManager2.selfRef.teachConsumerHappiness( dBox.currDlogId, newInd );
@@ -501,7 +500,7 @@ public class DialougueManager : MonoBehaviour
     private IEnumerator animateText( Text txt )
     {
         int i = 0;
-        string str = string.Empty;
+        string shownStr = string.Empty;
         string fullStr = txt.text;
 
         // Stores the full text so stopAnimateText can put it back when the player skips to the
@@ -514,8 +513,8 @@ public class DialougueManager : MonoBehaviour
         // have passed, the loop adds characters without yielding until it catches up.
         while( i < fullStr.Length  )
         {
-            str += fullStr[i++]; //get a character.
-            txt.text = str;
+            shownStr += fullStr[i++]; //get a character.
+            txt.text = shownStr;
             updateTextPanelHeight();
 
             if( ( Time.time - elapsed ) <= (i*charPerSecond) )
@@ -570,12 +569,12 @@ public class DialougueManager : MonoBehaviour
         _selfRef.endSmallLessonBox();
         isActive = false;
     }
-    private static void continueDialougue(int i=1, bool animate = true)
+    private static void continueDialougue(int step=1, bool animate = true)
     {
         _selfRef.StopCoroutine("animateText");
         List<DialougueObj> currObjList = dialougueList[currId];
 
-        currSeqIx += i;
+        currSeqIx += step;
         if( currSeqIx < 0 ) {
             currSeqIx = 0;
         }
@@ -991,11 +990,11 @@ public class DialougueManager : MonoBehaviour
     }
 
     //end of year reports
-    public static void yearSummaryDiagrams(int marketS, string mode, bool priceCut)
+    public static void yearSummaryDiagrams(int marketShare, string mode, bool priceCut)
     {
         // The market share bands are below 44, 44 to 68, and 69 or above. With an unmatched mode
         // no report opens. The priceCut flag matters only in the top band.
-        if (marketS < 44)
+        if (marketShare < 44)
         {
             if (mode.Equals("normal"))
             {
@@ -1013,7 +1012,7 @@ public class DialougueManager : MonoBehaviour
                 openDialougue("Y0003");
             }
         }
-        else if (marketS < 69)
+        else if (marketShare < 69)
         {
             if (mode.Equals("normal"))
             {
@@ -1074,23 +1073,22 @@ public class DialougueManager : MonoBehaviour
 
     private void getDataFromDatasheet()
     {
-        JObject jObj = DatasheetManager.getGameData();
-        JArray jArr = (JArray) jObj["Dialougue Data"];
+        JObject datasheet = DatasheetManager.getGameData();
+        JArray dialougueRows = (JArray) datasheet["Dialougue Data"];
 
-        foreach( JObject jToken in jArr.Children<JObject>() )
+        foreach( JObject row in dialougueRows.Children<JObject>() )
         {
             DialougueObj data =  new DialougueObj();
-            data.id = jToken["id"].ToString();
+            data.id = row["id"].ToString();
             // Throws if a row's seq is not an integer, which aborts loading of all later rows.
-            data.seq = int.Parse( jToken["seq"].ToString() );
-            data.text = jToken["text"].ToString();
-            data.desc = jToken["desc"].ToString();
+            data.seq = int.Parse( row["seq"].ToString() );
+            data.text = row["text"].ToString();
+            data.desc = row["desc"].ToString();
 
             List<DialougueObj> dList;
             // Rows are appended in sheet order under their id. The seq field is stored but never
             // used for sorting, so page order follows the sheet.
-            bool hasValue = dialougueList.TryGetValue( data.id, out dList );
-            if( !hasValue ) {
+            if( !dialougueList.TryGetValue( data.id, out dList ) ) {
                 dList = new List<DialougueObj>();
                 dList.Add(data);
                 dialougueList.Add( data.id, dList );
@@ -1104,7 +1102,6 @@ public class DialougueManager : MonoBehaviour
     {
         _lessonMainObj.SetActive(true);
 
-        GameObject _lessonBoxHeaderTitleTextObjGO = _lessonBoxHeaderTitleTextObj;
         _lessonText.SetActive(true);
 
         string txt = dialougueList[id][0].text;
@@ -1131,15 +1128,14 @@ public class DialougueManager : MonoBehaviour
     {
         _lessonMainObj.SetActive(true);
 
-        GameObject _lessonBoxHeaderTitleTextObjGO = _lessonBoxHeaderTitleTextObj;
         switch (currentProfitType)
         {
             case PROFIT_TYPES.SUBNORMAL:
-                _lessonBoxHeaderTitleTextObjGO.GetComponent<Text>().text = "Subnormal Profit";
+                _lessonBoxHeaderTitleTextObj.GetComponent<Text>().text = "Subnormal Profit";
 
                 // Each profit type's report is shown at most once per run. Later reports of the
                 // same type close the lesson box and advance the sequence instead.
-                if( hasShownReport[0] ) //make sure it only shows once
+                if( hasShownReport[(int)PROFIT_TYPES.SUBNORMAL] ) //make sure it only shows once
                 {
                     closeLessonAsset();
                     endLessonBox();
@@ -1148,13 +1144,13 @@ public class DialougueManager : MonoBehaviour
                 }
 
                 _selfRef.StartCoroutine( _selfRef.openLessonAsset(id, delayDuration) );
-                hasShownReport[0] = true;
+                hasShownReport[(int)PROFIT_TYPES.SUBNORMAL] = true;
                 break;
 
             case PROFIT_TYPES.NORMAL:
-                _lessonBoxHeaderTitleTextObjGO.GetComponent<Text>().text = "Normal Profit";
+                _lessonBoxHeaderTitleTextObj.GetComponent<Text>().text = "Normal Profit";
 
-                if( hasShownReport[1] ) //make sure it only shows once
+                if( hasShownReport[(int)PROFIT_TYPES.NORMAL] ) //make sure it only shows once
                 {
                     closeLessonAsset();
                     endLessonBox();
@@ -1163,13 +1159,13 @@ public class DialougueManager : MonoBehaviour
                 }
 
                 _selfRef.StartCoroutine( _selfRef.openLessonAsset(id, delayDuration) );
-                hasShownReport[1] = true;
+                hasShownReport[(int)PROFIT_TYPES.NORMAL] = true;
                 break;
 
             case PROFIT_TYPES.SUPERNORMAL:
-                _lessonBoxHeaderTitleTextObjGO.GetComponent<Text>().text = "Supernormal Profit";
+                _lessonBoxHeaderTitleTextObj.GetComponent<Text>().text = "Supernormal Profit";
 
-                if( hasShownReport[2] ) //make sure it only shows once
+                if( hasShownReport[(int)PROFIT_TYPES.SUPERNORMAL] ) //make sure it only shows once
                 {
                     closeLessonAsset();
                     endLessonBox();
@@ -1178,7 +1174,7 @@ public class DialougueManager : MonoBehaviour
                 }
 
                 _selfRef.StartCoroutine( _selfRef.openLessonAsset(id, delayDuration) );
-                hasShownReport[2] = true;
+                hasShownReport[(int)PROFIT_TYPES.SUPERNORMAL] = true;
                 break;
         }
 
