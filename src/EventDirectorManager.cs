@@ -524,51 +524,51 @@ public class EventDirectorManager : MonoBehaviour
     }
 
     /// <summary>
-    /// numb is the name of the card just played; only the first matching unseen lesson dialogue
+    /// cardName is the name of the card just played; only the first matching unseen lesson dialogue
     /// starts.
     /// </summary>
-    public void processCardLessonDialougue(string numb) {
+    public void processCardLessonDialougue(string cardName) {
             /** depending on which card was used, this serves to move the lesson prompts forward conditionally
              * this function is executed at the start of the next action gather phase, only is card was 
              * played in the since action phase */
             //turnNum3 2 Hire
-            if (numb.Equals("Hire") && !var._hasTurnNum3) {
+            if (cardName.Equals("Hire") && !var._hasTurnNum3) {
                 SimManager.selfRef.startInfoDialougue("supplyIsUp");
                 var._hasTurnNum3 = true;
             }
             //turnNum4 2 Fire
-            else if (numb.Equals("Fire") && !var._hasTurnNum4)
+            else if (cardName.Equals("Fire") && !var._hasTurnNum4)
             {
                 SimManager.selfRef.startInfoDialougue("supplyIsDown");
                 var._hasTurnNum4 = true;
         }
             //turnNum5 2 Promote
-            else if (numb.Equals("Promote") && !var._hasTurnNum5)
+            else if (cardName.Equals("Promote") && !var._hasTurnNum5)
             {
                 SimManager.selfRef.startInfoDialougue("demandIsUp");
                 var._hasTurnNum5 = true;
             }
             //turnNum6 2 Expand Store
-            else if (numb.Equals("Expand Store") && !var._hasTurnNum6)
+            else if (cardName.Equals("Expand Store") && !var._hasTurnNum6)
             {
                 SimManager.selfRef.startInfoDialougue("expandStore");
                 var._hasTurnNum6 = true;
             }
             //turnNum7 2 Research
-            else if (numb.Equals("Research") && !var._hasTurnNum7)
+            else if (cardName.Equals("Research") && !var._hasTurnNum7)
             {
                 SimManager.selfRef.startInfoDialougue("researchStart");
                 var._hasTurnNum7 = true;
             }
             //turnNum8 2 Buzzer Self Served Tech
-            else if (numb.Equals("Buzzer Self Served Tech")
+            else if (cardName.Equals("Buzzer Self Served Tech")
                     && !var._hasTurnNum8)
             {
                 SimManager.selfRef.startInfoDialougue("buzzerTechUnlock");
                 var._hasTurnNum8 = true;
             }
             //turnNum9 2 Automated Instant Coffee Machine
-            else if (numb.Equals( "Automated Instant Coffee Machine")
+            else if (cardName.Equals( "Automated Instant Coffee Machine")
                     && !var._hasTurnNum9)
             {
                 SimManager.selfRef.startInfoDialougue("autoCoffeeUnlock");
@@ -577,7 +577,7 @@ public class EventDirectorManager : MonoBehaviour
             //turnNum10 did not give in introduction packet
 
             //turnNum11 2 Negotiate Deal
-            else if (numb.Equals("Negotiate") && !var._hasTurnNum11)
+            else if (cardName.Equals("Negotiate") && !var._hasTurnNum11)
             {
                 SimManager.selfRef.startInfoDialougue("negotiateDeal");
                 var._hasTurnNum11 = true;
