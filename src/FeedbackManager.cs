@@ -97,14 +97,14 @@ public class FeedbackManager : MonoBehaviour
     /// A zero value gives an empty string. Money uses wording in which a positive value means a
     /// decrease; every other stat says a positive value is an increase.
     /// </summary>
-    private static string getAckStr(long v, string str) {
-        if (v == 0) {
+    private static string getAckStr(long value, string statName) {
+        if (value == 0) {
             return string.Empty;
         }
-        if (str == "Money") {
-            return generateSummaryMoneyStatement(v, str);
+        if (statName == "Money") {
+            return generateSummaryMoneyStatement(value, statName);
         } else {
-            return generateSummaryIncreDecreStatement(v, str);
+            return generateSummaryIncreDecreStatement(value, statName);
         }
     }
     
@@ -121,20 +121,20 @@ public class FeedbackManager : MonoBehaviour
         
     }
 
-    public static string generateSummaryMoneyStatement(long cardValue, string n)
+    public static string generateSummaryMoneyStatement(long cardValue, string statName)
     {
         string moneySign = "$";
-        string strValue = string.Empty;
+        string changeWord = string.Empty;
         string finalString = string.Empty;
         // A positive cardValue reads as a decrease here, so 50 gives "Money has decreased by $50!"
         // and -50 gives "increased by $50".
         if (cardValue > 0)
         {
-            strValue = "decreased";
+            changeWord = "decreased";
         }
         else if (cardValue < 0)
         {
-            strValue = "increased";
+            changeWord = "increased";
         }
 
         if (cardValue != 0)
@@ -142,7 +142,7 @@ public class FeedbackManager : MonoBehaviour
             // Negating long.MinValue overflows back to a negative value, so a minus sign would
             // appear after the dollar sign.
             long absValue = cardValue < 0 ? -cardValue : cardValue;
-            finalString = n + " has " + strValue + " by " + moneySign + absValue + "!";
+            finalString = statName + " has " + changeWord + " by " + moneySign + absValue + "!";
         }
         return finalString;
     }
@@ -151,26 +151,26 @@ public class FeedbackManager : MonoBehaviour
     /// For example, 5 with "Happiness" gives "Happiness has increased by +5!" and 0 gives an empty
     /// string.
     /// </summary>
-    public static string generateSummaryIncreDecreStatement(long cardValue, string n)
+    public static string generateSummaryIncreDecreStatement(long cardValue, string statName)
     {
         string moneySign = string.Empty;
-        string strValue = string.Empty;
+        string changeWord = string.Empty;
         string finalString = string.Empty;
         if (cardValue > 0)
         {
             moneySign = "+";
-            strValue = "increased";
+            changeWord = "increased";
         }
         else if (cardValue < 0)
         {
             moneySign = "-";
-            strValue = "decreased";
+            changeWord = "decreased";
         }
 
         if (cardValue != 0)
         {
             long absValue = cardValue < 0 ? -cardValue : cardValue;
-            finalString = n + " has " + strValue + " by " + moneySign + absValue + "!";
+            finalString = statName + " has " + changeWord + " by " + moneySign + absValue + "!";
         }
         return finalString;
     }
