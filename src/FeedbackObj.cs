@@ -37,8 +37,8 @@ public class FeedbackObj : MonoBehaviour {
 
     #region Unity Event Functions
 
-	public void setOrder(int o) {
-		order = o;
+	public void setOrder(int newOrder) {
+		order = newOrder;
 	}
 
 	public void nonCanvasObjIsDone() {
@@ -126,19 +126,19 @@ public class FeedbackObj : MonoBehaviour {
 	/// Stage 1 and later stages hint on different action names; times 1 and 2 pick different
 	/// dialogues.
 	/// </summary>
-	void openHintIfNeed(string nam, int times) {
+	void openHintIfNeed(string actionName, int times) {
         if (times > 2)
                 return;
 
         if (SimManager.selfRef.var._stage == 1) {
-            if (nam.Equals("Flyers")) {
+            if (actionName.Equals("Flyers")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("promoteWrong1");
                 }else if (times == 2) {
                     SimManager.selfRef.startInfoDialougue("promoteWrong2");
                 }
             }
-            else if (nam.Equals("Hire")) {
+            else if (actionName.Equals("Hire")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("hireWrong1");
                 }else if (times == 2) {
@@ -146,19 +146,19 @@ public class FeedbackObj : MonoBehaviour {
                 }
             }
         }else {
-            if (nam.Equals("Price Haggling")) {
+            if (actionName.Equals("Price Haggling")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("haggleWrong1");
                 }else if (times == 2) {
                     SimManager.selfRef.startInfoDialougue("haggleWrong2");
                 }
-            }else if (nam.Equals("Online E-Commerce")) {
+            }else if (actionName.Equals("Online E-Commerce")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("onlineWrong1");
                 }else if (times == 2) {
                     SimManager.selfRef.startInfoDialougue("onlineWrong2");
                 }
-            }else if (nam.Equals("Increase Price in Finance Dist")) {
+            }else if (actionName.Equals("Increase Price in Finance Dist")) {
                 if (times == 1) {
                     SimManager.selfRef.startInfoDialougue("increPriceWrong");
                 }else {
