@@ -36,12 +36,11 @@ public class FeedbackData : MonoBehaviour {
         }
     }
 
-    public static void activateFeedBackObj(string aname) {
+    public static void activateFeedBackObj(string actionName) {
         GameObject feedbackObj;
         // An unknown action name plays no feedback and reports done straight away, so the turn
         // flow keeps going.
-        bool ok = feedbackObjs.TryGetValue(aname,out feedbackObj);
-        if(ok) feedbackObj.SetActive(true);
+        if(feedbackObjs.TryGetValue(actionName,out feedbackObj)) feedbackObj.SetActive(true);
         else SimManager.selfRef.feedbackForActionIsDone(); //no feedback for action, just tell everyone we're done
     }
 
