@@ -69,37 +69,37 @@ public class NonCanvasFeedbackObj : MonoBehaviour {
         // range.
         var randBariPrefabIx = Random.Range(0,CivilianManager.selfRef.BARISTA_PREFABS.Length);
         var bariObj = CivilianManager.selfRef.BARISTA_PREFABS[randBariPrefabIx];
-        var newBariObj = (GameObject)Instantiate(bariObj);
+        var newBariObj = Instantiate(bariObj);
         newBariObj.transform.position = transform.FindChild("Pos1").transform.position;
 
-        var ciobj = newBariObj.GetComponentInChildren<CivilianObj>();
-        ciobj.isSpecialCiv = true;
+        var civilian = newBariObj.GetComponentInChildren<CivilianObj>();
+        civilian.isSpecialCiv = true;
         // The spawner object is passed in, so the barista can refer back to it.
-        ciobj.doHireAction(0,this.gameObject);
+        civilian.doHireAction(0,this.gameObject);
     }
 
     public void spawnResearcher() {
         var researcherObj = CivilianManager.selfRef.CIVILIAN_PREFABS[CivilianManager.selfRef.researcherIx];
-        var newResearcher = (GameObject)Instantiate(researcherObj);
+        var newResearcher = Instantiate(researcherObj);
 
         var targetPos = transform.FindChild("Pos1").transform.position;
         newResearcher.transform.position = targetPos;
 
-        var ciobj = newResearcher.GetComponentInChildren<CivilianObj>();
-        ciobj.isSpecialCiv = true;
-        ciobj.doResearchAction();
+        var civilian = newResearcher.GetComponentInChildren<CivilianObj>();
+        civilian.isSpecialCiv = true;
+        civilian.doResearchAction();
     }
 
     public void spawnNegotiator() {
         var negotiatorObj = CivilianManager.selfRef.CIVILIAN_PREFABS[CivilianManager.selfRef.workingMaleIx];
-        var newNeg = (GameObject)Instantiate(negotiatorObj);
+        var newNegotiator = Instantiate(negotiatorObj);
 
         var targetPos = transform.FindChild("Pos1").transform.position;
-        newNeg.transform.position = targetPos;
+        newNegotiator.transform.position = targetPos;
 
-        var ciobj = newNeg.GetComponentInChildren<CivilianObj>();
-        ciobj.isSpecialCiv = true;
-        ciobj.doNegotiateAction();
+        var civilian = newNegotiator.GetComponentInChildren<CivilianObj>();
+        civilian.isSpecialCiv = true;
+        civilian.doNegotiateAction();
     }
 
 }
