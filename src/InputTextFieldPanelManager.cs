@@ -87,9 +87,9 @@ public class InputTextFieldPanelManager : MonoBehaviour
 		// Runs before the reply is built, so "[Name]" uses the name just entered.
 		processInput(currId);
 
-		string s = currList[currDIndex].text;
-		s = s.Replace("[Name]",SimManager.selfRef.var._cafeName);
-		inputInsText.text = s;
+		string reply = currList[currDIndex].text;
+		reply = reply.Replace("[Name]",SimManager.selfRef.var._cafeName);
+		inputInsText.text = reply;
 		
 		currDIndex++;
 		ctrl.clickTime++;
@@ -118,15 +118,15 @@ public class InputTextFieldPanelManager : MonoBehaviour
 		// Name"; whitespace-only text is kept as typed.
 		if(id.Equals("N0001"))
 		{
-			string s = inputTxtText.text;
+			string cafeName = inputTxtText.text;
 			
-			if(s.Equals(string.Empty))
+			if(cafeName.Equals(string.Empty))
 			{
-				s = "No Name";	
+				cafeName = "No Name";	
 			}
 			
-			SimManager.selfRef.var._cafeName = s;
-			StoreManager.selfRef.setCafeName(0, s);
+			SimManager.selfRef.var._cafeName = cafeName;
+			StoreManager.selfRef.setCafeName(0, cafeName);
 		}
 	}
 	#endregion
