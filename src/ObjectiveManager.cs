@@ -42,29 +42,29 @@ public class ObjectiveManager : MonoBehaviour
     /// </summary>
     public ObjectiveObj checkCompletedObjective()
     {
-        ObjectiveObj obj = null;
+        ObjectiveObj completed = null;
 
         // The 80 refers to the market share objective's percent threshold.
         if (SimManager.selfRef.var.getMarketSharePercentage >= 80)
         {
-            obj = _80MarketShare;
+            completed = _80MarketShare;
         }
         else if (SimManager.selfRef.var._patentMonopoly)
         {
-            obj = _technologyPatent;
+            completed = _technologyPatent;
         }
         else if (SimManager.selfRef.var._ownershipMonopoly)
         {
-            obj = _supplyMonopoly;
+            completed = _supplyMonopoly;
         }
-        return obj;
+        return completed;
     }
 
     private void getDataFromDataSheet()
     {
-        JObject WEB_DATA_JASON = DatasheetManager.getGameData();
+        JObject datasheet = DatasheetManager.getGameData();
 
-        JArray gameData = (JArray)WEB_DATA_JASON["Objective Data"];
+        JArray gameData = (JArray)datasheet["Objective Data"];
 
         // Entries whose id is not one of the five are dropped; a later entry with the same id
         // replaces an earlier one.
@@ -90,15 +90,15 @@ public class ObjectiveManager : MonoBehaviour
 
         // Expects every objective used below to be present in the data sheet, or setting _unlocked
         // throws a NullReferenceException.
-        int tutorial = OptionManager.stage;
-        if (tutorial == 1)
+        int stage = OptionManager.stage;
+        if (stage == 1)
         {
             _mainObjective._unlocked = 1;
             _80MarketShare._unlocked = 1;
             _technologyPatent._unlocked = 0;
             _supplyMonopoly._unlocked = 0;
         }
-        else if (tutorial == 2)
+        else if (stage == 2)
         {
             // Stage 2 unlocks only maximum profits; the other objectives keep whatever values were
             // loaded.
