@@ -92,13 +92,13 @@ public class RevenueFeedback : MonoBehaviour {
         // reversed.
         int j = totalQ - 1;
 		while (currIx < totalQ) {
-            int prof = SimManager.selfRef.getDataFrom(j).profit;
+            int profit = SimManager.selfRef.getDataFrom(j).profit;
             // Each quarter fills one list; the slot in the other list keeps the 0 that resetBars
             // set.
-            if (prof >= 0)
-                profitList[currIx] = prof;
+            if (profit >= 0)
+                profitList[currIx] = profit;
             else
-                lossList[currIx] = prof;
+                lossList[currIx] = profit;
             currIx++;
             j--;
         }
@@ -141,23 +141,23 @@ public class RevenueFeedback : MonoBehaviour {
     }
 
     /// <summary>
-    /// Q is a bar index from 0 to 3 and picks the sibling bar at that index.
+    /// barIx is a bar index from 0 to 3 and picks the sibling bar at that index.
     /// </summary>
-    static void processBarRevenue(int Q) {
+    static void processBarRevenue(int barIx) {
         string posOrNeg = "loss";
         float sliderV = 0;
-        if (Q == 0) {
+        if (barIx == 0) {
             sliderV = defaultQ1Value;
         }
         if (SimManager.selfRef.var._profit > 0) {
             posOrNeg = "profit";
-            profitList[Q] = SimManager.selfRef.var._profit;
-            if (Q != 0)
+            profitList[barIx] = SimManager.selfRef.var._profit;
+            if (barIx != 0)
                 sliderV = getRatioOfAmt(ref profitList,SimManager.selfRef.var._profit);
         }else if (SimManager.selfRef.var._profit < 0) {
             posOrNeg = "loss";
-            lossList[Q] = SimManager.selfRef.var._profit;
-            if (Q != 0)
+            lossList[barIx] = SimManager.selfRef.var._profit;
+            if (barIx != 0)
                 sliderV = getRatioOfAmt(ref lossList,SimManager.selfRef.var._profit);
         }
 
@@ -166,9 +166,9 @@ public class RevenueFeedback : MonoBehaviour {
 
 		reCalBars(posOrNeg);
 
-        //update based on value of Q
-        var obj = getSiblingChild(Q,posOrNeg);
-        var slide = obj.GetComponent<Slider>();
+        //update based on value of barIx
+        var bar = getSiblingChild(barIx,posOrNeg);
+        var slide = bar.GetComponent<Slider>();
         slide.value = slide.minValue;
 
         LeanTween.value(slide.gameObject, slide.value, sliderV, 0.7f).setOnUpdate(delegate(float val) {
@@ -194,7 +194,7 @@ public class RevenueFeedback : MonoBehaviour {
         for (int i = 0; i < arr.Length; i++) {
             totalAmt += arr[i];
         }
-        return (float)amt / (float)totalAmt;
+        return (float)amt / totalAmt;
     }
 
     /// <summary>
@@ -227,7 +227,7 @@ public class RevenueFeedback : MonoBehaviour {
             if (totalAmt == 0)
                 sliders[i].value = 0;
             else
-                sliders[i].value = ((float)specMoneyList[i] / (float)totalAmt);
+                sliders[i].value = ((float)specMoneyList[i] / totalAmt);
         }
     }
 
@@ -242,8 +242,8 @@ public class RevenueFeedback : MonoBehaviour {
             targetParent = selfRef.BAR_PARENT_LOSS.transform;
         }
         foreach (Transform child in targetParent) {
-            var six = child.GetSiblingIndex();
-            if (six == ix)
+            var siblingIx = child.GetSiblingIndex();
+            if (siblingIx == ix)
                 return child;
         }
        
