@@ -22,14 +22,14 @@ public class SalesFeedbackManager : MonoBehaviour {
 
     public void showSalesFeedback() {
         _currIx = 0;
-        int _labourCost = SimManager.selfRef.var._labourUpkeep;
+        int labourCost = SimManager.selfRef.var._labourUpkeep;
         GameObject instance = Instantiate(SALES_FEEDBACK_ELEMENT_PREFAB);
         instance.GetComponent<RectTransform>().SetParent(SALES_FEEDBACK_ANCHOR, false);
         instance.GetComponent<SalesFeedbackObj>().CATEGORY.text = _catTitWages;
-        instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + _labourCost + string.Empty;
+        instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + labourCost + string.Empty;
         _currFeedbackElement = instance;
         // Negated here, so the money display drops by the wage amount.
-        MainPanelManager.addMoneyInfoPanel(-_labourCost);
+        MainPanelManager.addMoneyInfoPanel(-labourCost);
 
         Invoke("continueSalesFeedback", 2f);
 
@@ -45,27 +45,27 @@ public class SalesFeedbackManager : MonoBehaviour {
         // Index 1 and 2 show the next cost. Any later value ends the sequence, so the finish call
         // comes 6 s after showSalesFeedback.
         if(_currIx == 1) {
-            int _labourCost = SimManager.selfRef.var._storeUpkeep;
+            int storeCost = SimManager.selfRef.var._storeUpkeep;
             GameObject instance = Instantiate(SALES_FEEDBACK_ELEMENT_PREFAB);
             instance.GetComponent<RectTransform>().SetParent(SALES_FEEDBACK_ANCHOR, false);
             instance.GetComponent<SalesFeedbackObj>().CATEGORY.text = _catTitStoreKeep;
-            instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + _labourCost + string.Empty;
+            instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + storeCost + string.Empty;
             _currFeedbackElement = instance;
-            MainPanelManager.addMoneyInfoPanel(-_labourCost);
+            MainPanelManager.addMoneyInfoPanel(-storeCost);
 
             Invoke("continueSalesFeedback", 2f);
 
         }
         else if(_currIx == 2) {
-            int _labourCost = SimManager.selfRef.var._otherCosts;
-            string _action = SimManager.selfRef.var._actionPlayed;
+            int actionCost = SimManager.selfRef.var._otherCosts;
+            string actionName = SimManager.selfRef.var._actionPlayed;
             GameObject instance = Instantiate(SALES_FEEDBACK_ELEMENT_PREFAB);
             instance.GetComponent<RectTransform>().SetParent(SALES_FEEDBACK_ANCHOR, false);
             // The label is the played action's name, not _catTitActionCost.
-            instance.GetComponent<SalesFeedbackObj>().CATEGORY.text = _action;
-            instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + _labourCost + string.Empty;
+            instance.GetComponent<SalesFeedbackObj>().CATEGORY.text = actionName;
+            instance.GetComponent<SalesFeedbackObj>().FIGURE.text = "-" + actionCost + string.Empty;
             _currFeedbackElement = instance;
-            MainPanelManager.addMoneyInfoPanel(-_labourCost);
+            MainPanelManager.addMoneyInfoPanel(-actionCost);
 
             Invoke("continueSalesFeedback", 2f);
 
