@@ -20,7 +20,7 @@ public class SalesFeedbackElementManager : MonoBehaviour {
     int[] costArray;
     string[] nameArray;
     int currentRow;
-    private float lerpDuration;
+    private float lerpProgress;
 
     #endregion Fields
     public static SalesFeedbackElementManager selfRef { get { return _selfRef; } }
@@ -30,11 +30,11 @@ public class SalesFeedbackElementManager : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // lerpDuration is progress from 0 to 1. moveDown resets it to 0, so each slide takes
+        // lerpProgress runs from 0 to 1. moveDown resets it to 0, so each slide takes
         // durationMoveDown seconds, about 30 frames at 60 fps for 0.5 s.
-        if (lerpDuration < 1) {
-            lerpDuration += Time.deltaTime / durationMoveDown;
-            SALES_FEEDBACK_ANCHOR.localPosition = new Vector2(SALES_FEEDBACK_ANCHOR.localPosition.x, Mathf.Lerp(currentRowInitialLocalPosition.y, currentRowInitialLocalPosition.y - elementHeight, lerpDuration));
+        if (lerpProgress < 1) {
+            lerpProgress += Time.deltaTime / durationMoveDown;
+            SALES_FEEDBACK_ANCHOR.localPosition = new Vector2(SALES_FEEDBACK_ANCHOR.localPosition.x, Mathf.Lerp(currentRowInitialLocalPosition.y, currentRowInitialLocalPosition.y - elementHeight, lerpProgress));
         }
 	}
 
@@ -49,13 +49,13 @@ public class SalesFeedbackElementManager : MonoBehaviour {
     public void showSalesFeedback() {
         resetPosition();
         currentRow = 0;
-        int _labourCost = SimManager.selfRef.var._labourUpkeep;
-        int _storeCost = SimManager.selfRef.var._storeUpkeep;
-        int _actionCost = SimManager.selfRef.var._otherCosts;
-        string _actionName = SimManager.selfRef.var._actionPlayed;
+        int labourCost = SimManager.selfRef.var._labourUpkeep;
+        int storeCost = SimManager.selfRef.var._storeUpkeep;
+        int actionCost = SimManager.selfRef.var._otherCosts;
+        string actionName = SimManager.selfRef.var._actionPlayed;
 
-        costArray = new int[] { _labourCost, _storeCost, _actionCost };
-        nameArray = new string[] { "Wages", "Store Costs", _actionName };
+        costArray = new int[] { labourCost, storeCost, actionCost };
+        nameArray = new string[] { "Wages", "Store Costs", actionName };
 
         // The rows of the round before go before this round's are made.
         if (salesElementPrefabs != null) {
@@ -99,14 +99,13 @@ public class SalesFeedbackElementManager : MonoBehaviour {
     }
 
     public void moveDown() {
-        lerpDuration = 0;
-        int i = currentRow;
+        lerpProgress = 0;
         // The slide starts from wherever the anchor is now, so successive rows add one cell height
         // each.
         currentRowInitialLocalPosition = SALES_FEEDBACK_ANCHOR.localPosition;
         print("<color=red>Y:" + SALES_FEEDBACK_ANCHOR.localPosition.y + "</color>");
         print("<color=maroon>LerpTo:" + (SALES_FEEDBACK_ANCHOR.localPosition.y - elementHeight) + "</color>");
-        salesElementPrefabs[i].GetComponent<Animator>().enabled = true;
+        salesElementPrefabs[currentRow].GetComponent<Animator>().enabled = true;
     }     
 
     public void Initialize()

@@ -18,7 +18,7 @@ public class SalesFeedbackManager2 : MonoBehaviour {
     string[] nameArray;
     int currentRow;
     int revenueEarned;
-    private float lerpDuration;
+    private float lerpProgress;
     private float durationMoveDown = 0.5f, interval = 1f, finalDelay = 1f;
     #endregion Fields
 
@@ -34,19 +34,19 @@ public class SalesFeedbackManager2 : MonoBehaviour {
     /// </summary>
     public void showSalesFeedback(int stage) {
         currentRow = 0;
-        int _labourCost = SimManager.selfRef.var._labourUpkeep;
-        int _storeCost = SimManager.selfRef.var._storeUpkeep;
-        int _eventCost = SimManager.selfRef.var._otherCosts;
-        string _eventName = SimManager.selfRef.var._actionPlayed;
+        int labourCost = SimManager.selfRef.var._labourUpkeep;
+        int storeCost = SimManager.selfRef.var._storeUpkeep;
+        int eventCost = SimManager.selfRef.var._otherCosts;
+        string eventName = SimManager.selfRef.var._actionPlayed;
         revenueEarned = SimManager.selfRef.var._revenue;
         switch(stage) {
             case 1:                
-                if(_eventCost == 0) {
-                    costArray = new int[] { _labourCost, _storeCost };
+                if(eventCost == 0) {
+                    costArray = new int[] { labourCost, storeCost };
                     nameArray = new string[] { "Wages", "Store Costs" };
                 }
                 else {
-                    costArray = new int[] {  _labourCost, _storeCost, _eventCost };
+                    costArray = new int[] {  labourCost, storeCost, eventCost };
                     nameArray = new string[] { "Wages", "Store Costs", "Action Cost" };
                 }
 
@@ -57,7 +57,7 @@ public class SalesFeedbackManager2 : MonoBehaviour {
                 }
                 break;
             case 2:
-                costArray = new int[] { _eventCost };
+                costArray = new int[] { eventCost };
                 nameArray = new string[] { "Action Cost" };
                 Invoke("createSalesFeedbackObjGreen", 0f);
                 for (int i = 0; i < costArray.Length; i++) {
@@ -116,10 +116,9 @@ public class SalesFeedbackManager2 : MonoBehaviour {
     }
 
     public void moveDown() {
-        lerpDuration = 0;
-        int i = currentRow;
+        lerpProgress = 0;
         currentRowInitialLocalPosition = SALES_FEEDBACK_ANCHOR.localPosition;
-        salesElementPrefabs[i].GetComponent<Animator>().enabled = true;
+        salesElementPrefabs[currentRow].GetComponent<Animator>().enabled = true;
     }     
 
     public void Initialize()
