@@ -163,47 +163,46 @@ public class TutorialManager : MonoBehaviour
 
     private string getMaskStrForTutType(TutorialType type)
     {
-        string tutTypeStr = getTutTypeStr(type);
-        return tutTypeStr;
+        return getTutTypeStr(type);
     }
 
     private string getTutTypeStr(TutorialType type){
-        string str = string.Empty;
+        string maskId = string.Empty;
         switch (type)
         {
             case TutorialType.Action:
                 {
-                    str = _MaskActionId;
+                    maskId = _MaskActionId;
                 }
                 break;
                 case TutorialType.HireAction:
                 {
-                    str = _MaskHireId;
+                    maskId = _MaskHireId;
                 }break;
                 case TutorialType.InfoBtn:
                 {
-                    str = _MaskInfoId;
+                    maskId = _MaskInfoId;
                 }break;
                 case TutorialType.InfoArrowBtn:
                 {
-                    str = _MaskInfoArrowId;
+                    maskId = _MaskInfoArrowId;
                 }break;
                 case TutorialType.Achieve:
                 {
-                    str = _MaskAchieveId;
+                    maskId = _MaskAchieveId;
                 }break;
                 case TutorialType.AchieveClose:
                 {
-                    str = _MaskAchieveCloseId;
+                    maskId = _MaskAchieveCloseId;
                 }break;
                 // FinalTut and CoinCollect have no mask name, so they show no mask.
                 default:
                 {
-                    str = null;
+                    maskId = null;
                 }
                 break;
         }
-        return str;
+        return maskId;
     }
 
     private void resetDudeBox()
@@ -243,52 +242,52 @@ public class TutorialManager : MonoBehaviour
         ARROW.gameObject.SetActive(false);
     }
 
-    private GameObject getMask(string n)
+    private GameObject getMask(string maskId)
     {
-        if (n == null) { return null; }
+        if (maskId == null) { return null; }
         // The mask name must exist under MASKPARENT, since Find returning null would fail on
         // .gameObject.
-        return MASKPARENT.Find(n).gameObject;
+        return MASKPARENT.Find(maskId).gameObject;
     }
 
-    private RectTransform getArrowAnchor(string n)
+    private RectTransform getArrowAnchor(string anchorId)
     {
-        Transform tfm = ARROW_ANCHOR_PARENT.Find(n);
-        if(tfm != null)
+        Transform anchor = ARROW_ANCHOR_PARENT.Find(anchorId);
+        if(anchor != null)
         {
             // The arrow attaches to the first child of the named anchor, not to the anchor itself.
-            return ARROW_ANCHOR_PARENT.Find(n).GetChild(0).GetComponent<RectTransform>();
+            return ARROW_ANCHOR_PARENT.Find(anchorId).GetChild(0).GetComponent<RectTransform>();
         }else
         {
             return null;
         }
     }
 
-    private void setArrowToPosition(RectTransform t)
+    private void setArrowToPosition(RectTransform anchor)
     {
-        ARROW.SetParent(t, false);
+        ARROW.SetParent(anchor, false);
         // This zeroes the anchor's own local position, not the arrow's; the arrow is placed by
         // SetParent keeping local values.
-        t.localPosition = (Vector3.zero);
+        anchor.localPosition = (Vector3.zero);
     }
     
-    private void setArrowDirectionAutomatically(RectTransform t)
+    private void setArrowDirectionAutomatically(RectTransform anchor)
     {
         // The quadrant comes from the world position signs; a point with x or y exactly 0 sets no
         // trigger and the hand keeps its last direction.
-        if (t.position.x < 0 && t.position.y > 0)
+        if (anchor.position.x < 0 && anchor.position.y > 0)
         {
             ARROW.GetComponent<Animator>().SetTrigger("TutorialHandNW");
         }
-        else if (t.position.x > 0 && t.position.y > 0)
+        else if (anchor.position.x > 0 && anchor.position.y > 0)
         {
             ARROW.GetComponent<Animator>().SetTrigger("TutorialHandNE");
         }
-        else if (t.position.x < 0 && t.position.y < 0)
+        else if (anchor.position.x < 0 && anchor.position.y < 0)
         {
             ARROW.GetComponent<Animator>().SetTrigger("TutorialHandSW");
         }
-        else if (t.position.x > 0 && t.position.y < 0)
+        else if (anchor.position.x > 0 && anchor.position.y < 0)
         {
             ARROW.GetComponent<Animator>().SetTrigger("TutorialHandSE");
         }
