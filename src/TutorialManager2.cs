@@ -32,9 +32,9 @@ public class TutorialManager2 : MonoBehaviour {
 
     private readonly string TeachNewPriceStratId = "I(new_pricing_tut)";
 
-    private readonly string cat1 = "Degree1";
-    private readonly string cat2 = "Degree2";
-    private readonly string cat3 = "Degree3";
+    private readonly string firstDegCat = "Degree1";
+    private readonly string secondDegCat = "Degree2";
+    private readonly string thirdDegCat = "Degree3";
 
     private readonly string TeachConsumerNotHappyId = "I(consumer_not_happy_tut)";
 
@@ -104,9 +104,9 @@ public class TutorialManager2 : MonoBehaviour {
 		// Null check comes first so the category checks never run before any action is played.
 		if(ActionsManager.selfRef.getLastAction() == null) { return; }
 		if (alreadyTeachConsumerNotHappy ) { return; }
-		if (!ActionsManager.selfRef.isPreviousActionOfCat(cat1) 
-			&& !ActionsManager.selfRef.isPreviousActionOfCat(cat2)
-			&& !ActionsManager.selfRef.isPreviousActionOfCat(cat3)) { return; }
+		if (!ActionsManager.selfRef.isPreviousActionOfCat(firstDegCat) 
+			&& !ActionsManager.selfRef.isPreviousActionOfCat(secondDegCat)
+			&& !ActionsManager.selfRef.isPreviousActionOfCat(thirdDegCat)) { return; }
 		
 		DialougueManager.selfRef.startDLog(TeachConsumerNotHappyId, true, true);
 		alreadyTeachConsumerNotHappy = true;
