@@ -24,7 +24,7 @@ public class TutorialMaskObj : MonoBehaviour {
 	/// </summary>
 	void processHireTut() {
 		GameObject cardObj = TutorialManager.selfRef.getHireCard();
-		Rect r = RectTransformUtility.PixelAdjustRect(cardObj.GetComponent<RectTransform>(), Toolbox.Instance.MAIN_CANVAS);
+		Rect cardRect = RectTransformUtility.PixelAdjustRect(cardObj.GetComponent<RectTransform>(), Toolbox.Instance.MAIN_CANVAS);
 		Vector2 pixel = RectTransformUtility.PixelAdjustPoint(cardObj.GetComponent<RectTransform>().position, cardObj.GetComponent<RectTransform>(), Toolbox.Instance.MAIN_CANVAS);
 	}
 
