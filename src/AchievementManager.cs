@@ -56,20 +56,17 @@ public class AchievementManager : MonoBehaviour
 
     public string getAchieveLongDesc(string id)
     {
-        AchievementObj temp = getAchievementObj(id);
-        return temp.longDesc;
+        return getAchievementObj(id).longDesc;
     }
 
     public string getAchieveHint(string id)
     {
-        AchievementObj temp = getAchievementObj(id);
-        return temp.hint;
+        return getAchievementObj(id).hint;
     }
 
     public string getAchieveReward(string id)
     {
-        AchievementObj temp = getAchievementObj(id);
-        return temp.reward;
+        return getAchievementObj(id).reward;
     }
 
     /// <summary>
@@ -81,10 +78,10 @@ public class AchievementManager : MonoBehaviour
         List<string> ret = new List<string>();
         for (int i = 0; i < _var._processList.Count; i++)
         {
-            AchievementObj temp = _var._allAchievementList[_var._processList[i]];
-            if (temp.achieveStatus == AchievementObj.AchieveStat.reduceAndComplete)
+            AchievementObj achievement = _var._allAchievementList[_var._processList[i]];
+            if (achievement.achieveStatus == AchievementObj.AchieveStat.reduceAndComplete)
             {
-                ret.Add(temp.id);
+                ret.Add(achievement.id);
             }
         }
 
@@ -95,18 +92,18 @@ public class AchievementManager : MonoBehaviour
     {
         JObject datasheet = DatasheetManager.getGameData();
 
-        JArray achievenemtList = (JArray)datasheet["Achievement Data"];
-        foreach (JObject temp in achievenemtList.Children<JObject>())
+        JArray achievementRows = (JArray)datasheet["Achievement Data"];
+        foreach (JObject row in achievementRows.Children<JObject>())
         {
-            AchievementObj achieveTemp = new AchievementObj(temp);
+            AchievementObj achievement = new AchievementObj(row);
 
             // Dictionary.Add throws on a duplicate id, so every row in the sheet needs a unique
             // id.
-            _var._allAchievementList.Add(achieveTemp.id, achieveTemp);
+            _var._allAchievementList.Add(achievement.id, achievement);
 
-            AchievementSavedObj saveTemp = new AchievementSavedObj();
-            saveTemp.saveData(achieveTemp);
-            _var._achievementSavedList.Add(saveTemp);
+            AchievementSavedObj savedAchievement = new AchievementSavedObj();
+            savedAchievement.saveData(achievement);
+            _var._achievementSavedList.Add(savedAchievement);
         }
     }
 
@@ -115,16 +112,16 @@ public class AchievementManager : MonoBehaviour
         JObject datasheet = DatasheetManager.getGameData();
 
         // Same loading as getDataFromDataSheet, but reads the "Achievement Data 2" sheet.
-        JArray achievenemtList = (JArray)datasheet["Achievement Data 2"];
-        foreach (JObject temp in achievenemtList.Children<JObject>())
+        JArray achievementRows = (JArray)datasheet["Achievement Data 2"];
+        foreach (JObject row in achievementRows.Children<JObject>())
         {
-            AchievementObj achieveTemp = new AchievementObj(temp);
+            AchievementObj achievement = new AchievementObj(row);
 
-            _var._allAchievementList.Add(achieveTemp.id, achieveTemp);
+            _var._allAchievementList.Add(achievement.id, achievement);
 
-            AchievementSavedObj saveTemp = new AchievementSavedObj();
-            saveTemp.saveData(achieveTemp);
-            _var._achievementSavedList.Add(saveTemp);
+            AchievementSavedObj savedAchievement = new AchievementSavedObj();
+            savedAchievement.saveData(achievement);
+            _var._achievementSavedList.Add(savedAchievement);
         }
     }
 
@@ -132,15 +129,15 @@ public class AchievementManager : MonoBehaviour
     {
         foreach (string id in _var._allAchievementList.Keys)
         {
-            AchievementObj temp = _var._allAchievementList[id];
+            AchievementObj achievement = _var._allAchievementList[id];
             // Only achievements whose sole reveal source is "Default" start out pending; the rest
             // wait for checkForRevealed.
-            if (temp.revealedByIdList.Count == 1 && temp.revealedByIdList[0].Equals("Default"))
+            if (achievement.revealedByIdList.Count == 1 && achievement.revealedByIdList[0].Equals("Default"))
             {
                 _var._pendingAchievementList.Add(id);
                 // isAdded stops checkForRevealed from adding the same id to the pending list a
                 // second time.
-                temp.setIsAdded(true);
+                achievement.setIsAdded(true);
             }
         }
     }
@@ -153,14 +150,14 @@ public class AchievementManager : MonoBehaviour
 
         foreach (string id in _var._allAchievementList.Keys)
         {
-            AchievementObj temp = _var._allAchievementList[id];
-            AchievementObj.AchieveStat status = temp.processAchievement();
+            AchievementObj achievement = _var._allAchievementList[id];
+            AchievementObj.AchieveStat status = achievement.processAchievement();
 
             // Achievements that do not apply (na) or were already complete are left out, so each
             // completion is reported once.
             if (status != AchievementObj.AchieveStat.na && status != AchievementObj.AchieveStat.complete)
             {
-                _var._processList.Add(temp.id);
+                _var._processList.Add(achievement.id);
             }
         }
     }
@@ -172,11 +169,11 @@ public class AchievementManager : MonoBehaviour
         List<string> completed = new List<string>();
         for (int i = 0; i < _var._processList.Count; i++)
         {
-            AchievementObj temp = _var._allAchievementList[_var._processList[i]];
-            if (temp.achieveStatus == AchievementObj.AchieveStat.reduceAndComplete)
+            AchievementObj achievement = _var._allAchievementList[_var._processList[i]];
+            if (achievement.achieveStatus == AchievementObj.AchieveStat.reduceAndComplete)
             {
                 completed.Add(_var._processList[i]);
-                temp.finishAchievement();
+                achievement.finishAchievement();
             }
         }
 
@@ -196,19 +193,17 @@ public class AchievementManager : MonoBehaviour
     {
         foreach (string id in _var._allAchievementList.Keys)
         {
-            AchievementObj temp = _var._allAchievementList[id];
+            AchievementObj achievement = _var._allAchievementList[id];
 
-            if(temp.isAdded)
+            if(achievement.isAdded)
             {
                 continue;
             }
 
-            bool rev = temp.checkIfRevealed();
-
-            if (rev)
+            if (achievement.checkIfRevealed())
             {
-                _var._pendingAchievementList.Add(temp.id);
-                temp.setIsAdded(true);
+                _var._pendingAchievementList.Add(achievement.id);
+                achievement.setIsAdded(true);
             }
         }
     }
