@@ -84,12 +84,12 @@ public class AchievementPanelManager : MonoBehaviour {
 	/// greyed item with its tap handler off.
 	/// </summary>
 	void initAchievementPanel(){
-		List<string> pList = AchievementManager.selfRef.var._pendingAchievementList;
+		List<string> pendingList = AchievementManager.selfRef.var._pendingAchievementList;
 
-		for(int i = 0; i < pList.Count;i++){
+		for(int i = 0; i < pendingList.Count;i++){
 			GameObject achievementItem = Instantiate(ACHIEVEMENT_ITEM_PREFAB);
 
-			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(pList[i]);
+			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(pendingList[i]);
 			string nameDesc = achieveObj.desc;
 			//initialize here 
 			AchievementPanelItem aItem = achievementItem.GetComponent<AchievementPanelItem>();
@@ -109,9 +109,9 @@ public class AchievementPanelManager : MonoBehaviour {
 		}
 
 
-		Dictionary<string,AchievementObj> aList = AchievementManager.selfRef.var._allAchievementList;
+		Dictionary<string,AchievementObj> allAchievements = AchievementManager.selfRef.var._allAchievementList;
 
-		foreach(string key in aList.Keys){
+		foreach(string key in allAchievements.Keys){
 			// Skips ids already shown as pending so no id lands in both dictionaries; Add would
 			// throw on a duplicate.
 			if(_itemDict.ContainsKey(key))
@@ -146,9 +146,9 @@ public class AchievementPanelManager : MonoBehaviour {
 		// queued for the reveal popup.
 		_toReveal.Clear();
 
-		List<string> pList = AchievementManager.selfRef.var._pendingAchievementList;
-		for(int i = 0; i < pList.Count; i++){
-			string pendingKey = pList[i];
+		List<string> pendingList = AchievementManager.selfRef.var._pendingAchievementList;
+		for(int i = 0; i < pendingList.Count; i++){
+			string pendingKey = pendingList[i];
 			if(_itemDict.ContainsKey(pendingKey))
 				continue;
 
@@ -156,7 +156,7 @@ public class AchievementPanelManager : MonoBehaviour {
 			// throws here.
 			GameObject achievementItem = _lockedDict[pendingKey];
 			
-			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(pList[i]);
+			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(pendingList[i]);
 			string nameDesc = achieveObj.desc;
 			// The shown progress is maxCount minus count, so count counts what is left; e.g. max
 			// 10, count 3 shows 7/10.
@@ -191,9 +191,9 @@ public class AchievementPanelManager : MonoBehaviour {
 		//clear the completed list of the previous run 
 		_toComplete.Clear();
 
-		List<string> aList = AchievementManager.selfRef.var._processList;
-		for(int i =0; i < aList.Count;i++){
-			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(aList[i]);
+		List<string> processList = AchievementManager.selfRef.var._processList;
+		for(int i =0; i < processList.Count;i++){
+			AchievementObj achieveObj = AchievementManager.selfRef.getAchievementObj(processList[i]);
 
 
 
@@ -213,7 +213,7 @@ public class AchievementPanelManager : MonoBehaviour {
 					
 					// Fill fraction is progress over max, e.g. 7 of 10 tweens the bar to 0.7 over
 					// one second.
-					float toFill = ((float)showCount/(float)achieveObj.maxCount);
+					float toFill = ((float)showCount/achieveObj.maxCount);
 					
 					LeanTween.value(this.gameObject,item.FILL_IMAGE.fillAmount,toFill,1f).setOnUpdate(
 						delegate(float val){
@@ -227,26 +227,26 @@ public class AchievementPanelManager : MonoBehaviour {
 				
 				//check if its in item dict or not
 				
-				GameObject go;
+				GameObject achievementItem;
 				
 				if(_itemDict.ContainsKey(achieveObj.id)){
-					go = _itemDict[achieveObj.id];
+					achievementItem = _itemDict[achieveObj.id];
 					_itemDict.Remove(achieveObj.id);
 				}else{
-					go = _lockedDict[achieveObj.id];
+					achievementItem = _lockedDict[achieveObj.id];
 					_lockedDict.Remove(achieveObj.id);
-					go.GetComponent<AchievementPanelItem>().NAMETEXT.text = AchievementManager.selfRef.getAchievementObj(achieveObj.id).desc;
-					go.GetComponent<AchievementPanelItem>().GREYOUT_BACKING.SetActive(false);
-					go.GetComponent<AchievementPanelItem>().LOCKIMG.SetActive(false);
-					go.GetComponent<UIButtonHandler>().enabled = true;
+					achievementItem.GetComponent<AchievementPanelItem>().NAMETEXT.text = AchievementManager.selfRef.getAchievementObj(achieveObj.id).desc;
+					achievementItem.GetComponent<AchievementPanelItem>().GREYOUT_BACKING.SetActive(false);
+					achievementItem.GetComponent<AchievementPanelItem>().LOCKIMG.SetActive(false);
+					achievementItem.GetComponent<UIButtonHandler>().enabled = true;
 				}
 				
 				
-				_completeDict.Add(achieveObj.id,go);
+				_completeDict.Add(achieveObj.id,achievementItem);
 				
 				int showCount = achieveObj.maxCount - achieveObj.count;
 				
-				AchievementPanelItem item = go.GetComponent<AchievementPanelItem>();
+				AchievementPanelItem item = achievementItem.GetComponent<AchievementPanelItem>();
 				
 				
 				
@@ -348,9 +348,9 @@ public class AchievementPanelManager : MonoBehaviour {
 
 		ACHIEVEMENT_REVEAL_COUNT_TEXT.text = valNow+"/"+achieveObj.maxCount;
 
-		ACHIEVEMENT_REVEAL_FILL.value = ((float)(valNow))/((float)(achieveObj.maxCount));
+		ACHIEVEMENT_REVEAL_FILL.value = ((float)(valNow))/achieveObj.maxCount;
 
-		LeanTween.value(this.gameObject,0,((float)(valNow))/((float)(achieveObj.maxCount)),0.9f).setOnUpdate(val => ACHIEVEMENT_REVEAL_FILL.value = val);
+		LeanTween.value(this.gameObject,0,((float)(valNow))/achieveObj.maxCount,0.9f).setOnUpdate(val => ACHIEVEMENT_REVEAL_FILL.value = val);
 
 	}
 
@@ -374,7 +374,7 @@ public class AchievementPanelManager : MonoBehaviour {
 			
 			ACHIEVEMENT_REVEAL_COUNT_TEXT.text = valNow+"/"+achieveObj.maxCount;
 			
-			LeanTween.value(this.gameObject,0,((float)(valNow))/((float)(achieveObj.maxCount)),0.9f).setOnUpdate(val => ACHIEVEMENT_REVEAL_FILL.value = val);
+			LeanTween.value(this.gameObject,0,((float)(valNow))/achieveObj.maxCount,0.9f).setOnUpdate(val => ACHIEVEMENT_REVEAL_FILL.value = val);
 		}
 	}
 
