@@ -45,8 +45,8 @@ public class AchievementObj {
 			return achieveStatus;
 		}
 		achieveStatus = AchieveStat.na;
-		foreach (string f in condition.Split('#')) {
-			string[] parts = f.Split(':');
+		foreach (string conditionPart in condition.Split('#')) {
+			string[] parts = conditionPart.Split(':');
 			if (!holds(parts[0], parts.Length > 1 ? parts[1].Split(',') : new string[0])) {
 				return achieveStatus;
 			}
@@ -59,14 +59,14 @@ public class AchievementObj {
 	/// <summary>
 	/// The parts a condition can have. An unknown name never holds.
 	/// </summary>
-	private bool holds(string func, string[] parm) {
+	private bool holds(string func, string[] args) {
 		SimVar sim = SimManager.selfRef.var;
 		switch (func) {
-			case "ActionCount": return ActionsManager.selfRef.var._cardUseCount[parm[0]] >= int.Parse(parm[1]);
-			case "Money": return sim._money >= long.Parse(parm[0]);
-			case "Stores": return sim._store >= int.Parse(parm[0]);
-			case "MarketShare": return sim.getMarketSharePercentage >= int.Parse(parm[0]);
-			case "ReachedTurn": return sim._turnNum >= int.Parse(parm[0]);
+			case "ActionCount": return ActionsManager.selfRef.var._cardUseCount[args[0]] >= int.Parse(args[1]);
+			case "Money": return sim._money >= long.Parse(args[0]);
+			case "Stores": return sim._store >= int.Parse(args[0]);
+			case "MarketShare": return sim.getMarketSharePercentage >= int.Parse(args[0]);
+			case "ReachedTurn": return sim._turnNum >= int.Parse(args[0]);
 		}
 		return false;
 	}
