@@ -13,11 +13,11 @@ public class AchievementDynamicScroll : MonoBehaviour {
 
 		// Bottom offset is the mask height minus all rows plus three quarters of a row, e.g. mask
 		// 400, 5 items of 100 gives 400 - 500 - 75 = -175.
-		float factor = mask.sizeDelta.y + -numItems*gridGroup.cellSize.y + -gridGroup.cellSize.y*0.75f;
+		float bottomOffset = mask.sizeDelta.y + -numItems*gridGroup.cellSize.y + -gridGroup.cellSize.y*0.75f;
 
 		RectTransform maskTransform = this.GetComponent<RectTransform>();
 
-		maskTransform.offsetMin = new Vector2 (maskTransform.offsetMin.x,factor);
+		maskTransform.offsetMin = new Vector2 (maskTransform.offsetMin.x,bottomOffset);
 
 	}
 	
