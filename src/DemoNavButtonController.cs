@@ -26,7 +26,7 @@ public class DemoNavButtonController : ButtonController
             currName = MainPanelManager.currDemoPanelDistrict;
             if (goFwd)
             {
-                nxtName();
+                nextName();
             }
             else
             {
@@ -39,12 +39,12 @@ public class DemoNavButtonController : ButtonController
 
     #region Functions
     // move to next name
-    void nxtName()
+    void nextName()
     {
-        // Going forward past value 3 sticks at Finance instead of wrapping round.
+        // Going forward past none sticks at Finance instead of wrapping round.
         currName = currName + 1;
 
-        if((int)currName > 3)
+        if(currName > DemographicManager.DistrictName.none)
         {
             currName = DemographicManager.DistrictName.Finance;
         }
