@@ -7,7 +7,7 @@ using UnityEngine.UI;
 [RequireComponent(typeof(HistDataDotObj))]
 public class HistDataDotButtonController : ButtonController 
 {
-	private static GameObject _bubPrefab;
+	private static GameObject _bubble;
 	private static bool _pressed = false;
 	
 	// Use this for initialization
@@ -17,9 +17,9 @@ public class HistDataDotButtonController : ButtonController
 		btnHandler.OnUp += processUp;
 		btnHandler.OnDown += processDown;
 
-		if(_bubPrefab == null)
+		if(_bubble == null)
 		{
-			_bubPrefab = HistoricalPanelManager.selfRef.DATA_INFO_BUBBLE_PREFAB;
+			_bubble = HistoricalPanelManager.selfRef.DATA_INFO_BUBBLE_PREFAB;
 		}
 	}
 
@@ -28,7 +28,7 @@ public class HistDataDotButtonController : ButtonController
 		// The shared flag flips on each press, so a press on any dot hides a bubble opened by
 		// another.
 		_pressed = !_pressed;
-		showbubPrefab();
+		showBubble();
     }
 
 	private void processUp()
@@ -36,21 +36,21 @@ public class HistDataDotButtonController : ButtonController
 		return;
 	}
 
-	private void showbubPrefab()
+	private void showBubble()
 	{
 		if(_pressed)
 		{
-			_bubPrefab.SetActive(true);
+			_bubble.SetActive(true);
 			
 			// Moves the single bubble to this dot and fills it with the quarter on one line and
 			// the money below.
-			_bubPrefab.GetComponent<RectTransform>().position = this.transform.position;
-			_bubPrefab.GetComponentInChildren<Text>().text = GetComponent<HistDataDotObj>().quarterYear +
+			_bubble.GetComponent<RectTransform>().position = this.transform.position;
+			_bubble.GetComponentInChildren<Text>().text = GetComponent<HistDataDotObj>().quarterYear +
 				"\n" + GetComponent<HistDataDotObj>().money;
 		}
 		else
 		{
-			_bubPrefab.SetActive(false);
+			_bubble.SetActive(false);
 		}
 	}
 }
