@@ -44,11 +44,11 @@ public class HistDataDotObj : MonoBehaviour
 	#region API_Functions
 	
 	
-	public void initData(long mun, string qy)
+	public void initData(long money, string quarterYear)
 	{
 		// Set once when the chart point is created. The properties expose it read-only afterwards.
-		_money = mun;
-		_quarterYear = qy;
+		_money = money;
+		_quarterYear = quarterYear;
 	}
 	
 	#endregion
