@@ -20,8 +20,7 @@ public class DetailsButtonController : ButtonController
             }
             else if(SimManager.selfRef.var._stage == 2)
             {
-                bool tmp = SurveyPanelManager.selfRef.gameObject.activeSelf;
-                SurveyPanelManager.selfRef.gameObject.SetActive(!tmp);
+                SurveyPanelManager.selfRef.gameObject.SetActive(!SurveyPanelManager.selfRef.gameObject.activeSelf);
             }
 
 
