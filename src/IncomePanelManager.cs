@@ -52,12 +52,12 @@ public class IncomePanelManager : MonoBehaviour
 
 		// Example: 120 sold at price 3 shows 360. Wages and rental come from current values, while
 		// donations and profit come from _previousData.
-		float coff = SimManager.selfRef.var._toSell * SimManager.selfRef.var._price;
+		float coffeeSales = SimManager.selfRef.var._toSell * SimManager.selfRef.var._price;
 		float wages = SimManager.selfRef.var._totalLabour * SimManager.selfRef.var._costPerLabour;
 		float rental = SimManager.selfRef.var._store * SimManager.selfRef.var._upkeepPerStore;
 		float donations = prevGameVar.actionCosts;
 
-		coffeeIncome.text = "" + coff;
+		coffeeIncome.text = "" + coffeeSales;
 		donationsEx.text = "" + donations;
 		wagesEx.text = "" + wages;
         rentalEx.text = "" + rental; 
