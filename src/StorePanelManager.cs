@@ -31,8 +31,6 @@ public class StorePanelManager : MonoBehaviour {
   /// minus one entries.
   /// </summary>
   void resetPadlocks(){
-    int count = StoreManager.selfRef.getStoreCount();
-
     for (int i = 1; i < StoreManager.selfRef.getStoreCount(); i++) {
       padlocks [i - 1].SetActive (false);
     }
@@ -56,19 +54,19 @@ public class StorePanelManager : MonoBehaviour {
     for (int i = 0; i < StoreManager.selfRef.getStoreCount (); i++) {
       StoreObj store = StoreManager.selfRef.getStore (i);
 
-      GameObject inst = Instantiate (GRID_ELEMENT_PREFAB) as GameObject;
+      GameObject inst = Instantiate (GRID_ELEMENT_PREFAB);
       inst.GetComponent<RectTransform>().SetParent (GRIDPARENT, false);
       inst.GetComponent<Text> ().text = "" + store._labor + "/" + store._maxLabor;
       inst.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 
       store = StoreManager.selfRef.getStore (i);
-      inst = Instantiate (GRID_ELEMENT_PREFAB) as GameObject;
+      inst = Instantiate (GRID_ELEMENT_PREFAB);
       inst.GetComponent<RectTransform>().SetParent (GRIDPARENT, false);
       inst.GetComponent<Text> ().text = store._demand + "";
       inst.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 
       store = StoreManager.selfRef.getStore (i);
-      inst = Instantiate (GRID_ELEMENT_PREFAB) as GameObject;
+      inst = Instantiate (GRID_ELEMENT_PREFAB);
       inst.GetComponent<RectTransform>().SetParent (GRIDPARENT, false);
       inst.GetComponent<Text> ().text = store._supply + "";
       inst.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
