@@ -37,7 +37,7 @@ public class YearlySummaryPanelManager : MonoBehaviour {
 
 	private Text netFundsTxt;
 
-	private bool firstAwake = true;
+	private bool firstEnable = true;
 
 	public static YearlySummaryPanelManager selfRef{
 		get{
@@ -75,8 +75,8 @@ public class YearlySummaryPanelManager : MonoBehaviour {
 	void OnEnable() {
 		// The first enable only clears the flag and fills nothing, so the panel is not populated
 		// before it is really opened.
-		if(firstAwake) {
-			firstAwake = false;
+		if(firstEnable) {
+			firstEnable = false;
 			return;
 		}
 
