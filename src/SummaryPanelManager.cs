@@ -35,9 +35,9 @@ public class SummaryPanelManager : PanelManager {
 
 		// Clear previous stuff
 		for(int i = textObj.Count - 1; i >= 0; i--) {
-			GameObject g = textObj[i];
+			GameObject cell = textObj[i];
 			textObj.RemoveAt(i);
-			GameObject.Destroy(g);
+			GameObject.Destroy(cell);
 		}
 
 		Dictionary<string, List<string>> changedData = pdata.changedDataList;
@@ -72,30 +72,26 @@ public class SummaryPanelManager : PanelManager {
 			// cell's, so it ends when a reopening destroys the cell.
 			LeanTween.value(newAmtObj, int.Parse(kvp.Value[0]), int.Parse(kvp.Value[1]), 1f)
 				.setOnUpdate( (float val) => {
-					int v = (int)val;
-					string s = "" + v;
-					newAmtObj.GetComponent<Text>().text = s;
+					newAmtObj.GetComponent<Text>().text = "" + (int)val;
 				});
 
 			// Example: old 120, new 95 gives -25, which takes the red down arrow; zero counts as
 			// an increase.
-			int inc = int.Parse(kvp.Value[1]) - int.Parse(kvp.Value[0]);
+			int difference = int.Parse(kvp.Value[1]) - int.Parse(kvp.Value[0]);
 			go = GameObject.Instantiate(summaryElement);
 			go.transform.SetParent(gridObj.transform, false);
 			go.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
 			Text txt = go.GetComponent<Text>();
-			txt.text = "" + inc;
+			txt.text = "" + difference;
 
-			LeanTween.value(go, 0f, (float)inc, 1f)
+			LeanTween.value(go, 0f, difference, 1f)
 				.setOnUpdate( (float val) => {
-					int v = (int)val;
-					string s = "" + v;
-					txt.text = s;
+					txt.text = "" + (int)val;
 				});
 
 
 			GameObject arrow;
-			if(inc >= 0) {
+			if(difference >= 0) {
 				txt.color = INCRE_COLOR;
 				arrow = GameObject.Instantiate(GREEN_UP_ARROW_PREFAB);
 			} else {
