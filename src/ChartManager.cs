@@ -52,7 +52,6 @@ public class ChartManager : MonoBehaviour {
             totalAmount += data[key];
         }
 
-        List<int> crList = new List<int>();
         List<PieObj> pieList = new List<PieObj>();
 
         float prevPieAmt = 0f;
@@ -133,10 +132,10 @@ public class ChartManager : MonoBehaviour {
         }
 
         //Set Sibling Indexes
-        int sI = pieList[0].transform.GetSiblingIndex();
+        int siblingIndex = pieList[0].transform.GetSiblingIndex();
         for(int i = pieList.Count - 1; i >= 0; i--) {
-            pieList[i].transform.SetSiblingIndex(sI);
-            sI++;
+            pieList[i].transform.SetSiblingIndex(siblingIndex);
+            siblingIndex++;
         }
 
         //Set Eulers
@@ -148,8 +147,8 @@ public class ChartManager : MonoBehaviour {
             if(i == 0) {
                 meanAmt = fAmt * .5f;
             } else {
-                float minusOneFloat = fAmt - fillAmt[i - 1];
-                meanAmt = minusOneFloat * .5f + fillAmt[i - 1];
+                float sliceAmt = fAmt - fillAmt[i - 1];
+                meanAmt = sliceAmt * .5f + fillAmt[i - 1];
             }
 
             float frac = 1f - meanAmt;
@@ -379,13 +378,13 @@ public class ChartManager : MonoBehaviour {
             Destroy(t.gameObject);
         }
 
-        List<Text> tList2 = _hbarNumList[id];
+        List<Text> numList = _hbarNumList[id];
 
         _hbarNumList.Remove(id);
 
-        while(tList2.Count > 0) {
-            Text t = tList2[0];
-            tList2.RemoveAt(0);
+        while(numList.Count > 0) {
+            Text t = numList[0];
+            numList.RemoveAt(0);
             Destroy(t.gameObject);
         }
     }
@@ -420,7 +419,6 @@ public class ChartManager : MonoBehaviour {
 
         int counter = 0;
 
-        List<int> crList = new List<int>();
         List<VBarObj> vList = new List<VBarObj>();
 
         foreach(string key in data.Keys) {
@@ -482,10 +480,10 @@ public class ChartManager : MonoBehaviour {
         }
 
         //Set Sibling Indexes
-        int sI = vList[0].transform.GetSiblingIndex();
+        int siblingIndex = vList[0].transform.GetSiblingIndex();
         for(int i = vList.Count - 1; i >= 0; i--) {
-            vList[i].transform.SetSiblingIndex(sI);
-            sI++;
+            vList[i].transform.SetSiblingIndex(siblingIndex);
+            siblingIndex++;
         }
 
         //Set ids
@@ -626,8 +624,7 @@ public class ChartManager : MonoBehaviour {
             return -1;
         }
 
-        int newId = makeLegend(cList, parentRect, hidden);
-        return newId;
+        return makeLegend(cList, parentRect, hidden);
     }
 
     private int makeLegend(List<ChartObj> chartList, RectTransform parentRect, List<string> hidden = null) {
@@ -682,15 +679,15 @@ public class ChartManager : MonoBehaviour {
     }
 
     public void destroyLegend(int id) {
-        List<LegendObj> pieList = GetLegendList(id);
-        if(pieList == null) {
+        List<LegendObj> legendList = GetLegendList(id);
+        if(legendList == null) {
             return;
         }
         _activeLegendList.Remove(id);
 
-        while(pieList.Count > 0) {
-            LegendObj p = pieList[0];
-            pieList.RemoveAt(0);
+        while(legendList.Count > 0) {
+            LegendObj p = legendList[0];
+            legendList.RemoveAt(0);
             Destroy(p.gameObject);
         }
     }
@@ -709,12 +706,9 @@ public class ChartManager : MonoBehaviour {
     /// </summary>
     public Color getManualPieColor(string key) {
         Color c = new Color();
-        int foundIndex = 0;
-
         for(int i = 0; i < MANUAL_PIE_KEYS.Length; i++) {
             if(key == MANUAL_PIE_KEYS[i]) {
-                foundIndex = i;
-                c = MANUAL_PIE_COLORS[foundIndex];
+                c = MANUAL_PIE_COLORS[i];
                 break;
             }
         }
