@@ -160,9 +160,9 @@ public class HistoricalPanelManager : MonoBehaviour
 		if((latestPt.anchoredPosition.x + _pointSpacing) > getRightLimXPos())
 		{
 			// remove & destroy old start pt
-			GameObject temp = _pointList[0];
+			GameObject oldestPoint = _pointList[0];
 			_pointList.RemoveAt(0);
-			Destroy(temp);
+			Destroy(oldestPoint);
 			
 			_dataList.RemoveAt(0);
 			
@@ -187,7 +187,7 @@ public class HistoricalPanelManager : MonoBehaviour
 	private GameObject createNewPoint()
 	{
 		
-		GameObject obj = (GameObject)GameObject.Instantiate(POINT_IMG_PREFAB);
+		GameObject obj = GameObject.Instantiate(POINT_IMG_PREFAB);
 		obj.transform.SetParent(LINEPARENT, false);
 		
 		int index = _pointList.Count;
@@ -200,13 +200,13 @@ public class HistoricalPanelManager : MonoBehaviour
 	}
 	
 	// give profit val & quarter year to inject into the data obj
-	private GameObject createNewPoint(long profit, string quartyear)
+	private GameObject createNewPoint(long profit, string quarterYear)
 	{
 		
 		// create default
 		GameObject obj  = createNewPoint();
 		
-		obj.GetComponent<HistDataDotObj>().initData(profit, quartyear);
+		obj.GetComponent<HistDataDotObj>().initData(profit, quarterYear);
 		
 		return obj;
 	}
@@ -258,41 +258,41 @@ public class HistoricalPanelManager : MonoBehaviour
 		
 		
 		float allowableHeight = LINEPARENT.rect.height;
-		float halfheight = (float)(allowableHeight / 2f);
+		float halfheight = allowableHeight / 2f;
 		float lastYPos = 0;
 		
 		
 		// Uses _dataList[i] for _pointList[i], which relies on the two lists being index-aligned.
 		for(int i=0; i<_pointList.Count; i++)
 		{
-			float f = 1f;
+			float ratio = 1f;
 			float yPos = 0f;
 
 			
-			// cal f
+			// cal ratio
 			if(_dataList[i] < 0)
 			{
 				// Both values are negative, so the ratio is positive and is then flipped. Example:
 				// -50000 / -200000 = 0.25, giving -0.25, which is 37.5 below centre when the
 				// height is 300.
-				f = ((float)_dataList[i] / (float)minVal);
+				ratio = ((float)_dataList[i] / (float)minVal);
 				
-				if(f>=0)
+				if(ratio>=0)
 				{
-					f *= -1;	
+					ratio *= -1;	
 				}
 			}
 			else
 			{
 				// Example: 100000 with max 200000 gives 0.5, which is half of halfheight above
 				// centre.
-				f = ((float)_dataList[i] / (float)maxVal);
+				ratio = ((float)_dataList[i] / (float)maxVal);
 			}
 			
 			
 			
 			// cal yPos
-			yPos = f * halfheight;
+			yPos = ratio * halfheight;
 			
 			
 
@@ -333,7 +333,7 @@ public class HistoricalPanelManager : MonoBehaviour
 			}
 			
 			// create line & parent it under LINEPARENT
-			GameObject line = (GameObject)GameObject.Instantiate(LINE_IMG_PREFAB);
+			GameObject line = GameObject.Instantiate(LINE_IMG_PREFAB);
 			line.GetComponent<RectTransform>().SetParent(LINEPARENT, false);
 			
 			// Reads positions already updated by recalPtYPos, so it must run after it.
@@ -376,11 +376,11 @@ public class HistoricalPanelManager : MonoBehaviour
 	/// </summary>
 	private string getQuarterString(int turnNum)
 	{
-		int yearIx = turnNum % 4; // get remainder
+		int quarterNum = turnNum % 4; // get remainder
 		
-		if(yearIx == 0)
+		if(quarterNum == 0)
 		{
-			yearIx = 4;
+			quarterNum = 4;
 		}
 		
 		
@@ -409,7 +409,7 @@ public class HistoricalPanelManager : MonoBehaviour
 		
 		yearNum += 1; // first zero index year
 		
-		return "Year " + yearNum + "\nQ" + yearIx;			
+		return "Year " + yearNum + "\nQ" + quarterNum;			
 	}
 	
 	#endregion
@@ -424,16 +424,16 @@ public class HistoricalPanelManager : MonoBehaviour
 		// spawn stuff
 		for(int i=0; i<10; i++)
 		{	
-			GameObject u = (GameObject)GameObject.Instantiate(POINT_IMG_PREFAB);
-			u.transform.SetParent(LINEPARENT, false);
+			GameObject point = GameObject.Instantiate(POINT_IMG_PREFAB);
+			point.transform.SetParent(LINEPARENT, false);
 			
 			float yPos = Random.Range(getBtmLimYPos(), getTopLimYPos());
-			u.GetComponent<RectTransform>().anchoredPosition = 
+			point.GetComponent<RectTransform>().anchoredPosition = 
 				new Vector2( getLeftLimXPos() + ((float)i * (_pointSpacing)) , yPos);
 			
 			
 	
-			_pointList.Add(u);
+			_pointList.Add(point);
 		}
 		
 		for(int i=0; i<10; i++)
@@ -444,7 +444,7 @@ public class HistoricalPanelManager : MonoBehaviour
 				continue;
 			}
 			
-			GameObject line = (GameObject)GameObject.Instantiate(LINE_IMG_PREFAB);
+			GameObject line = GameObject.Instantiate(LINE_IMG_PREFAB);
 			line.GetComponent<RectTransform>().SetParent(LINEPARENT, false);
 			
 			GameUtil.drawUILine(
