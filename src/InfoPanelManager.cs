@@ -101,12 +101,12 @@ public class InfoPanelManager : PanelManager
 	// money has options to show income. We don't ever show the income alone
 	public void updateMoney()
 	{
-		long prevMun = 0;
+		long prevMoney = 0;
 		if(SimManager.selfRef.var._previousTurnData != null && SimManager.selfRef.var._previousTurnData.Count != 0)
 		{
 			int index = SimManager.selfRef.var._previousTurnData.Count;
 			
-			prevMun = SimManager.selfRef.var._previousTurnData[index -1].money;
+			prevMoney = SimManager.selfRef.var._previousTurnData[index -1].money;
 		}
 		
 		
@@ -123,12 +123,10 @@ public class InfoPanelManager : PanelManager
 		// display truncated to whole numbers. Tween values are floats, so amounts above 16,777,216
 		// can show rounded.
 		_currTweenId = 
-		LeanTween.value(gameObject, (float)prevMun, (float)SimManager.selfRef.var._money, 1f).setOnUpdate((float val)=>
+		LeanTween.value(gameObject, (float)prevMoney, (float)SimManager.selfRef.var._money, 1f).setOnUpdate((float val)=>
 		{
 				
-				long temp = (long)val;
-				string str = "" + temp + "";
-				cashAmtText.GetComponent<Text>().text = formatMoneyString(str);
+				cashAmtText.GetComponent<Text>().text = formatMoneyString("" + (long)val);
 				
 		}).id;
 		
@@ -137,7 +135,7 @@ public class InfoPanelManager : PanelManager
 		_actualMoney = SimManager.selfRef.var._money;
 	}
 	
-	public void addMoney(int mun)
+	public void addMoney(int money)
 	{
 		// The display may show a mid-tween value. If a tween is still running, the stored target
 		// replaces it. Example: heading from 1,500 to 2,000, addMoney(100) tweens 2,000 to 2,100.
@@ -153,16 +151,14 @@ public class InfoPanelManager : PanelManager
 			}
 		}
 		
-		long newMun = actualPrevMoney + mun;
-		_actualMoney = newMun;
+		long newMoney = actualPrevMoney + money;
+		_actualMoney = newMoney;
 		
 		_currTweenId = 
-		LeanTween.value(gameObject, (float)actualPrevMoney, (float)newMun, 0.5f).setOnUpdate((float val)=>
+		LeanTween.value(gameObject, (float)actualPrevMoney, (float)newMoney, 0.5f).setOnUpdate((float val)=>
 		{
 				
-				long temp = (long)val;
-				string str = "" + temp + "";
-				cashAmtText.GetComponent<Text>().text = formatMoneyString(str);
+				cashAmtText.GetComponent<Text>().text = formatMoneyString("" + (long)val);
 				
 		}).id;
 	}
@@ -186,9 +182,7 @@ public class InfoPanelManager : PanelManager
 		LeanTween.value(gameObject, (float)actualPrevMoney, (float)SimManager.selfRef.var._money, 0.5f).setOnUpdate((float val)=>
 		{
 				
-				long temp = (long)val;
-				string str = "" + temp + "";
-				cashAmtText.GetComponent<Text>().text = formatMoneyString(str);
+				cashAmtText.GetComponent<Text>().text = formatMoneyString("" + (long)val);
 				
 		}).id;
 	}
@@ -212,9 +206,7 @@ public class InfoPanelManager : PanelManager
 		LeanTween.value(gameObject, (float)actualPrevMoney, (float)amt, 0.5f).setOnUpdate((float val)=>
 		{
 				
-				long temp = (long)val;
-				string str = "" + temp + "";
-				cashAmtText.GetComponent<Text>().text = formatMoneyString(str);
+				cashAmtText.GetComponent<Text>().text = formatMoneyString("" + (long)val);
 				
 		}).id;
 	}
@@ -251,16 +243,16 @@ public class InfoPanelManager : PanelManager
 	{
 		// Inserts a comma before every third character from the right, except at the front.
 		// "1234567" becomes "1,234,567" and "123" stays "123".
-		string newS = string.Empty;
-		int incVal = 0;
+		string formatted = string.Empty;
+		int digitsInGroup = 0;
 		
 		for(int i = (mon.Length-1); i >= 0 ; i--)
 		{
 			// insert letter in reverse
-			newS = newS.Insert(0, mon[i] + string.Empty);
+			formatted = formatted.Insert(0, mon[i] + string.Empty);
 			
 	
-			if(incVal == 2)// to 3 dp
+			if(digitsInGroup == 2)// to 3 dp
 			{
 				if(i == 0)
 				{
@@ -268,33 +260,31 @@ public class InfoPanelManager : PanelManager
 				}
 				else
 				{
-					newS = newS.Insert(0, ",");
-					incVal = 0;
+					formatted = formatted.Insert(0, ",");
+					digitsInGroup = 0;
 				}
 			}
 			else
 			{
-				incVal += 1;
+				digitsInGroup += 1;
 			}
 			
 			
 		}
 		
-		return newS;
+		return formatted;
 	}
 	
 	private int parseMoneyStringToInt()
 	{
 		// Reads the displayed amount back. Anything but digits, commas, spaces and a sign, or a
 		// value outside int range (above 2,147,483,647), makes int.Parse throw.
-		string mun = cashAmtText.GetComponent<Text>().text;
-		mun = string.Join(string.Empty, mun.Split(new char[] {','}));
-		mun = string.Join(string.Empty, mun.Split(new char[] {' '}));
+		string shownMoney = cashAmtText.GetComponent<Text>().text;
+		shownMoney = string.Join(string.Empty, shownMoney.Split(new char[] {','}));
+		shownMoney = string.Join(string.Empty, shownMoney.Split(new char[] {' '}));
 
 		
-		int val = int.Parse(mun);
-		
-		return val;
+		return int.Parse(shownMoney);
 	}
 	
 }
