@@ -491,20 +491,20 @@ public class MainPanelManager : MonoBehaviour
 
         // One row per age group, summed over the groups of the district, or of every district for none.
         Dictionary<string, int> table = new Dictionary<string, int>();
-        foreach (DemographicObj d in DemographicManager.selfRef.demoList)
+        foreach (DemographicObj group in DemographicManager.selfRef.demoList)
         {
-            if (district != DemographicManager.DistrictName.none && d.district != district.ToString())
+            if (district != DemographicManager.DistrictName.none && group.district != district.ToString())
                 continue;
-            int val;
+            int value;
             if (mode == DemoPanelMode.agegrp)
-                val = d.population;
+                value = group.population;
             else if (mode == DemoPanelMode.custage)
-                val = d.customers;
+                value = group.customers;
             else
-                val = d.coffeeSold;
+                value = group.coffeeSold;
             int sum;
-            table.TryGetValue(d.ageGroup, out sum);
-            table[d.ageGroup] = sum + val;
+            table.TryGetValue(group.ageGroup, out sum);
+            table[group.ageGroup] = sum + value;
         }
 
         // Each row takes two texts from Textpool into Grid: the label, then the figure.
@@ -544,10 +544,10 @@ public class MainPanelManager : MonoBehaviour
         }
     }
 
-    public static void goToNextPageInPanel(DemographicManager.DistrictName dname)
+    public static void goToNextPageInPanel(DemographicManager.DistrictName district)
     {
         clearDemographicPanel();
-        openDemographicPanel(currMode, dname);
+        openDemographicPanel(currMode, district);
     }
 
 
@@ -576,10 +576,10 @@ public class MainPanelManager : MonoBehaviour
 
 
         // Dictionary.Add throws if two panel objects report the same panelType.
-        foreach (GameObject obj in panelObj)
+        foreach (GameObject panel in panelObj)
         {
-            PanelType pt = obj.GetComponent<PanelManager>().panelType;
-            panelList.Add(pt, obj.GetComponent<PanelManager>());
+            PanelType pt = panel.GetComponent<PanelManager>().panelType;
+            panelList.Add(pt, panel.GetComponent<PanelManager>());
             isPanelOpen.Add(pt, false);
         }
 
@@ -766,13 +766,13 @@ public class MainPanelManager : MonoBehaviour
     public static void closeAllPanels()
     {
         // Every flag is set to false, whether or not its panel was open.
-        foreach (var p in panelList)
+        foreach (var entry in panelList)
         {
-            if (isPanelOpen[p.Key])
+            if (isPanelOpen[entry.Key])
             {
-                p.Value.closePanel();
+                entry.Value.closePanel();
             }
-            isPanelOpen[p.Key] = false;
+            isPanelOpen[entry.Key] = false;
         }
 
         _numOfOpenPanels = 0;
@@ -834,10 +834,10 @@ public class MainPanelManager : MonoBehaviour
         pm.updateMoney();
     }
 
-    public static void addMoneyInfoPanel(int mun)
+    public static void addMoneyInfoPanel(int money)
     {
         InfoPanelManager pm = (InfoPanelManager)panelList[PanelType.info];
-        pm.addMoney(mun);
+        pm.addMoney(money);
     }
 
     public static void addMoneyToCurrentInfoPanel()
