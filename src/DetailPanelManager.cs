@@ -68,20 +68,20 @@ public class DetailPanelManager : MonoBehaviour
 		
 		for(int i=0; i<_detailPanelPage.Length; i++)
 		{
-			DetailPanelObj p = _detailPanelPage[i].GetComponent<DetailPanelObj>();
+			DetailPanelObj page = _detailPanelPage[i].GetComponent<DetailPanelObj>();
 			
 			if(SimManager.selfRef.var._stage == 1)
 			{
-				if(p.stage1)
+				if(page.stage1)
 				{
-					availableDetailsList.Add(p.gameObject);
+					availableDetailsList.Add(page.gameObject);
 				}
 			}
 			else if(SimManager.selfRef.var._stage == 2)
 			{
-				if(p.stage2)
+				if(page.stage2)
 				{
-					availableDetailsList.Add(p.gameObject);
+					availableDetailsList.Add(page.gameObject);
 				}
 			}
 		}
