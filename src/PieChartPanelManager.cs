@@ -39,19 +39,19 @@ public class PieChartPanelManager : MonoBehaviour {
     for (int i = 0; i < marketSharePieParent.transform.childCount; i++) {
       Transform child = getSibling (i, marketSharePieParent.transform);
       pieList.Add (child.GetComponent<Image>());
-      GameObject pieText = Instantiate (PIE_TEXT_PREFAB) as GameObject;
+      GameObject pieText = Instantiate (PIE_TEXT_PREFAB);
       pieText.GetComponent<RectTransform> ().SetParent (child, false);
       _pieTextList.Add (pieText);
     }
 
     int count = 0;
-    bool hasName = false;
+    bool hasMeSlice = false;
     foreach (string eachName in SimManager.selfRef.var._competeDemandList.Keys) {
       
       if (pieList [count].gameObject.name.Equals ("PieMe")) {
         pieName.Add ("me");
         count++;
-        hasName = true;
+        hasMeSlice = true;
         // Stops once every slice has a name, so further competitors get no slice.
         if (count >= pieList.Count) {
           break;
@@ -67,12 +67,12 @@ public class PieChartPanelManager : MonoBehaviour {
 
     // If no child was named "PieMe", "me" is appended after the competitors, one past the last
     // slice, so the player then has no slice.
-    if(!hasName){
+    if(!hasMeSlice){
       pieName.Add ("me");
     }
 
     for (int i = 0; i < pieList.Count; i++) {
-      GameObject pieLegend = Instantiate (pieLegendPrefab) as GameObject;
+      GameObject pieLegend = Instantiate (pieLegendPrefab);
       pieLegend.transform.SetParent (pieLegendParent.transform, false);
 
       foreach(Transform child in pieLegend.transform){
