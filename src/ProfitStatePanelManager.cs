@@ -68,23 +68,23 @@ public class ProfitStatePanelManager : MonoBehaviour {
     int wage = SimManager.selfRef.var._totalLabour * SimManager.selfRef.var._costPerLabour;
     int rawMat = 0;//hardcode 0 for now
     int variables = rent + wage + rawMat;
-    int action = 0;
+    int actionCost = 0;
     string actionName = string.Empty;
 
     // Any failure reading the last action, e.g. when there is none, leaves the action cost at 0
     // and the name empty.
     try {
-      action = (int)ActionsManager.selfRef.getLastAction ().totalMoneyCost;
+      actionCost = (int)ActionsManager.selfRef.getLastAction ().totalMoneyCost;
       actionName = ActionsManager.selfRef.getLastAction().actionName;
     } catch(System.Exception) {
     }
 
     // The statement lists the last action's cost as the fixed cost.
-    int fixedC = action;
+    int fixedCost = actionCost;
     VARIABLE_OBJ.GetComponent<Text>().text = string.Empty + variables;
-    FIXED_OBJ.GetComponent<Text>().text = string.Empty + fixedC;
+    FIXED_OBJ.GetComponent<Text>().text = string.Empty + fixedCost;
 
-    int totalCosts = variables+fixedC;
+    int totalCosts = variables+fixedCost;
     TOTAL_COST_OBJ.GetComponent<Text>().text = string.Empty + totalCosts;
     
     int profit = revenue - totalCosts;
@@ -96,9 +96,9 @@ public class ProfitStatePanelManager : MonoBehaviour {
   /// Maps quarter 1 to 4 to its closing date; any other value gives an empty string.
   /// </summary>
   private string getEndDate(){
-    int j = SimManager.selfRef.yearQuarter;
+    int quarter = SimManager.selfRef.yearQuarter;
     string endDate = string.Empty;
-    switch (j) {
+    switch (quarter) {
     case 1:
       endDate = "31 March, ";
       break;
