@@ -86,10 +86,10 @@ public class QuarterPanelManager : MonoBehaviour {
 
     // Profit here subtracts only rent, wage and raw material; action costs are not included,
     // unlike the profit statement.
-    int actionsCost = rent + wage + rawMat; 
-    TOTAL_VAR_COST.text = string.Empty + actionsCost;
+    int variableCosts = rent + wage + rawMat; 
+    TOTAL_VAR_COST.text = string.Empty + variableCosts;
 
-    int profit = revenue - actionsCost;
+    int profit = revenue - variableCosts;
     PROFIT.text = string.Empty + profit;
 
     //end calculate values
@@ -99,9 +99,9 @@ public class QuarterPanelManager : MonoBehaviour {
   /// Same quarter-to-date mapping as the profit statement; unmatched quarters give an empty string.
   /// </summary>
   private string getEndDate(){
-    int j = SimManager.selfRef.yearQuarter;
+    int quarter = SimManager.selfRef.yearQuarter;
     string endDate = string.Empty;
-    switch (j) {
+    switch (quarter) {
     case 1:
       endDate = "31 March, ";
       break;
