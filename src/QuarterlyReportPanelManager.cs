@@ -152,11 +152,11 @@ public class QuarterlyReportPanelManager : MonoBehaviour {
     int wage = SimManager.selfRef.var._totalLabour * SimManager.selfRef.var._costPerLabour;
     int rawMat = 0;//hardcode 0 for now
 
-    int prev_actionsCost = prev_quarter_rent + prev_quarter_wage + prev_quarter_rawMat; 
-    VARIABLE_COST_PREV.text = prev_actionsCost +string.Empty ;
+    int prevVariableCosts = prev_quarter_rent + prev_quarter_wage + prev_quarter_rawMat; 
+    VARIABLE_COST_PREV.text = prevVariableCosts +string.Empty ;
 
-    int actionsCost = rent + wage + rawMat; 
-    VARIABLE_COST_CURR.text = setTextColour(actionsCost+string.Empty, prev_actionsCost, actionsCost);
+    int variableCosts = rent + wage + rawMat; 
+    VARIABLE_COST_CURR.text = setTextColour(variableCosts+string.Empty, prevVariableCosts, variableCosts);
 
     int prevQuarterCosts = SimManager.selfRef.var._previousData.totalCosts;
     int prevQuarterProfit = prevQuarterRevenue - prevQuarterCosts;
