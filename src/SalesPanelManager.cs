@@ -23,14 +23,14 @@ public class SalesPanelManager : MonoBehaviour {
   /// Quarter 1 clears last year's figures before recording, so the bars cover one year only.
   /// </summary>
   void OnEnable(){
-    int i = SimManager.selfRef.yearQuarter;
-    if (i == 1) {
+    int quarter = SimManager.selfRef.yearQuarter;
+    if (quarter == 1) {
       resetSalesFigures();
     }
 
-    setSaleFigure (i);
+    setSaleFigure (quarter);
     recalBars ();
-    tweenBar (i);
+    tweenBar (quarter);
   }
 
   private void resetSalesFigures(){
@@ -42,11 +42,11 @@ public class SalesPanelManager : MonoBehaviour {
   /// <summary>
   /// Quarter 0 is treated as quarter 1, so quarter q is stored at index q-1.
   /// </summary>
-  private void setSaleFigure(int i){
-    if (i == 0) {
-      i = 1;
+  private void setSaleFigure(int quarter){
+    if (quarter == 0) {
+      quarter = 1;
     }
-    salesNumList [i-1] = SimManager.selfRef.var._toSell;
+    salesNumList [quarter-1] = SimManager.selfRef.var._toSell;
   }
 
   /// <summary>
@@ -70,14 +70,14 @@ public class SalesPanelManager : MonoBehaviour {
   /// <summary>
   /// Animates only the current quarter's bar from zero up to its computed value over 0.7 seconds.
   /// </summary>
-  private void tweenBar(int i){
-    if (i == 0) {
-      i = 1;
+  private void tweenBar(int quarter){
+    if (quarter == 0) {
+      quarter = 1;
     }
-    Slider s = getBar (i-1);
-    float origVal = s.value;
-    LeanTween.value (s.gameObject, 0f, origVal, 0.7f).setOnUpdate((float val) => {
-      s.value = val;
+    Slider bar = getBar (quarter-1);
+    float origVal = bar.value;
+    LeanTween.value (bar.gameObject, 0f, origVal, 0.7f).setOnUpdate((float val) => {
+      bar.value = val;
     });
   }
 
