@@ -103,13 +103,13 @@ public class SurveyPanelManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the sign of i matters; AgeLoyal is skipped in both directions, then the type wraps
+	/// Only the sign of direction matters; AgeLoyal is skipped in both directions, then the type wraps
 	/// around the enum's ends.
 	/// </summary>
-	public void changePage(int i) { // This is for switching surveys, left or right is based on the mathematical sign of 'i'
+	public void changePage(int direction) { // This is for switching surveys, left or right is based on the mathematical sign of 'direction'
 
 		// if Left or Right, increment the survey type by 1
-		if(i > 0) {
+		if(direction > 0) {
 			_surveyType += 1;
 
 			// SKIPPING Age Loyal, NOT USED FOR THIS GAME
@@ -140,16 +140,16 @@ public class SurveyPanelManager : MonoBehaviour {
 		openChart();
 	}
 
-	public void changeDist(int i) {
-		int mod = 0;
-		// Zero counts as a step left, like any non-positive i.
-		if(i > 0) {
-			mod = 1;
+	public void changeDist(int direction) {
+		int step = 0;
+		// Zero counts as a step left, like any non-positive direction.
+		if(direction > 0) {
+			step = 1;
 		} else {
-			mod = -1;
+			step = -1;
 		}
 
-		_currDistrictIndex += mod;
+		_currDistrictIndex += step;
 
 		// Wraps around the three districts so the index always stays valid for _districtKeys.
 		if(_currDistrictIndex >= _districtKeys.Count) {
@@ -165,9 +165,7 @@ public class SurveyPanelManager : MonoBehaviour {
 	}
 
 	void setUpSurveyPage() { // Sets up names, colours, amounts, etc
-		// Comparison with 0 relies on AgePopCust being the enum's zero value, as changePage's wrap
-		// also assumes.
-		if(_surveyType == 0) { // If Age Population and Customer
+		if(_surveyType == DemographicManager.SurveyType.AgePopCust) { // If Age Population and Customer
 			setUpAgePopCustPage();
 		} else if(_surveyType == DemographicManager.SurveyType.AgeConsump){ // If Age Consumption
 			setUpAgeConsump();
@@ -364,17 +362,17 @@ public class SurveyPanelManager : MonoBehaviour {
 			 																										 seniorAgeHiddenList);
 		_activeVBar.Add(index3);
 
-		bool yNotHid = ChartManager.selfRef.getVBarWithoutHidden(index1, youthAgeHiddenList);
-		bool aNotHid	 = ChartManager.selfRef.getVBarWithoutHidden(index2, adultAgeHiddenList);
-		bool sNotHid = ChartManager.selfRef.getVBarWithoutHidden(index3, seniorAgeHiddenList);
+		bool youthNotHidden = ChartManager.selfRef.getVBarWithoutHidden(index1, youthAgeHiddenList);
+		bool adultNotHidden = ChartManager.selfRef.getVBarWithoutHidden(index2, adultAgeHiddenList);
+		bool seniorNotHidden = ChartManager.selfRef.getVBarWithoutHidden(index3, seniorAgeHiddenList);
 		int index4 = 0;
 		// Builds the legend from the first bar chart that still has visible entries; if none do,
 		// it falls back to the youth chart. Its keys are time slots, hidden as that chart hides them.
-		if(yNotHid) {
+		if(youthNotHidden) {
 			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, youthAgeHiddenList);
-		} else if( aNotHid) {
+		} else if( adultNotHidden) {
 			index4 = ChartManager.selfRef.makeLegend(index2, TIMEAGECONSUMP_LEGEND_R, adultAgeHiddenList);
-		} else if( sNotHid) {
+		} else if( seniorNotHidden) {
 			index4 = ChartManager.selfRef.makeLegend(index3, TIMEAGECONSUMP_LEGEND_R, seniorAgeHiddenList);
 		} else {
 			index4 = ChartManager.selfRef.makeLegend(index1, TIMEAGECONSUMP_LEGEND_R, youthAgeHiddenList);
@@ -439,7 +437,7 @@ public class SurveyPanelManager : MonoBehaviour {
 	}
 
 	private void openChart() {
-		if(_surveyType == 0) { // If Age Population and Customer
+		if(_surveyType == DemographicManager.SurveyType.AgePopCust) { // If Age Population and Customer
 			openPopCust();
 		} else if(_surveyType == DemographicManager.SurveyType.AgeConsump){ // If Age Consumption
 			openConsump();
@@ -529,8 +527,8 @@ public class SurveyPanelManager : MonoBehaviour {
 		TIMEAGECONSUMP_LEGEND_R.gameObject.SetActive(false);
 	}
 
-	public void setSurveyType(DemographicManager.SurveyType s){
-		_surveyType = s;
+	public void setSurveyType(DemographicManager.SurveyType type){
+		_surveyType = type;
 	}
 		
 	/// <summary>
