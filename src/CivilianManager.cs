@@ -35,9 +35,6 @@ public class CivilianManager : MonoBehaviour
 	private readonly float _salesLinePplGap = 0.3f;
 	private readonly int _minSalesLine = 1;
 	private readonly int _maxSalesLine = 15;
-	public CivilianManager()
-	{
-	}
 	public static CivilianManager selfRef
 	{
 		get
@@ -49,40 +46,40 @@ public class CivilianManager : MonoBehaviour
 	/// A civilian leaving the map is swapped for a new one, so the active count holds steady while
 	/// the pool has spare children.
 	/// </summary>
-	public void civReachDespawnPoint(GameObject g)
+	public void civReachDespawnPoint(GameObject civilian)
 	{
-		despawnCiv(g);
+		despawnCiv(civilian);
 		spawnCiv();
 	}
 	/// <summary>
 	/// Every store visit drops one coin before the civilian is recycled, so coin count tracks store
 	/// arrivals.
 	/// </summary>
-	public void civReachStorePoint(GameObject g)
+	public void civReachStorePoint(GameObject civilian)
 	{
-		CoinManager.selfRef.spawnCoin(g.transform.position);
-		despawnCiv(g);
+		CoinManager.selfRef.spawnCoin(civilian.transform.position);
+		despawnCiv(civilian);
 		spawnCiv();
 	}
 	/// <summary>
 	/// Sales-line civilians are never pooled: they are removed from their own list and destroyed,
 	/// and none replaces them.
 	/// </summary>
-	public void civReachSalesPoint(GameObject g)
+	public void civReachSalesPoint(GameObject civilian)
 	{
-		CoinManager.selfRef.spawnCoin(g.transform.position);
-		_specialCivList.Remove(g);
-		UnityEngine.Object.Destroy(g);
+		CoinManager.selfRef.spawnCoin(civilian.transform.position);
+		_specialCivList.Remove(civilian);
+		UnityEngine.Object.Destroy(civilian);
 	}
 	/// <summary>
 	/// Reparenting to the pool makes the object eligible again for getRandomCivFromPool, which
 	/// picks only among pool children.
 	/// </summary>
-	private void despawnCiv(GameObject g)
+	private void despawnCiv(GameObject civilian)
 	{
-		civilianList.Remove(g);
-		g.transform.SetParent(this.CIVILIAN_POOL.transform);
-		g.SetActive(false);
+		civilianList.Remove(civilian);
+		civilian.transform.SetParent(this.CIVILIAN_POOL.transform);
+		civilian.SetActive(false);
 	}
 	/// <summary>
 	/// Respawned civilians start at a spawn node, unlike the first batch, which starts on any path
@@ -108,8 +105,8 @@ public class CivilianManager : MonoBehaviour
 			return null;
 		}
 		int index = UnityEngine.Random.Range(0, CIVILIAN_POOL.transform.childCount);
-		GameObject gameObject = CIVILIAN_POOL.transform.GetChild(index).gameObject;
-		return gameObject;
+		GameObject civilian = CIVILIAN_POOL.transform.GetChild(index).gameObject;
+		return civilian;
 	}
 	/// <summary>
 	/// Skipped after the first full initialization so the static references and the pool are not
@@ -127,10 +124,10 @@ public class CivilianManager : MonoBehaviour
 		// Every pooled civilian is created up front and left inactive at the pool's position.
 		for (int i = 0; i < civilianPoolSize; i++)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(getRandCivPrefabExclude());
-			gameObject.transform.position = CIVILIAN_POOL.transform.position;
-			gameObject.transform.SetParent(CIVILIAN_POOL.transform);
-			gameObject.SetActive(false);
+			GameObject civilian = UnityEngine.Object.Instantiate(getRandCivPrefabExclude());
+			civilian.transform.position = CIVILIAN_POOL.transform.position;
+			civilian.transform.SetParent(CIVILIAN_POOL.transform);
+			civilian.SetActive(false);
 		}
 		storeListObj = this.STORE_LIST_OBJ;
 		researchListObj = this.RESEARCH_LIST_OBJ;
@@ -165,21 +162,21 @@ public class CivilianManager : MonoBehaviour
 	{
 		// Children are gathered first because reparenting inside the same loop would shift the
 		// indices GetChild relies on.
-		List<GameObject> list = new List<GameObject>();
+		List<GameObject> tempCivList = new List<GameObject>();
 		for (int i = 0; i < this.civilianActiveSize; i++)
 		{
-			GameObject gameObject = CIVILIAN_POOL.transform.GetChild(i).gameObject;
-			list.Add(gameObject);
+			GameObject civilian = CIVILIAN_POOL.transform.GetChild(i).gameObject;
+			tempCivList.Add(civilian);
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < tempCivList.Count; j++)
 		{
-			GameObject gameObject2 = list[j];
-			gameObject2.transform.SetParent(this.CIVILIAN_PARENT.transform);
-			gameObject2.SetActive(true);
-			gameObject2.transform.GetComponentInChildren<CivilianObj>().initTarget(getRandPathNode(), true);
-			civilianList.Add(gameObject2);
+			GameObject civilian = tempCivList[j];
+			civilian.transform.SetParent(this.CIVILIAN_PARENT.transform);
+			civilian.SetActive(true);
+			civilian.transform.GetComponentInChildren<CivilianObj>().initTarget(getRandPathNode(), true);
+			civilianList.Add(civilian);
 		}
-		list.Clear();
+		tempCivList.Clear();
 	}
 	private GameObject getRandPathNode()
 	{
@@ -188,8 +185,8 @@ public class CivilianManager : MonoBehaviour
 	}
 	private GameObject getRandCivPrefab()
 	{
-		int num = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
-		return CIVILIAN_PREFABS[num];
+		int index = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
+		return CIVILIAN_PREFABS[index];
 	}
 	/// <summary>
 	/// With exclusions, random indices are drawn until one is not excluded.
@@ -201,12 +198,12 @@ public class CivilianManager : MonoBehaviour
 		{
 			return getRandCivPrefab();
 		}
-		int num = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
-		while (GameUtil.ArrayContains(CIVILIAN_WORLD_EXCLUDE, num) >= 0)
+		int index = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
+		while (GameUtil.ArrayContains(CIVILIAN_WORLD_EXCLUDE, index) >= 0)
 		{
-			num = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
+			index = UnityEngine.Random.Range(0, CIVILIAN_PREFABS.Length);
 		}
-		return CIVILIAN_PREFABS[num];
+		return CIVILIAN_PREFABS[index];
 	}
 	/// <summary>
 	/// Throws if no path node is marked as a spawn point.
@@ -222,16 +219,16 @@ public class CivilianManager : MonoBehaviour
 	/// </summary>
 	private GameObject spawnNewRandomSpCiv(GameObject node)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(getRandCivPrefabExclude());
-		_specialCivList.Add(gameObject);
-		CivilianObj componentInChildren = gameObject.transform.GetComponentInChildren<CivilianObj>();
-		componentInChildren.setSalesSpeed();
-		componentInChildren.initTarget(node, true);
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(dustParticlesPrefab);
-		gameObject2.transform.SetParent(gameObject.transform);
-		gameObject2.GetComponent<CharacterParticleChildSpriteSorter>().init(componentInChildren.gameObject);
-		gameObject2.transform.localPosition = Vector3.zero;
-		return gameObject;
+		GameObject civilian = UnityEngine.Object.Instantiate(getRandCivPrefabExclude());
+		_specialCivList.Add(civilian);
+		CivilianObj civilianObj = civilian.transform.GetComponentInChildren<CivilianObj>();
+		civilianObj.setSalesSpeed();
+		civilianObj.initTarget(node, true);
+		GameObject dustParticles = UnityEngine.Object.Instantiate(dustParticlesPrefab);
+		dustParticles.transform.SetParent(civilian.transform);
+		dustParticles.GetComponent<CharacterParticleChildSpriteSorter>().init(civilianObj.gameObject);
+		dustParticles.transform.localPosition = Vector3.zero;
+		return civilian;
 	}
 	/// <summary>
 	/// Lines up sales civilians from SPECIAL_SALES_NODE toward its first linked node, spaced by
@@ -239,27 +236,27 @@ public class CivilianManager : MonoBehaviour
 	/// </summary>
 	public void showCivSales()
 	{
-		GameObject gameObject = this.SPECIAL_SALES_NODE;
-		PathNode component = gameObject.GetComponent<PathNode>();
-		GameObject gameObject2 = component.LINKED_PATHS[0];
-		PathNode component2 = gameObject2.GetComponent<PathNode>();
-		Vector3 vector = component2.transform.position - gameObject.transform.position;
-		vector = vector.normalized;
+		GameObject salesNode = this.SPECIAL_SALES_NODE;
+		PathNode salesPathNode = salesNode.GetComponent<PathNode>();
+		GameObject nextNode = salesPathNode.LINKED_PATHS[0];
+		PathNode nextPathNode = nextNode.GetComponent<PathNode>();
+		Vector3 lineDirection = nextPathNode.transform.position - salesNode.transform.position;
+		lineDirection = lineDirection.normalized;
 		// One civilian per 1000 of _toSell, truncated then clamped to 1..15. For example, 3700
 		// gives 3, 0 gives 1 and 40000 gives 15.
-		int num = (int)(SimManager.selfRef.var._toSell / 1000f);
-		if (num > this._maxSalesLine)
+		int lineLength = (int)(SimManager.selfRef.var._toSell / 1000f);
+		if (lineLength > this._maxSalesLine)
 		{
-			num = this._maxSalesLine;
+			lineLength = this._maxSalesLine;
 		}
-		if (num < this._minSalesLine)
+		if (lineLength < this._minSalesLine)
 		{
-			num = this._minSalesLine;
+			lineLength = this._minSalesLine;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < lineLength; i++)
 		{
-			GameObject gameObject3 = spawnNewRandomSpCiv(gameObject);
-			gameObject3.transform.position = gameObject.transform.position + vector * (float)i * this._salesLinePplGap;
+			GameObject civilian = spawnNewRandomSpCiv(salesNode);
+			civilian.transform.position = salesNode.transform.position + lineDirection * i * this._salesLinePplGap;
 		}
 	}
 }
