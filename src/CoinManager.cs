@@ -14,7 +14,7 @@ public class CoinManager : MonoBehaviour
 	public GameObject COIN_COLLECT_EFFECT_PREFAB;
 	private List<GameObject> _coinList;
 	private bool _waitingForPlayerInput;
-	private readonly float _timeB4OwnselfCollect = 6f;
+	private readonly float _timeBeforeAutoCollect = 6f;
 	private float _currTimer;
 	private int _amtToCollect;
 	private bool firstSpawn;
@@ -46,16 +46,15 @@ public class CoinManager : MonoBehaviour
 	}
 	public void spawnCoin(Vector3 pos)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(COIN_PREFAB, pos, Quaternion.identity);
-		_coinList.Add(gameObject);
+		GameObject coin = UnityEngine.Object.Instantiate(COIN_PREFAB, pos, Quaternion.identity);
+		_coinList.Add(coin);
 		// The coin tutorial starts on the first coin only, once per manager lifetime.
 		if (!firstSpawn)
 		{
 			firstSpawn = true;
 			EventDirectorManager.selfRef.startCoinTutorial();
 		}
-		int num = UnityEngine.Random.Range(0, 3);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 3))
 		{
 		case 0:
 			AudioPlayer.PlaySound(AudioPlayer.COIN_DROP_1);
@@ -78,8 +77,7 @@ public class CoinManager : MonoBehaviour
 		{
 			return;
 		}
-		int num = UnityEngine.Random.Range(0, 3);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 3))
 		{
 		case 0:
 			AudioPlayer.PlaySound(AudioPlayer.COIN_COLLECTED_1);
@@ -91,25 +89,25 @@ public class CoinManager : MonoBehaviour
 			AudioPlayer.PlaySound(AudioPlayer.COIN_COLLECTED_3);
 			break;
 		}
-		int num2;
+		int share;
 		// Each coin takes an even share of what is left over the coins not yet in flight, and the
 		// last coin takes the remainder, so the shares add up to the full amount. For example, 100
 		// over 3 coins gives 33, then 33, then 34.
 		int notInFlight = _coinList.FindAll(c => !LeanTween.isTweening(c)).Count;
 		if (notInFlight > 1)
 		{
-			num2 = (int)((float)_amtToCollect / (float)notInFlight);
-			_amtToCollect -= num2;
+			share = (int)((float)_amtToCollect / notInFlight);
+			_amtToCollect -= share;
 		}
 		else
 		{
-			num2 = _amtToCollect;
+			share = _amtToCollect;
 		}
-		Vector2 vector = new Vector2((float)Screen.width, (float)Screen.height);
-		Vector3 position = InputManager.selfRef.screenToGameWorldPt(vector);
-		LeanTween.moveX(coin, position.x, 1f);
+		Vector2 screenTopRight = new Vector2(Screen.width, Screen.height);
+		Vector3 worldTopRight = InputManager.selfRef.screenToGameWorldPt(screenTopRight);
+		LeanTween.moveX(coin, worldTopRight.x, 1f);
 		// The coin stays in the list until its tween ends; shares computed meanwhile leave it out.
-		LeanTween.moveY(coin, position.y, 1f).setOnComplete(delegate
+		LeanTween.moveY(coin, worldTopRight.y, 1f).setOnComplete(delegate
 		{
 			_coinList.Remove(coin);
 			UnityEngine.Object.Destroy(coin);
@@ -117,7 +115,7 @@ public class CoinManager : MonoBehaviour
 			// 1.7 seconds.
 			if (_coinList.Count > 0)
 			{
-				MainPanelManager.addMoneyInfoPanel(num2);
+				MainPanelManager.addMoneyInfoPanel(share);
 			}
 			else
 			{
@@ -144,7 +142,7 @@ public class CoinManager : MonoBehaviour
 		if (_waitingForPlayerInput)
 		{
 			_currTimer += Time.deltaTime;
-			if (_currTimer >= _timeB4OwnselfCollect)
+			if (_currTimer >= _timeBeforeAutoCollect)
 			{
 				collectAllCoins();
 				_waitingForPlayerInput = false;
