@@ -71,7 +71,7 @@ public class CarObj : MonoBehaviour {
 				return;
 			}
 
-			GameObject nextTarget = chooseNextPath (pn.LINKED_PATHS);	//Choose for me a random neighbour of whatever i just reached!
+			chooseNextPath (pn.LINKED_PATHS);	//Choose for me a random neighbour of whatever i just reached!
 		}
 	}
 
@@ -84,8 +84,8 @@ public class CarObj : MonoBehaviour {
 	}
 
 
-	void setNextPath (GameObject g) {
-		targetObj = g;
+	void setNextPath (GameObject node) {
+		targetObj = node;
 		target = targetObj.transform.position;
 	}
 

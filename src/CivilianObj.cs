@@ -125,11 +125,11 @@ public class CivilianObj : MonoBehaviour {
 				return;
 			}
 
-			bool goNormal = false;
+			bool goIntoStore = false;
 			// If the roll fails, the civilian carries on along a random linked path as usual.
 			if (pn.CAN_GO_TO_STORE) {
-				goNormal = shouldIGoIntoStore (pn);
-				if (goNormal) {
+				goIntoStore = shouldIGoIntoStore (pn);
+				if (goIntoStore) {
 					// STORE_INDEX must be a valid index into CivilianManager.storeListObj.
 					int storeIx = pn.STORE_INDEX;
 					setNextPath (CivilianManager.storeListObj [storeIx]);
@@ -137,8 +137,8 @@ public class CivilianObj : MonoBehaviour {
 				}
 			} 
 
-			if (goNormal == false) {
-				GameObject nextTarget = chooseNextPath (pn.LINKED_PATHS, pn.GetComponent<PathNode>().LINKED_PATHS_SORT_ORDER);	//Choose for me a random neighbour of whatever i just reached!
+			if (goIntoStore == false) {
+				chooseNextPath (pn.LINKED_PATHS, pn.GetComponent<PathNode>().LINKED_PATHS_SORT_ORDER);	//Choose for me a random neighbour of whatever i just reached!
 			}
 		}
 	}
@@ -184,8 +184,8 @@ public class CivilianObj : MonoBehaviour {
 	}
 
 
-	void setNextPath (GameObject g) {
-		targetObj = g;
+	void setNextPath (GameObject node) {
+		targetObj = node;
 		target = targetObj.transform.position;
 
 		// distanceToTravel is measured from the child transform, not the moving parent.
