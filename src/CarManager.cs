@@ -28,20 +28,20 @@ public class CarManager : MonoBehaviour {
     /// The despawned car rejoins the pool before spawnCar picks, so the pool is never empty here
     /// and the active count stays the same. The same car may be drawn again.
     /// </summary>
-    public void carReachDespawnPoint(GameObject g) {
-        despawnCar(g);
+    public void carReachDespawnPoint(GameObject car) {
+        despawnCar(car);
         spawnCar();
     }
 
-    public void carReachStorePoint(GameObject g) {
-        despawnCar(g);
+    public void carReachStorePoint(GameObject car) {
+        despawnCar(car);
         spawnCar();
     }
 
-    void despawnCar(GameObject g) {
-        carList.Remove(g);
-        g.transform.SetParent(CAR_POOL.transform);
-        g.SetActive(false);
+    void despawnCar(GameObject car) {
+        carList.Remove(car);
+        car.transform.SetParent(CAR_POOL.transform);
+        car.SetActive(false);
         return;
     }
 
@@ -59,8 +59,8 @@ public class CarManager : MonoBehaviour {
 
     GameObject getRandomCarFromPool() {
         if(CAR_POOL.transform.childCount == 0) { return null; }
-        int rand = Random.Range(0, CAR_POOL.transform.childCount);
-        GameObject car = CAR_POOL.transform.GetChild(rand).gameObject;
+        int index = Random.Range(0, CAR_POOL.transform.childCount);
+        GameObject car = CAR_POOL.transform.GetChild(index).gameObject;
         return car;
     }
 
@@ -120,18 +120,18 @@ public class CarManager : MonoBehaviour {
     }
 
     GameObject getRandPathNode() {
-        int rand = Random.Range(0, pathNodeList.Count);
-        return pathNodeList[rand];
+        int index = Random.Range(0, pathNodeList.Count);
+        return pathNodeList[index];
     }
 
     GameObject getRandCarPrefab() {
         // CAR_PREFABS must not be empty.
-        int rand = Random.Range(0, CAR_PREFABS.Length);
-        return CAR_PREFABS[rand];
+        int index = Random.Range(0, CAR_PREFABS.Length);
+        return CAR_PREFABS[index];
     }
 
     GameObject getRandSpawnNode() {
-        int rand = Random.Range(0, spawnNodes.Count);
-        return spawnNodes[rand];
+        int index = Random.Range(0, spawnNodes.Count);
+        return spawnNodes[index];
     }
 }
