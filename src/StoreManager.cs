@@ -53,9 +53,9 @@ public class StoreManager : MonoBehaviour
         return null;
     }
 
-    public void openNewStore(StoreObj sto)
+    public void openNewStore(StoreObj store)
     {
-        _storeList.Add(sto);
+        _storeList.Add(store);
         calculateStoreValues();
     }
     /// <summary>
@@ -64,17 +64,17 @@ public class StoreManager : MonoBehaviour
     /// </summary>
     public void reOpenStoresOnLoadGame()
     {
-        int stoResOpenCount = SimManager.selfRef.var._store;
+        int savedStoreCount = SimManager.selfRef.var._store;
         // The difference is taken before any startUp call, so the loop count is fixed even if
         // startUp adds the store to _storeList.
-        int numStoresReopen = stoResOpenCount - _storeList.Count;
+        int numStoresReopen = savedStoreCount - _storeList.Count;
         for (int i = 0; i < numStoresReopen; i++)
         {
-            GameObject sgo = selfRef.getNextUnopenStore();
-            if (sgo != null)
+            GameObject store = selfRef.getNextUnopenStore();
+            if (store != null)
             {
-                sgo.SetActive(true);
-                sgo.GetComponent<StoreObj>().startUp();
+                store.SetActive(true);
+                store.GetComponent<StoreObj>().startUp();
 
             }
         }
@@ -161,35 +161,35 @@ public class StoreManager : MonoBehaviour
             STORES[0].transform.GetChild(STORES[0].transform.childCount - 1).gameObject.SetActive(true);
 
             //set stores to true once available
-            foreach (GameObject sto in STORES)
+            foreach (GameObject store in STORES)
             {
-                if (!sto.activeSelf)
+                if (!store.activeSelf)
                 {
-                    sto.SetActive(true);
-                    sto.GetComponent<StoreObj>().startUp();
+                    store.SetActive(true);
+                    store.GetComponent<StoreObj>().startUp();
                 }
             }
 
-            foreach (GameObject sto in STAGE2_ADDITIONAL_STORES)
+            foreach (GameObject store in STAGE2_ADDITIONAL_STORES)
             {
-                sto.SetActive(true);
+                store.SetActive(true);
             }
-            foreach (GameObject sto in COMPETITOR_STORES)
+            foreach (GameObject store in COMPETITOR_STORES)
             {
-                sto.SetActive(false);
+                store.SetActive(false);
             }
 
             // All edge particles after the first take the first one's material and a faint white
             // start colour (alpha 60 of 255), with colour-over-lifetime turned off.
-            ParticleSystem particleMat = CAFE_EDGE_PARTICLES[0];
+            ParticleSystem firstEdgeParticles = CAFE_EDGE_PARTICLES[0];
             for (int i = 1; i < CAFE_EDGE_PARTICLES.Length; i++)
             {
-                CAFE_EDGE_PARTICLES[i].GetComponent<Renderer>().material = particleMat.GetComponent<Renderer>().material;
+                CAFE_EDGE_PARTICLES[i].GetComponent<Renderer>().material = firstEdgeParticles.GetComponent<Renderer>().material;
 
                 CAFE_EDGE_PARTICLES[i].startColor = new Color32(255, 255, 255, 60);
 
-                var col = CAFE_EDGE_PARTICLES[i].colorOverLifetime;
-                col.enabled = false;
+                var colorOverLifetime = CAFE_EDGE_PARTICLES[i].colorOverLifetime;
+                colorOverLifetime.enabled = false;
             }
 
             for (int i = 0; i < CAFE_NAME_OBJS.Length; i++)

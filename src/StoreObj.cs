@@ -74,9 +74,9 @@ public class StoreObj : MonoBehaviour {
 		gameObject.SetActive(true);
 	}
 	
-	public GameObject getLvlCafe(int i) {
-		if (i == 2) return transform.Find(_starBux2Str).gameObject;
-		if (i == 3) return transform.Find(_starBux3Str).gameObject;
+	public GameObject getLvlCafe(int level) {
+		if (level == 2) return transform.Find(_starBux2Str).gameObject;
+		if (level == 3) return transform.Find(_starBux3Str).gameObject;
 		// Any level other than 2 or 3, including 0, gives the level 1 model.
 		return transform.Find(_starBux1Str).gameObject;
 	}
