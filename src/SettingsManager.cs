@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using MonopolyCafe;
 
 /// <summary>
 /// Settings toggles. Each checkbox is found by the settingIndex of an options child, not by its
@@ -48,17 +49,17 @@ public class SettingsManager : MonoBehaviour {
 		if (!Application.isEditor) {
 			Application.targetFrameRate = 30;
 		}
-		updateCheckbox(0, _batterySaving);
-		updateCheckbox(1, _sephiaToggle);
+		updateCheckbox((int)Constants.SettingsList.BatterySaving, _batterySaving);
+		updateCheckbox((int)Constants.SettingsList.Sepia, _sephiaToggle);
 		updateSephiaTonedObjects();
-		updateCheckbox(2, canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled);
-		updateCheckbox(3, canvas.GetComponent<Canvas>().enabled);
-		updateCheckbox(4, cheatsEnabled);
-		updateCheckbox(5, buildingShadows.activeSelf);
-		updateCheckbox(6, renderCivilianShadows);
-        updateCheckbox(8, _ultraBatterySaving);
-        updateCheckbox(9, !randomCivilianParent.gameObject.activeSelf);
-        updateCheckbox(10, TutorialManager.selfRef.enableTutorials);
+		updateCheckbox((int)Constants.SettingsList.Raycasting, canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled);
+		updateCheckbox((int)Constants.SettingsList.Canvas, canvas.GetComponent<Canvas>().enabled);
+		updateCheckbox((int)Constants.SettingsList.Cheats, cheatsEnabled);
+		updateCheckbox((int)Constants.SettingsList.BuildingShadows, buildingShadows.activeSelf);
+		updateCheckbox((int)Constants.SettingsList.CivilianShadows, renderCivilianShadows);
+        updateCheckbox((int)Constants.SettingsList.UltraBatterySaving, _ultraBatterySaving);
+        updateCheckbox((int)Constants.SettingsList.DrawCivilians, !randomCivilianParent.gameObject.activeSelf);
+        updateCheckbox((int)Constants.SettingsList.TutorialMode, TutorialManager.selfRef.enableTutorials);
         
 		// Only battery saving and sephia are remembered as defaults at startup. resetToDefaults
 		// forces the other settings to fixed states.
@@ -111,7 +112,7 @@ public class SettingsManager : MonoBehaviour {
 
 	public void toggleBatterySaving () {
 		_batterySaving = !_batterySaving;
-		updateCheckbox(0, _batterySaving);
+		updateCheckbox((int)Constants.SettingsList.BatterySaving, _batterySaving);
 		if (_batterySaving) {
 			DebugPanel.displayText("Battery saving mode: ON");
 		}
@@ -140,7 +141,7 @@ public class SettingsManager : MonoBehaviour {
 		}
 
 		updateSephiaTonedObjects();
-		updateCheckbox(1, _sephiaToggle);
+		updateCheckbox((int)Constants.SettingsList.Sepia, _sephiaToggle);
 	}
 
 	public void updateSephiaTonedObjects() {
@@ -152,7 +153,7 @@ public class SettingsManager : MonoBehaviour {
 
 	public void toggleRaycasting () {
 		canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = !canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled;
-		updateCheckbox(2, canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled);
+		updateCheckbox((int)Constants.SettingsList.Raycasting, canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled);
 		if (!canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled) {
 			DebugPanel.displayText("Raycasting disabled. FPS x400%");
 		}
@@ -160,7 +161,7 @@ public class SettingsManager : MonoBehaviour {
 
 	public void toggleCanvas() {
 		canvas.GetComponent<Canvas>().enabled = !canvas.GetComponent<Canvas>().enabled;
-		updateCheckbox(3, canvas.GetComponent<Canvas>().enabled);
+		updateCheckbox((int)Constants.SettingsList.Canvas, canvas.GetComponent<Canvas>().enabled);
 		if (!canvas.GetComponent<Canvas>().enabled) {
 			DebugPanel.displayText("Now you see me, now you-");
 		}
@@ -177,18 +178,18 @@ public class SettingsManager : MonoBehaviour {
 			DebugPanel.displayText("Developer Mode: OFF\n(You are now a civilian)");
 		}
 
-		updateCheckbox(4, cheatsEnabled);
+		updateCheckbox((int)Constants.SettingsList.Cheats, cheatsEnabled);
 	}
 
 	public void toggleBuildingShadows () {
 		buildingShadows.SetActive(!buildingShadows.activeSelf);
 		treeShadows.SetActive(!treeShadows.activeSelf);
-		updateCheckbox(5, buildingShadows.activeSelf);
+		updateCheckbox((int)Constants.SettingsList.BuildingShadows, buildingShadows.activeSelf);
 	}
 
 	public void toggleCivilianShadows() {
 		renderCivilianShadows = !renderCivilianShadows;
-		updateCheckbox(6, renderCivilianShadows);
+		updateCheckbox((int)Constants.SettingsList.CivilianShadows, renderCivilianShadows);
 
 		foreach (Transform t in randomCivilianParent) {
 			t.GetComponentInChildren<CivilianObj>().setShadowState(renderCivilianShadows);
@@ -209,13 +210,13 @@ public class SettingsManager : MonoBehaviour {
         else {
             Application.targetFrameRate *= 6;
         }
-        updateCheckbox(8, _ultraBatterySaving);
+        updateCheckbox((int)Constants.SettingsList.UltraBatterySaving, _ultraBatterySaving);
 
     }
 
     public void toggleDrawCivilians() {
        randomCivilianParent.gameObject.SetActive(!randomCivilianParent.gameObject.activeSelf);
-       updateCheckbox(9, !randomCivilianParent.gameObject.activeSelf);
+       updateCheckbox((int)Constants.SettingsList.DrawCivilians, !randomCivilianParent.gameObject.activeSelf);
 		if (!randomCivilianParent.gameObject.activeSelf) {
 			DebugPanel.displayText("Murderer achievement unlocked");
 		}
@@ -228,7 +229,7 @@ public class SettingsManager : MonoBehaviour {
 			TutorialManager.selfRef.disableTutorials();
 		}
 
-		updateCheckbox(10, TutorialManager.selfRef.enableTutorials);
+		updateCheckbox((int)Constants.SettingsList.TutorialMode, TutorialManager.selfRef.enableTutorials);
 		if (!TutorialManager.selfRef.enableTutorials) {
 			DebugPanel.displayText("Tutorial assistant is now out of job :(");
 		}
