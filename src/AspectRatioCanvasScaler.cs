@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 [ExecuteInEditMode]
 public class AspectRatioCanvasScaler : MonoBehaviour {
-	CanvasScaler canvas;
+	CanvasScaler canvasScaler;
 
 	[Tooltip("Optional debug text")]
 	public Text debugText;
@@ -13,7 +13,7 @@ public class AspectRatioCanvasScaler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		canvas = GetComponent<CanvasScaler> ();
+		canvasScaler = GetComponent<CanvasScaler> ();
 		scaleByAspectRatio ();
 	}
 
@@ -21,13 +21,13 @@ public class AspectRatioCanvasScaler : MonoBehaviour {
 		// At 16:10 or wider the canvas matches width, otherwise height; 16:9 (about 1.78) matches
 		// width.
 		if (Camera.main.aspect >= 16f/10f) {
-			canvas.matchWidthOrHeight = 0;
+			canvasScaler.matchWidthOrHeight = 0;
 		} else {
-			canvas.matchWidthOrHeight = 1;
+			canvasScaler.matchWidthOrHeight = 1;
 		}
 
 		if (debugText != null) {
-			debugText.text = "<color=cyan>Aspect: " + (Camera.main.aspect).ToString ("F6")+" </color>"+"\n<color=yellow>WidthMatchFactor:" + (1 - canvas.matchWidthOrHeight) + "\nHeightMatchFactor:" + canvas.matchWidthOrHeight + " </color>";
+			debugText.text = "<color=cyan>Aspect: " + (Camera.main.aspect).ToString ("F6")+" </color>"+"\n<color=yellow>WidthMatchFactor:" + (1 - canvasScaler.matchWidthOrHeight) + "\nHeightMatchFactor:" + canvasScaler.matchWidthOrHeight + " </color>";
 		}
 	}
 }

@@ -34,7 +34,7 @@ public class AudioPlayer : MonoBehaviour {
     /// alphabetical order.
     /// </summary>
     [ContextMenu("Sort Audio alphabetically")]
-    void DoSortFrames()
+    void DoSortAudioClips()
     {
         System.Array.Sort(audioClips, delegate (AudioClip a, AudioClip b) {
             return a.name.CompareTo(b.name);

@@ -3,17 +3,17 @@ using UnityEngine;
 public class CharacterParticleChildSpriteSorter : MonoBehaviour {
 
 	public GameObject man;
-	Renderer spriteRenderer;
+	Renderer particleRenderer;
 	SpriteRenderer manSpriteRenderer;
 	public void init(GameObject man) {
 		this.man = man;
 		// Particles draw one order above the character; the other sorter puts the shadow one
 		// below.
-		spriteRenderer = GetComponent<ParticleSystem> ().GetComponent<Renderer>();
+		particleRenderer = GetComponent<ParticleSystem> ().GetComponent<Renderer>();
 		manSpriteRenderer = man.GetComponent<SpriteRenderer> ();
 	}
 
 	void Update() {
-		spriteRenderer.sortingOrder = manSpriteRenderer.sortingOrder+1;
+		particleRenderer.sortingOrder = manSpriteRenderer.sortingOrder+1;
 	}
 }
