@@ -23,9 +23,9 @@ public class CoinObj : MonoBehaviour {
 		flying = true;
 
 		//Randomly Choose go left or right
-		int r = Random.Range (0, 2);
+		int side = Random.Range (0, 2);
 		float speed;
-		if (r == 0) {
+		if (side == 0) {
 			speed = -horizontalSpeed;
 		} else {
 			speed = horizontalSpeed;

@@ -27,15 +27,15 @@ public class Path {
 	public bool isEqual(PathNode p1, PathNode p2) {
 		if (p1 == p2)
 			return false;
-		bool r1 = false;
-		bool r2 = false;
+		bool p1Matches = false;
+		bool p2Matches = false;
 		if (p1 == _pathNode1 || p1 == _pathNode2) {
-			r1 = true;
+			p1Matches = true;
 		}
 		if (p2 == _pathNode2 || p2 == _pathNode1) {
-			r2 = true;
+			p2Matches = true;
 		}
-		if (r1 && r2) {
+		if (p1Matches && p2Matches) {
 			return true;
 		}
 

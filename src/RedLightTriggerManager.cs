@@ -40,9 +40,9 @@ public class RedLightTriggerManager : MonoBehaviour {
 			for (int j = 0; j < pn1.LINKED_PATHS.Length; j++) {
 				// isInList drops the reverse of a link already added, keeping one Path per node
 				// pair.
-				Path p = new Path (pn1, pn1.LINKED_PATHS [j].GetComponent<PathNode> ());
-				if (p.isInList (ref _civPaths) == false) {
-					_civPaths.Add (p);
+				Path path = new Path (pn1, pn1.LINKED_PATHS [j].GetComponent<PathNode> ());
+				if (path.isInList (ref _civPaths) == false) {
+					_civPaths.Add (path);
 
 				}
 			}

@@ -27,19 +27,19 @@ public static class UITouchHandler {
 			return;
 		}
 
-		Touch t = Input.GetTouch(0);
+		Touch touch = Input.GetTouch(0);
 		// A touch not seen before starts here, even if the frame it began on was not looked at.
-		if(!_touching || t.phase == TouchPhase.Began)
+		if(!_touching || touch.phase == TouchPhase.Began)
 		{
-			_startPos = t.position;
-			_lastPos = t.position;
+			_startPos = touch.position;
+			_lastPos = touch.position;
 			_moved = false;
 		}
-		_delta = t.position - _lastPos;
-		_lastPos = t.position;
-		if(t.position != _startPos)
+		_delta = touch.position - _lastPos;
+		_lastPos = touch.position;
+		if(touch.position != _startPos)
 			_moved = true;
-		_touching = t.phase != TouchPhase.Ended;
+		_touching = touch.phase != TouchPhase.Ended;
 	}
 
 	public static bool Down()
